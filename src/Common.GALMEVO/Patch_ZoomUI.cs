@@ -1,0 +1,9 @@
+using HarmonyLib;
+using UnityEngine;
+
+namespace IxvaVan.PatchPrefix
+{
+    internal class PatchPrefix_Brightness
+    {
+    }
+}

@@ -1,0 +1,36 @@
+using HarmonyLib;
+using UnityEngine;
+
+namespace IxvaVan.PatchAddBinding
+{
+    [HarmonyPatch(typeof(XUiC_SkillListWindow), "GetBindingValue")]
+    class AddBinding_SkillListWindow
+    {
+        [HarmonyPostfix]
+        static void Postfix(XUiC_SkillListWindow __instance, ref bool __result, ref string value, ref string bindingName)
+        {
+            if (bindingName != null)
+            {
+                string text = string.Empty;
+
+                if (bindingName == "skillpoints")
+                {
+                    string OnlySK = Localization.Get("xuiOnlySkillPoints");
+                    EntityPlayerLocal entityPlayer = ((XUiController)__instance).xui.playerUI.entityPlayer;
+                    bool OnlyShowSkPoints = YE_Attributes.ShowBoolAttributes(__instance, "only_skill_point");
+
+                    if (XUi.IsGameRunning() && (Object)entityPlayer != (Object)null)
+                    {
+                        if (!OnlyShowSkPoints)
+                            text = OnlySK + ": " + ((EntityAlive)entityPlayer).Progression.SkillPoints.ToString("0");
+                        else
+                            text = ((EntityAlive)entityPlayer).Progression.SkillPoints.ToString("0");
+                    }
+
+                    value = text;
+                    __result = true;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,168 @@
+using InControl;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using UnityEngine;
+
+namespace IxvaVan
+{
+    internal class XUiC_GALMEVO_LicenseNotes : XUiController
+    {
+        private bool translationoflicense = false;
+
+        private int licenceMaxLine = 6;
+
+        private string endtextvalue = "* and more...";
+        private string file;
+
+        private string licenseText;
+        public override void OnOpen()
+        {
+            base.OnOpen();
+            GetLicenseNotes();
+            RefreshBindings(false);
+        }
+
+
+        public override bool GetBindingValue(ref string value, string bindingName)
+        {
+            switch (bindingName)
+            {
+                case "licensenotesxml":
+                    value = licenseText;
+                    return true;
+                default:
+                    return base.GetBindingValue(ref value, bindingName);
+            }
+        }
+        public override bool ParseAttribute(string attribute, string value, XUiController parent)
+        {
+            if (attribute != null)
+            {
+                switch (attribute)
+                {
+                    case "file":
+                        file = value;
+                        return true;
+                    case "find_localization":
+                        translationoflicense = StringParsers.ParseBool(value, 0, -1, true);
+                        return true;
+                    case "end_text":
+                        endtextvalue = value;
+                        return true;
+                    case "license_max_line":
+                        licenceMaxLine = int.Parse(value);
+                        return true;
+                    default:
+                        return base.ParseAttribute(attribute, value, parent);
+                }
+            }
+            return false;
+        }
+
+        private string GetFile()
+        {
+            if (file == null)
+            {
+                string patch_notes_view = YE_FindDirectories.PatchNotesView("LicenseNotes");
+                if (patch_notes_view != null)
+                {
+                    return patch_notes_view;
+                }
+            }
+            if (file != null)
+            {
+                string path = YE_FindDirectories.PatchModPathString(file);
+                if (path != null && YE_FindDirectories.GetPatchExists(path) != null)
+                {
+                    return YE_FindDirectories.GetPatchExists(path);
+                }
+            }
+            return null;
+        }
+        private void GetLicenseNotes()
+            {
+            string file = GetFile();
+            string Missing_File = file;
+            if (Missing_File == null || Missing_File == "null" || Missing_File.Contains(".xml") == false)
+            {
+                Debug.LogWarning(this.file + " [The file does not exist]");
+                licenseText = "[License Notes Error] The file does not exist...";
+                return;
+            }
+            string notesText = string.Empty;
+            XDocument xDocument = XDocument.Load(Missing_File);
+            IEnumerable<XElement> licenses = xDocument.Root.Elements("licenses");
+            foreach (XElement licensess in licenses.Elements())
+            {
+
+                if (translationoflicense == false)
+                {
+                    if (licensess.HasAttribute("value"))
+                    {
+                        if (licensess.HasAttribute("title"))
+                        {
+                            notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "titlecolor", "title", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "value", false);
+                        }
+                        else
+                        {
+                            notesText += YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "value", false);
+                        }
+                    }
+                }
+                else
+                {
+                    if (licensess.HasAttribute("localization") && licensess.GetAttribute("localization") != string.Empty)
+                    {
+                        if (Localization.Exists(licensess.GetAttribute("localization"), false))
+                        {
+                            if (licensess.HasAttribute("title"))
+                            {
+                                notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "titlecolor", "title", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "localization", true);
+                            }
+                            else
+                            {
+                                notesText += YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "localization", true);
+                            }
+                        }
+                        else
+                        {
+                            if (licensess.HasAttribute("value"))
+                            {
+                                if (licensess.HasAttribute("title"))
+                                {
+                                    notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "titlecolor", "title", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "value", false);
+                                }
+                                else
+                                {
+                                    notesText += YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "value", false);
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        if (licensess.HasAttribute("value"))
+                        {
+                            if (licensess.HasAttribute("title"))
+                            {
+                                notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "titlecolor", "title", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "value", false);
+                            }
+                            else
+                            {
+                                notesText += YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "value", false);
+                            }
+                        }
+                    }
+                }
+            }
+            string[] array = notesText.Split('\n');
+
+            if (array.Length != 0)
+            {
+                licenseText = RendaLixGlobalSettings.GetArrayToString(array, licenceMaxLine, endtextvalue);
+            }
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using HarmonyLib;
+using UnityEngine;
+
+namespace IxvaVan.PatchPostfix
+{
+    [HarmonyPatch(typeof(XUiC_RecipeEntry))]
+    class Patch_RecipeEntry
+    {
+        [HarmonyPostfix]
+        [HarmonyPatch("Recipe", MethodType.Getter)]
+        public static void Recipe(XUiC_RecipeEntry __instance)
+        {
+            if (__instance is XUiC_GALMEVO_RecipeEntry)
+            {
+                if (!__instance.Selected)
+                {
+                    if ((__instance as XUiC_GALMEVO_RecipeEntry).background2 != null)
+                    {
+                        (__instance as XUiC_GALMEVO_RecipeEntry).background2.Color = new Color32(0, 0, 0, 0);
+                    }
+                }
+            }
+        }
+
+        [HarmonyPostfix]
+        [HarmonyPatch("SetRecipeAndHasIngredients")]
+        public static void SetRecipeAndHasIngredients(XUiC_RecipeEntry __instance, Recipe recipe, bool hasIngredients)
+        {
+            if (__instance is XUiC_GALMEVO_RecipeEntry)
+            {
+                if (recipe == null)
+                {
+                    if ((__instance as XUiC_GALMEVO_RecipeEntry).background2 != null)
+                    {
+                        (__instance as XUiC_GALMEVO_RecipeEntry).background2.Color = new Color32(0, 0, 0, 0);
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,85 @@
+using UnityEngine;
+
+namespace IxvaVan
+{
+    class XUiC_GALMEVO_RecipeEntry : XUiC_RecipeEntry
+	{
+		public XUiV_Sprite background2;
+		private XUiV_Sprite background;
+		public override void Init()
+		{
+			base.Init();
+			var w = GetChildById("hoverSpriteOne");
+			{
+				if (w != null)
+				{
+					background2 = w.ViewComponent as XUiV_Sprite;
+				}
+			}
+			var q = GetChildById("background");
+			{
+				if (q != null)
+				{
+					background = q.ViewComponent as XUiV_Sprite;
+				}
+			}
+		}
+
+		public override void SelectedChanged(bool isSelected)
+		{
+			if (background2 != null)
+			{
+				if (isSelected)
+				{
+					Color selected_sprite_color = new Color32(140, 131, 100, 255);
+					background2.Color = YE_Attributes.ShowColorAttributes(this, "selected_sprite_color", selected_sprite_color);
+				}
+				else
+				{
+					background2.Color = new Color32(0, 0, 0, 0);
+				}
+			}
+			if (background != null)
+			{
+				if (isSelected)
+				{
+					Color original_selected_color = new Color32(255, 255, 255, 255);
+					string original_selected_sprite = "ui_game_select_row";
+					background.Color = YE_Attributes.ShowColorAttributes(this, "original_selected_color", original_selected_color);
+					background.SpriteName = YE_Attributes.ShowStringAttributes(this, "original_selected_sprite", original_selected_sprite);
+				}
+				else
+				{
+					Color original_selected_color = new Color32(64, 64, 64, 255);
+					string original_selected_sprite = "menu_empty";
+					background.Color = YE_Attributes.ShowColorAttributes(this, "original_nonselected_color", original_selected_color);
+					background.SpriteName = YE_Attributes.ShowStringAttributes(this, "original_nonselected_sprite", original_selected_sprite);
+				}
+			}
+		}
+		public override void OnHovered(bool _isOver)
+		{
+			isHovered = _isOver;
+			if (background2 != null && Recipe != null)
+			{
+				if (!base.Selected)
+				{
+					if (_isOver)
+					{
+						Color hover_sprite_color = new Color32(128, 128, 128, 255);
+						background2.Color = YE_Attributes.ShowColorAttributes(this, "hover_sprite_color", hover_sprite_color);
+					}
+					else
+					{
+						background2.Color = new Color32(0, 0, 0, 0);
+					}
+				}
+			}
+			if (Recipe == null)
+			{
+				background2.Color = new Color32(0, 0, 0, 0);
+			}
+			base.OnHovered(_isOver);
+		}
+	}
+}

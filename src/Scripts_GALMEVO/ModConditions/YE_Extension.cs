@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+namespace IxvaVan.ModConditions
+{
+    internal class YE_Extension
+    {
+    }
+}

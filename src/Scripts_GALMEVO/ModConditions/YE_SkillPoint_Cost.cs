@@ -1,0 +1,50 @@
+using IxvaVan.ModConditions.YE_SupportMethods;
+using IxvaVan.Patch.WorkstationPatch;
+using YourEnd.YourEnd;
+
+namespace IxvaVan.ModConditions
+{
+    internal class YE_SkillPoint_Cost
+    {
+        public static string GetCraftingSkillColor(XUiController xUiController, int _i3, int _i1, int _i2)
+        {
+            if (_i1 >= _i3)
+            {
+                if (_i1 <= _i3)
+                {
+                    if (_i1 == _i2)
+                    {
+                        return YE_Attributes.ShowStringAttributes(xUiController, "complete_color", "30,255,29,255");
+                    }
+
+                    return "0,0,0,0";
+                }                
+                return "0,0,0,0";
+            }
+            return "0,0,0,0";
+        }
+
+        public static bool GetCompleteSkill(XUiController xUiController, int _i3, int _i1, int _i2)
+        {
+            if (_i1 >= _i3)
+            {
+                if (_i1 <= _i3)
+                {
+                    if (_i1 == _i2)
+                    {
+                        return true;
+                    }
+
+                    return false;
+                }
+                return false;
+            }
+            return false;
+        }
+
+        public static float GetSkillFill(int cal_level, int max_level, float max_fill)
+        {
+            return (float)((double)cal_level / (double)max_level) * max_fill; 
+        }
+    }
+}
