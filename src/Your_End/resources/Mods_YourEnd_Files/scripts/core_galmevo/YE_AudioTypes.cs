@@ -10,7 +10,7 @@ namespace IxvaVan
 		{
 			string text = Path.GetExtension(musicFolder).ToLowerInvariant();
 			switch (text) {
-				case ".acc": return AudioType.ACC;
+				case ".aac": return AudioType.ACC;
 				case ".aiff": return AudioType.AIFF;
 				case ".it": return AudioType.IT;
 				case ".mod": return AudioType.MOD;

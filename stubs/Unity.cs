@@ -1,0 +1,106 @@
+// A stand-in for the Unity engine parts that the mod calls, written for this mod; not Unity itself.
+// It logs to the console, reads files for its web requests and renders or plays nothing.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+
+    public enum StackTraceLogType { None, ScriptOnly, Full }
+
+    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, LinuxPlayer, OSXServer }
+
+    public enum AudioType { UNKNOWN, ACC, AIFF, IT, MOD, MPEG, OGGVORBIS, S3M, WAV, XM, XMA, VAG, AUDIOQUEUE }
+
+    public static class Debug
+    {
+        public static void Log(object message) => Console.WriteLine("INF " + message);
+        public static void LogWarning(object message) => Console.WriteLine("WRN " + message);
+        public static void LogError(object message) => Console.WriteLine("ERR " + message);
+    }
+
+    public static class Application
+    {
+        static readonly Dictionary<LogType, StackTraceLogType> stackTraceLogTypes = new Dictionary<LogType, StackTraceLogType>();
+
+        // The stand-in plays a Linux player whose data folder sits in the game folder (the current directory).
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static string dataPath => Path.Combine(Environment.CurrentDirectory, "7DaysToDie_Data");
+
+        public static void SetStackTraceLogType(LogType logType, StackTraceLogType stackTraceType) => stackTraceLogTypes[logType] = stackTraceType;
+    }
+
+    public static class Random
+    {
+        public static int Range(int minInclusive, int maxExclusive) => System.Random.Shared.Next(minInclusive, maxExclusive);
+    }
+
+    // A clip holds the file's bytes and the type it was loaded as; nothing decodes or plays it.
+    public class AudioClip
+    {
+        public string name;
+        public byte[] bytes;
+        public AudioType type;
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    // The request reads a local file (a path or a file:// URI) when it is sent, and is done at once.
+    public class UnityWebRequest : IDisposable
+    {
+        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
+
+        public readonly string url;
+        public DownloadHandlerAudioClip downloadHandler;
+        public bool isDone;
+        public Result result = Result.InProgress;
+        public string error;
+
+        public UnityWebRequest(string url) => this.url = url;
+
+        public void SendWebRequest()
+        {
+            try
+            {
+                downloadHandler.data = File.ReadAllBytes(url.StartsWith("file://") ? new Uri(url).LocalPath : url);
+                result = Result.Success;
+            }
+            catch (Exception e)
+            {
+                result = Result.ConnectionError;
+                error = e.Message;
+            }
+            isDone = true;
+        }
+
+        public void Dispose() { }
+    }
+
+    public static class UnityWebRequestMultimedia
+    {
+        public static UnityWebRequest GetAudioClip(string uri, AudioType audioType) =>
+            new UnityWebRequest(uri) { downloadHandler = new DownloadHandlerAudioClip(uri, audioType) };
+    }
+
+    public class DownloadHandlerAudioClip
+    {
+        readonly string uri;
+        readonly AudioType audioType;
+        public byte[] data;
+
+        public DownloadHandlerAudioClip(string uri, AudioType audioType)
+        {
+            this.uri = uri;
+            this.audioType = audioType;
+        }
+
+        public static AudioClip GetContent(UnityWebRequest www)
+        {
+            DownloadHandlerAudioClip handler = www.downloadHandler;
+            return new AudioClip { name = Path.GetFileNameWithoutExtension(handler.uri), bytes = handler.data, type = handler.audioType };
+        }
+    }
+}

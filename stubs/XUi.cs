@@ -1,0 +1,207 @@
+// A stand-in for the game's XUi, the UI system of 7 Days to Die, written for this mod; not the game's code.
+// Window groups and windows are built from the loaded mods' Config/XUi XML: each element is a view whose
+// name is its id and whose controller attribute names its controller class (a plain XUiController when
+// none). Nothing is drawn: views hold their attributes and the values their {bindings} give.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+
+public class LocalPlayerUI
+{
+    public readonly XUi xui;
+    public readonly GUIWindowManager windowManager;
+
+    public LocalPlayerUI()
+    {
+        xui = new XUi(this);
+        windowManager = new GUIWindowManager(xui);
+    }
+}
+
+public class GUIWindowManager
+{
+    readonly XUi xui;
+
+    public GUIWindowManager(XUi _xui) => xui = _xui;
+
+    public void Open(string _windowName, bool _bModal)
+    {
+        XUiWindowGroup group = xui.WindowGroups.Find(g => g.ID == _windowName);
+        if (group != null && !group.isOpen)
+        {
+            group.isOpen = true;
+            group.Controller.OnOpen();
+        }
+    }
+
+    public void Close(string _windowName)
+    {
+        XUiWindowGroup group = xui.WindowGroups.Find(g => g.ID == _windowName);
+        if (group != null && group.isOpen)
+        {
+            group.isOpen = false;
+            group.Controller.OnClose();
+        }
+    }
+}
+
+public class XUiWindowGroup
+{
+    public string ID;
+    public XUiController Controller;
+    public bool isOpen;
+}
+
+public class XUi
+{
+    public readonly LocalPlayerUI playerUI;
+    public readonly List<XUiWindowGroup> WindowGroups = new List<XUiWindowGroup>();
+
+    // The game's own windows and window groups that the mods' views replace or fill; a mod's window of
+    // the same name takes the place of the game's.
+    static readonly XElement gameXui = XElement.Parse(
+        "<xui><window name='ingameMenu' controller='InGameMenuWindow'/>" +
+        "<window_group name='ingameMenu'><window name='ingameMenu'/></window_group></xui>");
+
+    public XUi(LocalPlayerUI _playerUI)
+    {
+        playerUI = _playerUI;
+        Dictionary<string, XElement> windows = new Dictionary<string, XElement>();
+        foreach (XElement window in gameXui.Elements("window").Concat(WorldStaticData.ModConfigElements("XUi/windows.xml", "window")))
+        {
+            windows[window.GetAttribute("name")] = window;
+        }
+        foreach (XElement groupElement in gameXui.Elements("window_group").Concat(WorldStaticData.ModConfigElements("XUi/xui.xml", "window_group")))
+        {
+            XUiController controller = CreateController(new XElement(groupElement.Name, groupElement.Attributes()), null);
+            foreach (XElement window in groupElement.Elements("window"))
+            {
+                CreateController(windows[window.GetAttribute("name")], controller);
+            }
+            controller.Init();
+            WindowGroups.Add(new XUiWindowGroup { ID = groupElement.GetAttribute("name"), Controller = controller });
+        }
+    }
+
+    public XUiController FindWindowGroupByName(string _name) => WindowGroups.Find(g => g.ID == _name)?.Controller;
+
+    // Runs Update down the tree of every open window group.
+    public void Update(float _dt)
+    {
+        foreach (XUiWindowGroup group in WindowGroups.Where(g => g.isOpen))
+        {
+            group.Controller.Update(_dt);
+        }
+    }
+
+    XUiController CreateController(XElement _element, XUiController _parent)
+    {
+        string name = _element.GetAttribute("controller");
+        Type type = name == "" ? typeof(XUiController)
+            : ModManager.GetLoadedMods().SelectMany(m => m.AllAssemblies).Append(typeof(XUi).Assembly).SelectMany(a => a.GetTypes())
+                .First(t => typeof(XUiController).IsAssignableFrom(t) && (t.Name == "XUiC_" + name || t.FullName == name));
+        XUiController controller = (XUiController)Activator.CreateInstance(type);
+        controller.xui = this;
+        controller.Parent = _parent;
+        controller.ViewComponent = new XUiView { ID = _element.GetAttribute("name"), Controller = controller };
+        _parent?.Children.Add(controller);
+        foreach (XAttribute attribute in _element.Attributes().Where(a => a.Name != "name" && a.Name != "controller"))
+        {
+            controller.ViewComponent.Attributes[attribute.Name.LocalName] = attribute.Value;
+            if (!controller.ParseAttribute(attribute.Name.LocalName, attribute.Value, _parent))
+            {
+                controller.CustomAttributes[attribute.Name.LocalName] = attribute.Value;
+            }
+        }
+        foreach (XElement child in _element.Elements())
+        {
+            CreateController(child, controller);
+        }
+        return controller;
+    }
+}
+
+public class XUiView
+{
+    public string ID;
+    public XUiController Controller;
+    // The attributes as the XML gives them, and their values with each {binding} filled in.
+    public readonly Dictionary<string, string> Attributes = new Dictionary<string, string>();
+    public readonly Dictionary<string, string> Values = new Dictionary<string, string>();
+
+    static readonly Regex binding = new Regex(@"\{([^{}|]+)(\|[^{}]*)?\}");
+
+    public void RefreshBindings()
+    {
+        foreach (KeyValuePair<string, string> attribute in Attributes)
+        {
+            Values[attribute.Key] = binding.Replace(attribute.Value, m => BindingValue(m.Groups[1].Value));
+        }
+    }
+
+    // Asks the view's controller, then its parents, until one answers.
+    string BindingValue(string _bindingName)
+    {
+        for (XUiController controller = Controller; controller != null; controller = controller.Parent)
+        {
+            string value = "";
+            if (controller.GetBindingValue(ref value, _bindingName))
+            {
+                return value;
+            }
+        }
+        return "";
+    }
+}
+
+public class XUiController
+{
+    public XUi xui;
+    public XUiController Parent;
+    public readonly List<XUiController> Children = new List<XUiController>();
+    public XUiView ViewComponent;
+    public readonly Dictionary<string, string> CustomAttributes = new Dictionary<string, string>();
+    public bool IsDirty;
+
+    public virtual void Init() => Children.ForEach(c => c.Init());
+    public virtual void OnOpen() => Children.ForEach(c => c.OnOpen());
+    public virtual void OnClose() => Children.ForEach(c => c.OnClose());
+    public virtual void Update(float _dt) => Children.ForEach(c => c.Update(_dt));
+
+    public virtual bool ParseAttribute(string _name, string _value, XUiController _parent) => false;
+
+    public virtual bool GetBindingValue(ref string value, string bindingName) => false;
+
+    public void RefreshBindings(bool _forceAll = false)
+    {
+        ViewComponent.RefreshBindings();
+        Children.ForEach(c => c.RefreshBindings(_forceAll));
+    }
+
+    public XUiController GetChildById(string _id)
+    {
+        foreach (XUiController child in Children)
+        {
+            XUiController found = child.ViewComponent.ID == _id ? child : child.GetChildById(_id);
+            if (found != null)
+            {
+                return found;
+            }
+        }
+        return null;
+    }
+}
+
+public class XUiC_MainMenu : XUiController
+{
+    public static bool shownNewsScreenOnce;
+
+    public override bool GetBindingValue(ref string _value, string _bindingName) => false;
+}
+
+public class XUiC_InGameMenuWindow : XUiController
+{
+    public override bool GetBindingValue(ref string _value, string _bindingName) => false;
+}
