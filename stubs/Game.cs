@@ -13,24 +13,13 @@ public class GameManager
 
 public class VersionInformation
 {
-    public readonly string ReleaseType;
-    public readonly int Major, Minor, Build;
-
-    public VersionInformation(string _releaseType, int _major, int _minor, int _build)
-    {
-        ReleaseType = _releaseType;
-        Major = _major;
-        Minor = _minor;
-        Build = _build;
-    }
-
-    public string LongString => $"{ReleaseType} {Major}.{Minor} (b{Build})";
+    public string LongString;
 }
 
 public static class Constants
 {
     // The stand-in game's own version.
-    public static readonly VersionInformation cVersionInformation = new VersionInformation("V", 2, 4, 7);
+    public static readonly VersionInformation cVersionInformation = new VersionInformation { LongString = "V 2.4 (b7)" };
 }
 
 // Loads every loaded mod's data from its Config folder, after the mods are loaded.

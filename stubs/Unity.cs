@@ -1,7 +1,6 @@
 // A stand-in for the Unity engine parts that the mod calls, written for this mod; not Unity itself.
 // It logs to the console, reads files for its web requests and renders or plays nothing.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -23,13 +22,12 @@ namespace UnityEngine
 
     public static class Application
     {
-        static readonly Dictionary<LogType, StackTraceLogType> stackTraceLogTypes = new Dictionary<LogType, StackTraceLogType>();
-
         // The stand-in plays a Linux player whose data folder sits in the game folder (the current directory).
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static string dataPath => Path.Combine(Environment.CurrentDirectory, "7DaysToDie_Data");
 
-        public static void SetStackTraceLogType(LogType logType, StackTraceLogType stackTraceType) => stackTraceLogTypes[logType] = stackTraceType;
+        // The stand-in prints no stack traces.
+        public static void SetStackTraceLogType(LogType logType, StackTraceLogType stackTraceType) { }
     }
 
     public static class Random

@@ -35,16 +35,6 @@ public class GUIWindowManager
             group.Controller.OnOpen();
         }
     }
-
-    public void Close(string _windowName)
-    {
-        XUiWindowGroup group = xui.WindowGroups.Find(g => g.ID == _windowName);
-        if (group != null && group.isOpen)
-        {
-            group.isOpen = false;
-            group.Controller.OnClose();
-        }
-    }
 }
 
 public class XUiWindowGroup
@@ -163,11 +153,9 @@ public class XUiController
     public readonly List<XUiController> Children = new List<XUiController>();
     public XUiView ViewComponent;
     public readonly Dictionary<string, string> CustomAttributes = new Dictionary<string, string>();
-    public bool IsDirty;
 
     public virtual void Init() => Children.ForEach(c => c.Init());
     public virtual void OnOpen() => Children.ForEach(c => c.OnOpen());
-    public virtual void OnClose() => Children.ForEach(c => c.OnClose());
     public virtual void Update(float _dt) => Children.ForEach(c => c.Update(_dt));
 
     public virtual bool ParseAttribute(string _name, string _value, XUiController _parent) => false;
