@@ -28,7 +28,7 @@ public static class WorldStaticData
     public static void Init()
     {
         Localization.Init();
-        Block.list = new Block[] { new Block { blockName = "air" } }
+        Block.list = Block.list.Take(1)
             .Concat(ModConfigElements("blocks.xml", "block").Select(e => new Block { blockName = e.GetAttribute("name"), Properties = DynamicProperties.Parse(e) }))
             .ToArray();
     }
