@@ -5,11 +5,18 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using UnityEngine;
 
 public class GameManager
 {
     public static bool IsDedicatedServer;
+    public static GameManager Instance = new GameManager();
+
+    // Set while a game is running: its world.
+    public World World;
 }
+
+public class World { }
 
 public class VersionInformation
 {
@@ -22,24 +29,66 @@ public static class Constants
     public static readonly VersionInformation cVersionInformation = new VersionInformation { LongString = "V 2.4 (b7)" };
 }
 
-// Loads every loaded mod's data from its Config folder, after the mods are loaded.
+// Loads the game's data from Data/Config in the game folder and from each loaded mod's Config folder,
+// after the mods are loaded.
 public static class WorldStaticData
 {
     public static void Init()
     {
         Localization.Init();
+        MaterialBlock.materials = ConfigElements("materials.xml", "material")
+            .ToDictionary(e => e.GetAttribute("id"), e => new MaterialBlock { ForgeCategory = DynamicProperties.Parse(e).Value("forge_category", null) });
         Block.list = Block.list.Take(1)
-            .Concat(ModConfigElements("blocks.xml", "block").Select(e => new Block { blockName = e.GetAttribute("name"), Properties = DynamicProperties.Parse(e) }))
+            .Concat(ConfigElements("blocks.xml", "block").Select(e => new Block { blockName = e.GetAttribute("name"), Properties = DynamicProperties.Parse(e) }))
             .ToArray();
+        // Blocks are items too, under their block ids; the items follow them.
+        ItemClass.list = Block.list.Select((b, i) => new ItemClass { Name = b.blockName, Id = i, Properties = b.Properties })
+            .Concat(ConfigElements("items.xml", "item").Concat(ConfigElements("item_modifiers.xml", "item_modifier"))
+                .Select((e, i) =>
+                {
+                    ItemClass item = e.Name == "item" ? new ItemClass() : new ItemClassModifier();
+                    item.Name = e.GetAttribute("name");
+                    item.Id = Block.list.Length + i;
+                    item.Properties = DynamicProperties.Parse(e);
+                    return item;
+                }))
+            .ToArray();
+        ItemClass.itemNames = ItemClass.list.Skip(Block.list.Length).Select(c => c.Name).ToList();
+        XUiM_Recipes.recipes = ConfigElements("recipes.xml", "recipe").Select(e => new Recipe
+        {
+            itemValueType = ItemClass.GetItemClass(e.GetAttribute("name")).Id,
+            count = e.HasAttribute("count") ? int.Parse(e.GetAttribute("count")) : 1,
+            craftingArea = e.GetAttribute("craft_area"),
+            craftingToolType = e.HasAttribute("craft_tool") ? ItemClass.GetItemClass(e.GetAttribute("craft_tool")).Id : 0,
+            wildcardForgeCategory = e.GetAttribute("wildcard_forge_category") == "true",
+        }).ToList();
+        LootContainer.containers = ConfigElements("loot.xml", "lootcontainer").ToDictionary(e => e.GetAttribute("name"), e => new LootContainer
+        {
+            size = new Vector2i { x = int.Parse(e.GetAttribute("size").Split(',')[0]), y = int.Parse(e.GetAttribute("size").Split(',')[1]) },
+        });
+        UIDisplayInfoManager.Current = new UIDisplayInfoManager();
+        foreach (XElement display in ConfigElements("ui_display.xml", "item_display_info"))
+        {
+            UIDisplayInfoManager.Current.itemDisplays[display.GetAttribute("display_type")] = new ItemDisplayEntry
+            {
+                DisplayStats = display.Elements("display_entry").Select(d => new DisplayInfoEntry
+                {
+                    StatType = Enum.Parse<PassiveEffects>(d.GetAttribute("name")),
+                    TitleOverride = d.Attribute("title_override")?.Value,
+                }).ToList(),
+            };
+        }
     }
 
-    // The named elements of Config/<file> of every loaded mod, wherever they stand in it (plain or in <append>).
-    public static IEnumerable<XElement> ModConfigElements(string _file, string _element) =>
-        ModManager.GetLoadedMods().Select(m => Path.Combine(m.Path, "Config", _file)).Where(File.Exists)
-            .SelectMany(f => XDocument.Load(f).Descendants(_element));
+    public static IEnumerable<string> ConfigFolders() =>
+        ModManager.GetLoadedMods().Select(m => Path.Combine(m.Path, "Config")).Prepend(Path.Combine(Environment.CurrentDirectory, "Data", "Config"));
+
+    // The named elements of <file> in every config folder, wherever they stand in it (plain or in <append>).
+    public static IEnumerable<XElement> ConfigElements(string _file, string _element) =>
+        ConfigFolders().Select(f => Path.Combine(f, _file)).Where(File.Exists).SelectMany(f => XDocument.Load(f).Descendants(_element));
 }
 
-// Text keys from each loaded mod's Config/Localization.txt (a CSV file: Key first, the "english" column).
+// Text keys from Localization.txt of each config folder (a CSV file: Key first, the "english" column).
 public static class Localization
 {
     static readonly Dictionary<string, string> english = new Dictionary<string, string>();
@@ -47,13 +96,8 @@ public static class Localization
     public static void Init()
     {
         english.Clear();
-        foreach (Mod mod in ModManager.GetLoadedMods())
+        foreach (string file in WorldStaticData.ConfigFolders().Select(f => Path.Combine(f, "Localization.txt")).Where(File.Exists))
         {
-            string file = Path.Combine(mod.Path, "Config", "Localization.txt");
-            if (!File.Exists(file))
-            {
-                continue;
-            }
             string[] lines = File.ReadAllLines(file);
             int column = Array.FindIndex(SplitCsv(lines[0]), c => c.Equals("english", StringComparison.OrdinalIgnoreCase));
             foreach (string[] fields in lines.Skip(1).Select(SplitCsv).Where(f => f.Length > column && f[0] != ""))
@@ -106,11 +150,37 @@ public static class StringParsers
         }
         throw new FormatException("Not a bool: " + _input);
     }
+
+    // "r,g,b" or "r,g,b,a", each 0-255.
+    public static Color ParseColor32(string _input)
+    {
+        byte[] c = _input.Split(',').Select(byte.Parse).Append((byte)255).ToArray();
+        return new Color32(c[0], c[1], c[2], c[3]);
+    }
+
+    // "RRGGBB" or "RRGGBBAA", with or without "#".
+    public static Color ParseHexColor(string _input)
+    {
+        string hex = _input.TrimStart('#') + "FF";
+        return new Color32(Convert.ToByte(hex[0..2], 16), Convert.ToByte(hex[2..4], 16), Convert.ToByte(hex[4..6], 16), Convert.ToByte(hex[6..8], 16));
+    }
+}
+
+public static class Utils
+{
+    public static string ColorToHex(Color32 _color) => $"{_color.r:X2}{_color.g:X2}{_color.b:X2}";
+}
+
+public static class StringExtensions
+{
+    public static bool EqualsCaseInsensitive(this string _s, string _other) => string.Equals(_s, _other, StringComparison.OrdinalIgnoreCase);
 }
 
 public static class XmlExtensions
 {
     public static string GetAttribute(this XElement _element, XName _name) => _element.Attribute(_name)?.Value ?? "";
+
+    public static bool HasAttribute(this XElement _element, XName _name) => _element.Attribute(_name) != null;
 }
 
 public static class SdFile
@@ -124,32 +194,76 @@ public static class SdDirectory
     public static string[] GetFiles(string _path) => Directory.GetFiles(_path);
 }
 
+public class DictionarySave<TKey, TValue>
+{
+    public readonly Dictionary<TKey, TValue> Dict = new Dictionary<TKey, TValue>();
+
+    public TValue this[TKey _key]
+    {
+        get => Dict[_key];
+        set => Dict[_key] = value;
+    }
+
+    public bool ContainsKey(TKey _key) => Dict.ContainsKey(_key);
+}
+
+// The <property name= value= param1= param2=/> elements of an item or block; <property class=> ones hold more.
 public class DynamicProperties
 {
-    public readonly Dictionary<string, string> Values = new Dictionary<string, string>();
+    public readonly DictionarySave<string, string> Values = new DictionarySave<string, string>();
+    public readonly DictionarySave<string, string> Params1 = new DictionarySave<string, string>();
+    public readonly DictionarySave<string, string> Params2 = new DictionarySave<string, string>();
+    public readonly DictionarySave<string, DynamicProperties> Classes = new DictionarySave<string, DynamicProperties>();
 
     public static DynamicProperties Parse(XElement _element)
     {
         DynamicProperties properties = new DynamicProperties();
         foreach (XElement property in _element.Elements("property"))
         {
-            properties.Values[property.GetAttribute("name")] = property.GetAttribute("value");
+            string name = property.GetAttribute("name");
+            if (property.HasAttribute("class"))
+            {
+                properties.Classes[property.GetAttribute("class")] = Parse(property);
+                continue;
+            }
+            properties.Values[name] = property.GetAttribute("value");
+            if (property.HasAttribute("param1"))
+            {
+                properties.Params1[name] = property.GetAttribute("param1");
+            }
+            if (property.HasAttribute("param2"))
+            {
+                properties.Params2[name] = property.GetAttribute("param2");
+            }
         }
         return properties;
     }
 
+    internal string Value(string _propName, string _default) => Values.ContainsKey(_propName) ? Values[_propName] : _default;
+
     public bool Contains(string _propName) => Values.ContainsKey(_propName);
 
     public bool GetBool(string _propName) => StringParsers.ParseBool(Values[_propName], 0, -1, true);
+
+    public string GetLocalizedString(string _propName) => Localization.Get(Values[_propName]);
 }
 
 public class Block
 {
-    // Id 0 is air; the others come from the mods' Config/blocks.xml, in order.
+    // Id 0 is air; the others come from the config folders' blocks.xml, in order.
     public static Block[] list = { new Block { blockName = "air" } };
 
     public string blockName;
     public DynamicProperties Properties = new DynamicProperties();
+
+    // Read from the block's properties, as the game reads them when it loads blocks.xml.
+    public string DescriptionKey => Properties.Value("DescriptionKey", blockName + "Desc");
+    public string DisplayType => Properties.Value("DisplayType", "");
+    public string[] GroupNames => Properties.Value("Group", "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+
+    public string GetBlockName() => blockName;
+
+    public string GetLocalizedBlockName() => Localization.Get(blockName);
 
     public static BlockValue GetBlockValue(string _blockName, bool _caseInsensitive = false) =>
         new BlockValue { type = Math.Max(0, Array.FindIndex(list, b => string.Equals(b.blockName, _blockName, _caseInsensitive ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal))) };

@@ -35,6 +35,53 @@ namespace UnityEngine
         public static int Range(int minInclusive, int maxExclusive) => System.Random.Shared.Next(minInclusive, maxExclusive);
     }
 
+    public struct Color
+    {
+        public float r, g, b, a;
+
+        public Color(float r, float g, float b, float a = 1f)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        public static Color white => new Color(1f, 1f, 1f);
+
+        public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
+    }
+
+    public struct Color32
+    {
+        public byte r, g, b, a;
+
+        public Color32(byte r, byte g, byte b, byte a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        static byte Byte(float f) => (byte)Math.Round(Math.Clamp(f, 0f, 1f) * 255f);
+
+        public static implicit operator Color32(Color c) => new Color32(Byte(c.r), Byte(c.g), Byte(c.b), Byte(c.a));
+    }
+
+    public static class Mathf
+    {
+        public static float Floor(float f) => MathF.Floor(f);
+    }
+
+    // Nothing is rendered: a renderer only holds its materials.
+    public class Material { }
+
+    public class Renderer
+    {
+        public Material[] materials = Array.Empty<Material>();
+    }
+
     // A clip holds the file's bytes and the type it was loaded as; nothing decodes or plays it.
     public class AudioClip
     {

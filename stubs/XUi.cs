@@ -7,11 +7,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
+using UnityEngine;
 
 public class LocalPlayerUI
 {
     public readonly XUi xui;
     public readonly GUIWindowManager windowManager;
+    public EntityPlayerLocal entityPlayer;
 
     public LocalPlayerUI()
     {
@@ -53,40 +55,51 @@ public class XUi
     // the same name takes the place of the game's.
     static readonly XElement gameXui = XElement.Parse(
         "<xui><window name='ingameMenu' controller='InGameMenuWindow'/>" +
-        "<window_group name='ingameMenu'><window name='ingameMenu'/></window_group></xui>");
+        "<window name='windowBackpack' controller='BackpackWindow'/><window name='windowAssemble' controller='AssembleWindow'/>" +
+        "<window name='windowVehicleParts'/><window name='windowDroneParts'/><window name='windowToolsGrid' controller='WorkstationToolGrid'/>" +
+        "<window_group name='ingameMenu'><window name='ingameMenu'/></window_group>" +
+        "<window_group name='backpack'><window name='windowBackpack'/></window_group>" +
+        "<window_group name='assemble'><window name='windowAssemble'/></window_group>" +
+        "<window_group name='vehicle'><window name='windowVehicleParts'/></window_group>" +
+        "<window_group name='drone'><window name='windowDroneParts'/></window_group>" +
+        "<window_group name='workstation'><window name='windowToolsGrid'/></window_group></xui>");
 
     public XUi(LocalPlayerUI _playerUI)
     {
         playerUI = _playerUI;
         Dictionary<string, XElement> windows = new Dictionary<string, XElement>();
-        foreach (XElement window in gameXui.Elements("window").Concat(WorldStaticData.ModConfigElements("XUi/windows.xml", "window")))
+        foreach (XElement window in gameXui.Elements("window").Concat(WorldStaticData.ConfigElements("XUi/windows.xml", "window")))
         {
             windows[window.GetAttribute("name")] = window;
         }
-        foreach (XElement groupElement in gameXui.Elements("window_group").Concat(WorldStaticData.ModConfigElements("XUi/xui.xml", "window_group")))
+        foreach (XElement groupElement in gameXui.Elements("window_group").Concat(WorldStaticData.ConfigElements("XUi/xui.xml", "window_group")))
         {
-            XUiController controller = CreateController(new XElement(groupElement.Name, groupElement.Attributes()), null);
+            XUiWindowGroup group = new XUiWindowGroup { ID = groupElement.GetAttribute("name") };
+            group.Controller = CreateController(new XElement(groupElement.Name, groupElement.Attributes()), null, group);
             foreach (XElement window in groupElement.Elements("window"))
             {
-                CreateController(windows[window.GetAttribute("name")], controller);
+                CreateController(windows[window.GetAttribute("name")], group.Controller, group);
             }
-            controller.Init();
-            WindowGroups.Add(new XUiWindowGroup { ID = groupElement.GetAttribute("name"), Controller = controller });
+            group.Controller.Init();
+            WindowGroups.Add(group);
         }
     }
 
+    public static bool IsGameRunning() => GameManager.Instance.World != null;
+
     public XUiController FindWindowGroupByName(string _name) => WindowGroups.Find(g => g.ID == _name)?.Controller;
 
-    // Runs Update down the tree of every open window group.
+    // Runs Update down the tree of every open window group, then shows its bindings' current values.
     public void Update(float _dt)
     {
         foreach (XUiWindowGroup group in WindowGroups.Where(g => g.isOpen))
         {
             group.Controller.Update(_dt);
+            group.Controller.RefreshBindings();
         }
     }
 
-    XUiController CreateController(XElement _element, XUiController _parent)
+    XUiController CreateController(XElement _element, XUiController _parent, XUiWindowGroup _group)
     {
         string name = _element.GetAttribute("controller");
         Type type = name == "" ? typeof(XUiController)
@@ -95,7 +108,10 @@ public class XUi
         XUiController controller = (XUiController)Activator.CreateInstance(type);
         controller.xui = this;
         controller.Parent = _parent;
-        controller.ViewComponent = new XUiView { ID = _element.GetAttribute("name"), Controller = controller };
+        controller.WindowGroup = _group;
+        controller.ViewComponent = _element.Name == "sprite" ? new XUiV_Sprite() : new XUiView();
+        controller.ViewComponent.ID = _element.GetAttribute("name");
+        controller.ViewComponent.Controller = controller;
         _parent?.Children.Add(controller);
         foreach (XAttribute attribute in _element.Attributes().Where(a => a.Name != "name" && a.Name != "controller"))
         {
@@ -107,7 +123,7 @@ public class XUi
         }
         foreach (XElement child in _element.Elements())
         {
-            CreateController(child, controller);
+            CreateController(child, controller, _group);
         }
         return controller;
     }
@@ -146,10 +162,16 @@ public class XUiView
     }
 }
 
+public class XUiV_Sprite : XUiView
+{
+    public Color Color;
+}
+
 public class XUiController
 {
     public XUi xui;
     public XUiController Parent;
+    public XUiWindowGroup WindowGroup;
     public readonly List<XUiController> Children = new List<XUiController>();
     public XUiView ViewComponent;
     public readonly Dictionary<string, string> CustomAttributes = new Dictionary<string, string>();
@@ -157,6 +179,9 @@ public class XUiController
     public virtual void Init() => Children.ForEach(c => c.Init());
     public virtual void OnOpen() => Children.ForEach(c => c.OnOpen());
     public virtual void Update(float _dt) => Children.ForEach(c => c.Update(_dt));
+
+    // The pointer enters (true) or leaves (false) the view.
+    public virtual void OnHovered(bool _isOver) { }
 
     public virtual bool ParseAttribute(string _name, string _value, XUiController _parent) => false;
 
@@ -166,6 +191,23 @@ public class XUiController
     {
         ViewComponent.RefreshBindings();
         Children.ForEach(c => c.RefreshBindings(_forceAll));
+    }
+
+    internal IEnumerable<T> Descendants<T>() where T : XUiController =>
+        Children.SelectMany(c => c.Descendants<T>().Prepend(c as T)).Where(c => c != null);
+
+    public T GetChildByType<T>() where T : XUiController => Descendants<T>().FirstOrDefault();
+
+    public T GetParentByType<T>() where T : XUiController
+    {
+        for (XUiController controller = Parent; controller != null; controller = controller.Parent)
+        {
+            if (controller is T found)
+            {
+                return found;
+            }
+        }
+        return null;
     }
 
     public XUiController GetChildById(string _id)

@@ -30,7 +30,11 @@ namespace IxvaVan.Tests
 
             Assert.True(XUiC_MainMenu.shownNewsScreenOnce);
             Assert.Equal(
-                new[] { "BackgroundMusicMono.Start", "MainMenuMono.Start", "XUiC_InGameMenuWindow.GetBindingValue", "XUiC_MainMenu.GetBindingValue" },
+                new[]
+                {
+                    "BackgroundMusicMono.Start", "MainMenuMono.Start", "XUiC_AssembleWindow.GetBindingValue", "XUiC_BasePartStack.GetBindingValue",
+                    "XUiC_InGameMenuWindow.GetBindingValue", "XUiC_ItemInfoWindow.GetBindingValue", "XUiC_ItemStack.GetBindingValue", "XUiC_MainMenu.GetBindingValue",
+                },
                 Harmony.GetAllPatchedMethods().Select(m => m.DeclaringType.Name + "." + m.Name).Order());
         }
 

@@ -1,11 +1,5 @@
-using Platform;
 using UnityEngine;
 using IxvaVan.Controllers;
-using IxvaVan.Controllers.WorkstationControllers;
-using IxvaVan.ModConditions.YE_SupportMethods;
-using IxvaVan.Patch.WorkstationPatch;
-using GALMEVO_ModLibrary;
-using YourEnd.YourEnd;
 
 namespace IxvaVan.ModConditions
 {

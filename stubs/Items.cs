@@ -1,0 +1,270 @@
+// A stand-in for the game's items, recipes, loot containers and item stats (7 Days to Die), written for
+// this mod from its calls; not the game's code. The data comes from the config folders (see WorldStaticData).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+public class ItemClass
+{
+    public static ItemClass[] list = Array.Empty<ItemClass>();
+    public static List<string> itemNames = new List<string>();
+
+    public string Name;
+    public int Id;
+    public DynamicProperties Properties = new DynamicProperties();
+
+    // Read from the item's properties, as the game reads them when it loads items.xml.
+    public string DescriptionKey => Properties.Value("DescriptionKey", Name + "Desc");
+    public string Unlocks => Properties.Value("Unlocks", "");
+    public string DisplayType => Properties.Value("DisplayType", "");
+    public string[] Groups => Split(Properties.Value("Group", ""));
+    public int Stacknumber => int.Parse(Properties.Value("Stacknumber", "1"));
+    public bool ShowQualityBar => StringParsers.ParseBool(Properties.Value("ShowQualityBar", "false"), 0, -1, true);
+    public MaterialBlock MadeOfMaterial => MaterialBlock.materials.GetValueOrDefault(Properties.Value("Material", ""));
+    public DataItem<string>[] RepairTools => Split(Properties.Value("RepairTools", "")).Select(t => new DataItem<string> { Value = t }).ToArray();
+
+    // Action0..Action2 from <property class="ActionN">, typed by their Class property.
+    public ItemAction[] Actions => Enumerable.Range(0, 3).Select(i => Properties.Classes.ContainsKey("Action" + i) ? ItemAction.Create(Properties.Classes["Action" + i]) : null).ToArray();
+
+    static string[] Split(string _list) => _list.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+
+    // The game computes an item's stats from its passive effects; the stand-in reads the property named
+    // after the effect.
+    internal float StatValue(PassiveEffects _stat) => float.Parse(Properties.Value(_stat.ToString(), "0"), CultureInfo.InvariantCulture);
+
+    public bool IsBlock() => Id < Block.list.Length;
+
+    public Block GetBlock() => Block.list[Id];
+
+    public string GetItemName() => Name;
+
+    public string GetLocalizedItemName() => Localization.Get(Name);
+
+    public string GetItemDescriptionKey() => DescriptionKey;
+
+    public static ItemClass GetItemClass(string _itemName, bool _caseInsensitive = false) =>
+        list.FirstOrDefault(c => string.Equals(c.Name, _itemName, _caseInsensitive ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal));
+
+    public static ItemClass GetForId(int _id) => _id >= 0 && _id < list.Length ? list[_id] : null;
+
+    public static int GetFuelValue(ItemValue _itemValue) => int.Parse(_itemValue.ItemClass.Properties.Value("FuelValue", "0"));
+}
+
+// Items of item_modifiers.xml.
+public class ItemClassModifier : ItemClass { }
+
+public class ItemAction
+{
+    public string[] MagazineItemNames;
+
+    internal static ItemAction Create(DynamicProperties _properties)
+    {
+        ItemAction action = _properties.Value("Class", "") switch
+        {
+            "Ranged" => new ItemActionRanged(),
+            "Launcher" => new ItemActionLauncher(),
+            _ => new ItemAction(),
+        };
+        action.MagazineItemNames = _properties.Value("Magazine_items", "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+        return action;
+    }
+}
+
+public class ItemActionRanged : ItemAction { }
+
+public class ItemActionLauncher : ItemActionRanged { }
+
+public class DataItem<T>
+{
+    public T Value;
+}
+
+// Materials of materials.xml, by id.
+public class MaterialBlock
+{
+    internal static Dictionary<string, MaterialBlock> materials = new Dictionary<string, MaterialBlock>();
+
+    public string ForgeCategory;
+}
+
+public class ItemValue
+{
+    public int type;
+    public ushort Quality;
+    public byte SelectedAmmoTypeIndex;
+    public ItemValue[] Modifications = Array.Empty<ItemValue>();
+    public ItemValue[] CosmeticMods = Array.Empty<ItemValue>();
+
+    public static ItemValue None => new ItemValue();
+
+    public ItemValue() { }
+
+    public ItemValue(int _type, bool _bCreateDefaultParts = false) => type = _type;
+
+    public ItemClass ItemClass => ItemClass.GetForId(type);
+    public bool HasQuality => ItemClass.ShowQualityBar;
+    public bool HasModSlots => Modifications.Length > 0;
+    public bool IsMod => ItemClass is ItemClassModifier;
+    public int MaxUseTimes => (int)ItemClass.StatValue(PassiveEffects.DegradationMax);
+
+    public bool IsEmpty() => type == 0;
+}
+
+public class ItemStack
+{
+    public ItemValue itemValue;
+    public int count;
+
+    public static ItemStack Empty => new ItemStack(ItemValue.None, 0);
+
+    public ItemStack(ItemValue _itemValue, int _count)
+    {
+        itemValue = _itemValue;
+        count = _count;
+    }
+
+    public bool IsEmpty() => count < 1 || itemValue.IsEmpty();
+}
+
+public class Recipe
+{
+    public int itemValueType;
+    public int count = 1;
+    // "" is the backpack.
+    public string craftingArea = "";
+    public int craftingToolType;
+    public bool wildcardForgeCategory;
+
+    public ItemClass GetOutputItemClass() => ItemClass.GetForId(itemValueType);
+}
+
+public static class XUiM_Recipes
+{
+    internal static List<Recipe> recipes = new List<Recipe>();
+
+    public static List<Recipe> GetRecipes() => recipes;
+
+    // A recipe whose item names what unlocks it (UnlockedBy) is locked until the player knows one of them.
+    public static bool GetRecipeIsUnlocked(XUi _xui, Recipe _recipe)
+    {
+        string unlockedBy = ItemClass.GetForId(_recipe.itemValueType).Properties.Value("UnlockedBy", "");
+        return unlockedBy == "" || unlockedBy.Split(',').Any(u => _xui.playerUI.entityPlayer.GetCVar(u.Trim()) > 0f);
+    }
+
+    public static int GetRecipeCraftOutputCount(XUi _xui, Recipe _recipe) => _recipe.count;
+}
+
+public struct Vector2i
+{
+    public int x, y;
+}
+
+// Loot containers of loot.xml, by name, with their size.
+public class LootContainer
+{
+    internal static Dictionary<string, LootContainer> containers = new Dictionary<string, LootContainer>();
+
+    public Vector2i size;
+
+    public static LootContainer GetLootContainer(string _name, bool _errorOnMiss = true) => containers.GetValueOrDefault(_name);
+}
+
+public static class QualityInfo
+{
+    // The stand-in's own colours of the quality tiers 0 to 6.
+    static readonly Color32[] tierColors =
+    {
+        new Color32(128, 128, 128, 255), new Color32(150, 100, 50, 255), new Color32(230, 140, 20, 255), new Color32(220, 210, 40, 255),
+        new Color32(60, 180, 60, 255), new Color32(40, 110, 220, 255), new Color32(150, 60, 200, 255),
+    };
+
+    public static Color GetTierColor(int _tier) => tierColors[Math.Clamp(_tier, 0, tierColors.Length - 1)];
+}
+
+public enum PassiveEffects { None, EntityDamage, RoundsPerMinute, MagazineSize, DegradationMax, Count }
+
+public class DisplayInfoEntry
+{
+    public PassiveEffects StatType;
+    public string TitleOverride;
+}
+
+public class ItemDisplayEntry
+{
+    public List<DisplayInfoEntry> DisplayStats = new List<DisplayInfoEntry>();
+}
+
+// The stat rows an item shows, by the item's DisplayType, from ui_display.xml:
+// <item_display_info display_type=""><display_entry name="<stat>" title_override=""/></item_display_info>.
+public class UIDisplayInfoManager
+{
+    public static UIDisplayInfoManager Current = new UIDisplayInfoManager();
+
+    internal readonly Dictionary<string, ItemDisplayEntry> itemDisplays = new Dictionary<string, ItemDisplayEntry>();
+
+    public ItemDisplayEntry GetDisplayStatsForTag(string _tag) => itemDisplays.GetValueOrDefault(_tag);
+
+    public string GetLocalizedName(PassiveEffects _statType) => Localization.Get("stat" + _statType);
+}
+
+public static class XUiM_ItemStack
+{
+    // The item's stat (see ItemClass.StatValue), with those of its installed mods when asked.
+    static float Value(ItemStack _stack, PassiveEffects _stat, bool _useMods) =>
+        _stack.itemValue.ItemClass.StatValue(_stat)
+        + (_useMods ? _stack.itemValue.Modifications.Concat(_stack.itemValue.CosmeticMods).Where(m => m != null && !m.IsEmpty()).Sum(m => m.ItemClass.StatValue(_stat)) : 0f);
+
+    static string Text(float _value) => _value.ToString("0.##", CultureInfo.InvariantCulture);
+
+    static string Difference(float _difference) => _difference == 0f ? "" : " (" + (_difference > 0f ? "+" : "") + Text(_difference) + ")";
+
+    // The value, and how much more or less it is than the compared item's (the other way round when flipped).
+    public static string GetStatItemValueTextWithCompareInfo(ItemStack _itemStack, ItemStack _compareStack, EntityPlayerLocal _player, DisplayInfoEntry _infoEntry, bool _flipCompare = false, bool _useMods = true)
+    {
+        float value = Value(_itemStack, _infoEntry.StatType, _useMods);
+        if (_compareStack.IsEmpty())
+        {
+            return Text(value);
+        }
+        float difference = value - Value(_compareStack, _infoEntry.StatType, _useMods);
+        return Text(value) + Difference(_flipCompare ? -difference : difference);
+    }
+
+    // The item's own value, and what its mods add.
+    public static string GetStatItemValueTextWithModInfo(ItemStack _itemStack, EntityPlayerLocal _player, DisplayInfoEntry _infoEntry)
+    {
+        float value = Value(_itemStack, _infoEntry.StatType, false);
+        return Text(value) + Difference(Value(_itemStack, _infoEntry.StatType, true) - value);
+    }
+
+    public static bool HasItemStats(ItemStack _itemStack) =>
+        !_itemStack.IsEmpty() && UIDisplayInfoManager.Current.GetDisplayStatsForTag(_itemStack.itemValue.ItemClass.DisplayType) != null;
+
+    // What unlocks the player knows is kept in cvars of their names.
+    public static bool CheckKnown(EntityPlayerLocal _player, ItemClass _itemClass, ItemValue _itemValue) => _player.GetCVar(_itemClass.Unlocks) > 0f;
+}
+
+public class CachedStringFormatterInt
+{
+    public string Format(int _value) => _value.ToString();
+}
+
+public class CachedStringFormatterXuiRgbaColor
+{
+    public string Format(Color _color)
+    {
+        Color32 c = _color;
+        return $"{c.r},{c.g},{c.b},{c.a}";
+    }
+}
+
+public class CachedStringFormatter<T1, T2, T3>
+{
+    readonly Func<T1, T2, T3, string> formatter;
+
+    public CachedStringFormatter(Func<T1, T2, T3, string> _formatter) => formatter = _formatter;
+
+    public string Format(T1 _v1, T2 _v2, T3 _v3) => formatter(_v1, _v2, _v3);
+}
