@@ -113,7 +113,7 @@ public class XUiC_ItemInfoWindow : XUiController
     public ItemClass itemClass;
     ItemStack itemStack = ItemStack.Empty;
     ItemDisplayEntry itemDisplayEntry;
-    readonly CachedStringFormatterInt durabilitytextFormatter = new CachedStringFormatterInt();
+    CachedStringFormatterInt durabilitytextFormatter = new CachedStringFormatterInt();
 
     public ItemStack CompareStack = ItemStack.Empty;
     public ItemStack EquippedStack = ItemStack.Empty;
