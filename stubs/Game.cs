@@ -18,6 +18,29 @@ public class GameManager
 
 public class World { }
 
+public enum EnumGamePrefs { LoadingScreenHint, LoadingTipLast }
+
+// The player's preferences, kept for the process (the game saves them).
+public static class GamePrefs
+{
+    static readonly Dictionary<EnumGamePrefs, object> values = new Dictionary<EnumGamePrefs, object>();
+
+    public static int GetInt(EnumGamePrefs _pref) => values.TryGetValue(_pref, out object value) ? (int)value : 0;
+
+    public static void Set(EnumGamePrefs _pref, int _value) => values[_pref] = _value;
+}
+
+namespace Audio
+{
+    // Nothing is played: the sounds are kept in the order they were played.
+    public static class Manager
+    {
+        public static readonly List<AudioClip> played = new List<AudioClip>();
+
+        public static void PlayXUiSound(AudioClip _clip, float _volume) => played.Add(_clip);
+    }
+}
+
 public class VersionInformation
 {
     public string LongString;
@@ -88,7 +111,8 @@ public static class WorldStaticData
         ConfigFolders().Select(f => Path.Combine(f, _file)).Where(File.Exists).SelectMany(f => XDocument.Load(f).Descendants(_element));
 }
 
-// Text keys from Localization.txt of each config folder (a CSV file: Key first, the "english" column).
+// Text keys from Localization.txt of each config folder (a CSV file: Key first, the "english" column;
+// a "\n" in a text is a new line).
 public static class Localization
 {
     static readonly Dictionary<string, string> english = new Dictionary<string, string>();
@@ -102,7 +126,7 @@ public static class Localization
             int column = Array.FindIndex(SplitCsv(lines[0]), c => c.Equals("english", StringComparison.OrdinalIgnoreCase));
             foreach (string[] fields in lines.Skip(1).Select(SplitCsv).Where(f => f.Length > column && f[0] != ""))
             {
-                english[fields[0]] = fields[column];
+                english[fields[0]] = fields[column].Replace("\\n", "\n");
             }
         }
     }
@@ -136,6 +160,13 @@ public static class Localization
 
 public static class StringParsers
 {
+    // "r,g,b" or "r,g,b,a", each 0-1.
+    public static Color ParseColor(string _input)
+    {
+        float[] c = _input.Split(',').Select(f => float.Parse(f, System.Globalization.CultureInfo.InvariantCulture)).Append(1f).ToArray();
+        return new Color(c[0], c[1], c[2], c[3]);
+    }
+
     public static bool ParseBool(string _input, int _startIndex = 0, int _endIndex = -1, bool _ignoreCase = false)
     {
         string text = _input.Substring(_startIndex, (_endIndex < 0 ? _input.Length : _endIndex + 1) - _startIndex);

@@ -1,7 +1,9 @@
 // A stand-in for the Unity engine parts that the mod calls, written for this mod; not Unity itself.
 // It logs to the console, reads files for its web requests and renders or plays nothing.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -28,6 +30,15 @@ namespace UnityEngine
 
         // The stand-in prints no stack traces.
         public static void SetStackTraceLogType(LogType logType, StackTraceLogType stackTraceType) { }
+
+        // Nothing is opened: the URL is printed and kept.
+        public static readonly List<string> openedURLs = new List<string>();
+
+        public static void OpenURL(string url)
+        {
+            openedURLs.Add(url);
+            Console.WriteLine("URL " + url);
+        }
     }
 
     public static class Random
@@ -72,6 +83,119 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Floor(float f) => MathF.Floor(f);
+        public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
+    }
+
+    public struct Vector3
+    {
+        public float x, y, z;
+
+        public Vector3(float x, float y, float z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+
+        public static Vector3 zero => new Vector3(0f, 0f, 0f);
+        public static Vector3 one => new Vector3(1f, 1f, 1f);
+
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+    }
+
+    public class Object
+    {
+        public string name;
+
+        // A copy, named as Unity names copies.
+        public static T Instantiate<T>(T original) where T : Object => (T)original.Copy(original.name + "(Clone)");
+
+        internal virtual Object Copy(string _name)
+        {
+            Object copy = (Object)MemberwiseClone();
+            copy.name = _name;
+            return copy;
+        }
+    }
+
+    public class Component : Object
+    {
+        public GameObject gameObject;
+
+        public Transform transform => gameObject.transform;
+
+        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
+    }
+
+    // Nothing is drawn: a transform holds its position and its children, in order.
+    public class Transform : Component
+    {
+        internal readonly List<Transform> children = new List<Transform>();
+        Transform parentTransform;
+
+        public Vector3 localPosition;
+        public Vector3 localScale = Vector3.one;
+
+        public Transform parent
+        {
+            get => parentTransform;
+            set
+            {
+                parentTransform?.children.Remove(this);
+                parentTransform = value;
+                value?.children.Add(this);
+            }
+        }
+
+        public int childCount => children.Count;
+
+        public Transform GetChild(int index) => children[index];
+
+        public Transform Find(string n) => children.Find(c => c.gameObject.name == n);
+    }
+
+    public class GameObject : Object
+    {
+        readonly List<Component> components = new List<Component>();
+        public readonly Transform transform;
+
+        public GameObject(string name)
+        {
+            this.name = name;
+            transform = AddComponent<Transform>();
+        }
+
+        public bool activeSelf { get; private set; } = true;
+
+        public void SetActive(bool value) => activeSelf = value;
+
+        public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
+
+        internal T AddComponent<T>() where T : Component, new()
+        {
+            T component = new T { gameObject = this, name = name };
+            components.Add(component);
+            return component;
+        }
+
+        // The object with copies of its components and of its children.
+        internal override Object Copy(string _name)
+        {
+            GameObject copy = new GameObject(_name) { activeSelf = activeSelf };
+            copy.transform.localPosition = transform.localPosition;
+            copy.transform.localScale = transform.localScale;
+            foreach (Component component in components.Where(c => c != transform))
+            {
+                Component part = (Component)component.Copy(_name);
+                part.gameObject = copy;
+                copy.components.Add(part);
+            }
+            foreach (Transform child in transform.children)
+            {
+                ((GameObject)child.gameObject.Copy(child.gameObject.name)).transform.parent = copy.transform;
+            }
+            return copy;
+        }
     }
 
     // Nothing is rendered: a renderer only holds its materials.
@@ -83,9 +207,8 @@ namespace UnityEngine
     }
 
     // A clip holds the file's bytes and the type it was loaded as; nothing decodes or plays it.
-    public class AudioClip
+    public class AudioClip : Object
     {
-        public string name;
         public byte[] bytes;
         public AudioType type;
     }

@@ -14,6 +14,8 @@ public class LocalPlayerUI
     public readonly XUi xui;
     public readonly GUIWindowManager windowManager;
     public EntityPlayerLocal entityPlayer;
+    public readonly PlayerActionsLocal playerInput = new PlayerActionsLocal();
+    public readonly CursorController CursorController = new CursorController();
 
     public LocalPlayerUI()
     {
@@ -37,6 +39,16 @@ public class GUIWindowManager
             group.Controller.OnOpen();
         }
     }
+
+    public void Close(string _windowName)
+    {
+        XUiWindowGroup group = xui.WindowGroups.Find(g => g.ID == _windowName);
+        if (group != null && group.isOpen)
+        {
+            group.isOpen = false;
+            group.Controller.OnClose();
+        }
+    }
 }
 
 public class XUiWindowGroup
@@ -50,6 +62,7 @@ public class XUi
 {
     public readonly LocalPlayerUI playerUI;
     public readonly List<XUiWindowGroup> WindowGroups = new List<XUiWindowGroup>();
+    public readonly XUiC_GamepadCalloutWindow calloutWindow = new XUiC_GamepadCalloutWindow();
 
     // The game's own windows and window groups that the mods' views replace or fill; a mod's window of
     // the same name takes the place of the game's.
@@ -85,6 +98,9 @@ public class XUi
         }
     }
 
+    // The game loads the asset from its bundles; the stand-in makes an empty one named by its path.
+    public void LoadData<T>(string _path, Action<T> _callback) where T : UnityEngine.Object, new() => _callback(new T { name = _path });
+
     public static bool IsGameRunning() => GameManager.Instance.World != null;
 
     public XUiController FindWindowGroupByName(string _name) => WindowGroups.Find(g => g.ID == _name)?.Controller;
@@ -109,9 +125,21 @@ public class XUi
         controller.xui = this;
         controller.Parent = _parent;
         controller.WindowGroup = _group;
-        controller.ViewComponent = _element.Name == "sprite" ? new XUiV_Sprite() : new XUiView();
-        controller.ViewComponent.ID = _element.GetAttribute("name");
-        controller.ViewComponent.Controller = controller;
+        XUiView view = controller.ViewComponent = _element.Name.LocalName switch
+        {
+            "sprite" => new XUiV_Sprite(),
+            "label" => new XUiV_Label(),
+            "grid" => new XUiV_Grid(),
+            _ => new XUiView(),
+        };
+        view.ID = _element.GetAttribute("name");
+        view.Controller = controller;
+        view.UiTransform = new GameObject(view.ID).transform;
+        view.UiTransform.parent = _parent?.ViewComponent.UiTransform;
+        if (view is XUiV_Label) view.UiTransform.gameObject.AddComponent<UILabel>();
+        if (view is XUiV_Grid) view.UiTransform.gameObject.AddComponent<UIGrid>();
+        int.TryParse(_element.GetAttribute("width"), out view.Size.x);
+        int.TryParse(_element.GetAttribute("height"), out view.Size.y);
         _parent?.Children.Add(controller);
         foreach (XAttribute attribute in _element.Attributes().Where(a => a.Name != "name" && a.Name != "controller"))
         {
@@ -133,6 +161,9 @@ public class XUiView
 {
     public string ID;
     public XUiController Controller;
+    // Its object in the scene, and its width and height.
+    public Transform UiTransform;
+    public Vector2i Size;
     // The attributes as the XML gives them, and their values with each {binding} filled in.
     public readonly Dictionary<string, string> Attributes = new Dictionary<string, string>();
     public readonly Dictionary<string, string> Values = new Dictionary<string, string>();
@@ -167,6 +198,10 @@ public class XUiV_Sprite : XUiView
     public Color Color;
 }
 
+public class XUiV_Label : XUiView { }
+
+public class XUiV_Grid : XUiView { }
+
 public class XUiController
 {
     public XUi xui;
@@ -175,9 +210,11 @@ public class XUiController
     public readonly List<XUiController> Children = new List<XUiController>();
     public XUiView ViewComponent;
     public readonly Dictionary<string, string> CustomAttributes = new Dictionary<string, string>();
+    public bool IsDirty;
 
     public virtual void Init() => Children.ForEach(c => c.Init());
     public virtual void OnOpen() => Children.ForEach(c => c.OnOpen());
+    public virtual void OnClose() => Children.ForEach(c => c.OnClose());
     public virtual void Update(float _dt) => Children.ForEach(c => c.Update(_dt));
 
     // The pointer enters (true) or leaves (false) the view.
@@ -234,4 +271,32 @@ public class XUiC_MainMenu : XUiController
 public class XUiC_InGameMenuWindow : XUiController
 {
     public override bool GetBindingValue(ref string _value, string _bindingName) => false;
+}
+
+public delegate void XUiEvent_OnPressEventHandler(XUiController _sender, int _mouseButton);
+
+public class XUiC_SimpleButton : XUiController
+{
+    public event XUiEvent_OnPressEventHandler OnPressed;
+
+    // The player clicks the button.
+    public void Press() => OnPressed?.Invoke(this, 0);
+}
+
+public class XUiC_EmptyInfoWindow : XUiController
+{
+    protected XUiV_Label descriptionText;
+}
+
+public class XUiC_VideoPlayer : XUiController
+{
+    public static bool IsVideoPlaying;
+}
+
+// Nothing is drawn: the stand-in shows no gamepad callouts.
+public class XUiC_GamepadCalloutWindow : XUiController
+{
+    public enum CalloutType { None, Menu, MenuPaging, QuestLog, All }
+
+    public void ClearCallouts(CalloutType _type) { }
 }

@@ -1,3 +1,4 @@
+using Platform;
 using UnityEngine;
 using IxvaVan.Controllers;
 

@@ -1,5 +1,4 @@
 using Audio;
-using GameEvent.SequenceActions;
 using InControl;
 using System;
 using System.Collections.Generic;

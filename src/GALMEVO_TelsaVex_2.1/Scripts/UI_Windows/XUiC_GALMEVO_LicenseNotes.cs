@@ -161,7 +161,7 @@ namespace IxvaVan
 
             if (array.Length != 0)
             {
-                licenseText = RendaLixGlobalSettings.GetArrayToString(array, licenceMaxLine, endtextvalue);
+                licenseText = YourEndGlobalSettings.GetArrayToString(array, licenceMaxLine, endtextvalue);
             }
         }
     }

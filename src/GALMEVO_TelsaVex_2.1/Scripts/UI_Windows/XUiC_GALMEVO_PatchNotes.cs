@@ -207,7 +207,7 @@ namespace IxvaVan
 
             if (array.Length != 0)
             {
-                patchNotesText = RendaLixGlobalSettings.GetArrayToString(array, notesMaxLine, endtextvalue);
+                patchNotesText = YourEndGlobalSettings.GetArrayToString(array, notesMaxLine, endtextvalue);
             }
         }
     }
