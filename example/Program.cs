@@ -18,8 +18,11 @@ Console.WriteLine("Version label: " + mainMenu.nguiWindowManager.labels[EnumNGUI
 
 if (args.Length > 0)
 {
-    LocalPlayerUI playerUI = new LocalPlayerUI();
+    // A game with its local player runs; the group opens and shows its first frames.
+    GameManager.Instance.World = new World();
+    LocalPlayerUI playerUI = new LocalPlayerUI { entityPlayer = new EntityPlayerLocal() };
     playerUI.windowManager.Open(args[0], true);
+    playerUI.xui.Update(0.1f);
     playerUI.xui.Update(0.1f);
     Print(playerUI.xui.FindWindowGroupByName(args[0]) ?? throw new ArgumentException("No window group " + args[0]), "");
 }
@@ -28,5 +31,5 @@ static void Print(XUiController controller, string indent)
 {
     XUiView view = controller.ViewComponent;
     Console.WriteLine($"{indent}{view.ID}: " + string.Join(", ", view.Attributes.Select(a => $"{a.Key}=\"{(view.Values.TryGetValue(a.Key, out string value) ? value : a.Value)}\"")));
-    controller.Children.ForEach(c => Print(c, indent + "  "));
+    controller.children.ForEach(c => Print(c, indent + "  "));
 }

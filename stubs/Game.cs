@@ -14,11 +14,57 @@ public class GameManager
 
     // Set while a game is running: its world.
     public World World;
+
+    // Shows the text to the player (the stand-in prints it), then tells the handler.
+    public static void ShowTooltip(EntityPlayerLocal _player, string _text, string _arg, string _alertSound, ToolTipEvent _handler, bool _bForce)
+    {
+        Console.WriteLine("TIP " + _text);
+        _handler?.HandleEvent();
+    }
 }
 
-public class World { }
+public class World
+{
+    // In ticks: 1000 an hour, 24000 a day, from day 1 at 00:00.
+    public ulong worldTime;
+}
 
-public enum EnumGamePrefs { LoadingScreenHint, LoadingTipLast }
+public static class GameUtils
+{
+    public static (int Days, int Hours, int Minutes) WorldTimeToElements(ulong _worldTime) =>
+        ((int)(_worldTime / 24000) + 1, (int)(_worldTime / 1000 % 24), (int)(_worldTime % 1000 * 60 / 1000));
+}
+
+public static class ValueDisplayFormatters
+{
+    public static string WorldTime(ulong _worldTime, string _format)
+    {
+        (int days, int hours, int minutes) = GameUtils.WorldTimeToElements(_worldTime);
+        return string.Format(_format, days, hours, minutes);
+    }
+}
+
+public class ToolTipEvent
+{
+    public event Action<object> EventHandler;
+    public object Parameter;
+
+    public void HandleEvent() => EventHandler?.Invoke(Parameter);
+}
+
+public enum EnumGameStats { BloodMoonDay, BloodMoonWarning }
+
+// The running game's stats.
+public static class GameStats
+{
+    static readonly Dictionary<EnumGameStats, int> values = new Dictionary<EnumGameStats, int>();
+
+    public static int GetInt(EnumGameStats _stat) => values.GetValueOrDefault(_stat);
+
+    public static void Set(EnumGameStats _stat, int _value) => values[_stat] = _value;
+}
+
+public enum EnumGamePrefs { LoadingScreenHint, LoadingTipLast, ShowJournalTips }
 
 // The player's preferences, kept for the process (the game saves them).
 public static class GamePrefs
@@ -27,7 +73,11 @@ public static class GamePrefs
 
     public static int GetInt(EnumGamePrefs _pref) => values.TryGetValue(_pref, out object value) ? (int)value : 0;
 
+    public static bool GetBool(EnumGamePrefs _pref) => values.TryGetValue(_pref, out object value) && (bool)value;
+
     public static void Set(EnumGamePrefs _pref, int _value) => values[_pref] = _value;
+
+    public static void Set(EnumGamePrefs _pref, bool _value) => values[_pref] = _value;
 }
 
 namespace Audio
@@ -56,6 +106,8 @@ public static class Constants
 // after the mods are loaded.
 public static class WorldStaticData
 {
+    static readonly XElement bareHands = XElement.Parse("<item name='meleeHandPlayer'><property class='Action0'><property name='Class' value='Melee'/></property></item>");
+
     public static void Init()
     {
         Localization.Init();
@@ -64,9 +116,9 @@ public static class WorldStaticData
         Block.list = Block.list.Take(1)
             .Concat(ConfigElements("blocks.xml", "block").Select(e => new Block { blockName = e.GetAttribute("name"), Properties = DynamicProperties.Parse(e) }))
             .ToArray();
-        // Blocks are items too, under their block ids; the items follow them.
+        // Blocks are items too, under their block ids; the items follow them, the game's bare hands first.
         ItemClass.list = Block.list.Select((b, i) => new ItemClass { Name = b.blockName, Id = i, Properties = b.Properties })
-            .Concat(ConfigElements("items.xml", "item").Concat(ConfigElements("item_modifiers.xml", "item_modifier"))
+            .Concat(ConfigElements("items.xml", "item").Concat(ConfigElements("item_modifiers.xml", "item_modifier")).Prepend(bareHands)
                 .Select((e, i) =>
                 {
                     ItemClass item = e.Name == "item" ? new ItemClass() : new ItemClassModifier();
@@ -101,6 +153,14 @@ public static class WorldStaticData
                 }).ToList(),
             };
         }
+        LoadLoadingScreen();
+    }
+
+    // The game's loading screen reads loadingscreen.xml (the last config folder's).
+    static void LoadLoadingScreen()
+    {
+        string file = ConfigFolders().Select(f => Path.Combine(f, "loadingscreen.xml")).LastOrDefault(File.Exists);
+        for (System.Collections.IEnumerator loading = file == null ? null : XUiC_LoadingScreen.LoadXml(new XmlFile(XDocument.Load(file))); loading?.MoveNext() == true;) { }
     }
 
     public static IEnumerable<string> ConfigFolders() =>
@@ -205,6 +265,17 @@ public static class Utils
 public static class StringExtensions
 {
     public static bool EqualsCaseInsensitive(this string _s, string _other) => string.Equals(_s, _other, StringComparison.OrdinalIgnoreCase);
+
+    public static bool ContainsCaseInsensitive(this string _s, string _other) => _s.Contains(_other, StringComparison.OrdinalIgnoreCase);
+
+    public static string ToStringCached<T>(this T _value) where T : struct, Enum => _value.ToString();
+}
+
+public class XmlFile
+{
+    public readonly XDocument XmlDoc;
+
+    public XmlFile(XDocument _xmlDoc) => XmlDoc = _xmlDoc;
 }
 
 public static class XmlExtensions

@@ -36,6 +36,12 @@ public class ItemClass
 
     public bool IsBlock() => Id < Block.list.Length;
 
+    public bool IsGun() => Actions[0] is ItemActionRanged;
+
+    public string GetIconName() => Properties.Value("CustomIcon", Name);
+
+    public static ItemValue GetItem(string _itemName) => GetItemClass(_itemName) is ItemClass itemClass ? new ItemValue(itemClass.Id) : ItemValue.None;
+
     public Block GetBlock() => Block.list[Id];
 
     public string GetItemName() => Name;
@@ -57,24 +63,45 @@ public class ItemClassModifier : ItemClass { }
 
 public class ItemAction
 {
-    public string[] MagazineItemNames;
-
     internal static ItemAction Create(DynamicProperties _properties)
     {
         ItemAction action = _properties.Value("Class", "") switch
         {
             "Ranged" => new ItemActionRanged(),
             "Launcher" => new ItemActionLauncher(),
+            "Melee" => new ItemActionMelee(),
+            "TextureBlock" => new ItemActionTextureBlock(),
             _ => new ItemAction(),
         };
-        action.MagazineItemNames = _properties.Value("Magazine_items", "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+        if (action is ItemActionAttack attack)
+        {
+            attack.MagazineItemNames = _properties.Value("Magazine_items", "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+        }
         return action;
     }
+
+    // A tool that edits blocks (the paint tool).
+    public virtual bool IsEditingTool() => false;
+
+    // Whether an editing tool's own ammo changed since the UI last looked; the stand-in's never does.
+    public virtual bool IsStatChanged() => false;
 }
 
-public class ItemActionRanged : ItemAction { }
+public class ItemActionAttack : ItemAction
+{
+    public string[] MagazineItemNames;
+}
+
+public class ItemActionMelee : ItemActionAttack { }
+
+public class ItemActionRanged : ItemActionAttack { }
 
 public class ItemActionLauncher : ItemActionRanged { }
+
+public class ItemActionTextureBlock : ItemActionRanged
+{
+    public override bool IsEditingTool() => true;
+}
 
 public class DataItem<T>
 {
@@ -94,6 +121,8 @@ public class ItemValue
     public int type;
     public ushort Quality;
     public byte SelectedAmmoTypeIndex;
+    // The rounds in a gun's magazine.
+    public int Meta;
     public ItemValue[] Modifications = Array.Empty<ItemValue>();
     public ItemValue[] CosmeticMods = Array.Empty<ItemValue>();
 
@@ -103,13 +132,22 @@ public class ItemValue
 
     public ItemValue(int _type, bool _bCreateDefaultParts = false) => type = _type;
 
-    public ItemClass ItemClass => ItemClass.GetForId(type);
-    public bool HasQuality => ItemClass.ShowQualityBar;
+    // None for an empty value.
+    public ItemClass ItemClass => IsEmpty() ? null : ItemClass.GetForId(type);
+    public bool HasQuality => ItemClass?.ShowQualityBar == true;
     public bool HasModSlots => Modifications.Length > 0;
     public bool IsMod => ItemClass is ItemClassModifier;
-    public int MaxUseTimes => (int)ItemClass.StatValue(PassiveEffects.DegradationMax);
+    public int MaxUseTimes => (int)(ItemClass?.StatValue(PassiveEffects.DegradationMax) ?? 0f);
 
     public bool IsEmpty() => type == 0;
+
+    public ItemValue Clone()
+    {
+        ItemValue copy = (ItemValue)MemberwiseClone();
+        copy.Modifications = (ItemValue[])Modifications.Clone();
+        copy.CosmeticMods = (ItemValue[])CosmeticMods.Clone();
+        return copy;
+    }
 }
 
 public class ItemStack
@@ -212,7 +250,7 @@ public class UIDisplayInfoManager
 public static class XUiM_ItemStack
 {
     // The item's stat (see ItemClass.StatValue), with those of its installed mods when asked.
-    static float Value(ItemStack _stack, PassiveEffects _stat, bool _useMods) =>
+    internal static float Value(ItemStack _stack, PassiveEffects _stat, bool _useMods) =>
         _stack.itemValue.ItemClass.StatValue(_stat)
         + (_useMods ? _stack.itemValue.Modifications.Concat(_stack.itemValue.CosmeticMods).Where(m => m != null && !m.IsEmpty()).Sum(m => m.ItemClass.StatValue(_stat)) : 0f);
 
@@ -246,6 +284,13 @@ public static class XUiM_ItemStack
     public static bool CheckKnown(EntityPlayerLocal _player, ItemClass _itemClass, ItemValue _itemValue) => _player.GetCVar(_itemClass.Unlocks) > 0f;
 }
 
+public static class EffectManager
+{
+    // The item's stat with its mods' (see XUiM_ItemStack), added to the value given.
+    public static float GetValue(PassiveEffects _passiveEffect, ItemValue _originalItemValue, float _originalValue, EntityAlive _entity) =>
+        _originalValue + XUiM_ItemStack.Value(new ItemStack(_originalItemValue, 1), _passiveEffect, true);
+}
+
 public class CachedStringFormatterInt
 {
     public string Format(int _value) => _value.ToString();
@@ -258,6 +303,15 @@ public class CachedStringFormatterXuiRgbaColor
         Color32 c = _color;
         return $"{c.r},{c.g},{c.b},{c.a}";
     }
+}
+
+public class CachedStringFormatter<T>
+{
+    readonly Func<T, string> formatter;
+
+    public CachedStringFormatter(Func<T, string> _formatter) => formatter = _formatter;
+
+    public string Format(T _value) => formatter(_value);
 }
 
 public class CachedStringFormatter<T1, T2, T3>

@@ -107,6 +107,9 @@ namespace UnityEngine
     {
         public string name;
 
+        // An object is true while it exists.
+        public static implicit operator bool(Object exists) => exists != null;
+
         // A copy, named as Unity names copies.
         public static T Instantiate<T>(T original) where T : Object => (T)original.Copy(original.name + "(Clone)");
 

@@ -3,6 +3,7 @@
 // name is its id and whose controller attribute names its controller class (a plain XUiController when
 // none). Nothing is drawn: views hold their attributes and the values their {bindings} give.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -17,11 +18,19 @@ public class LocalPlayerUI
     public readonly PlayerActionsLocal playerInput = new PlayerActionsLocal();
     public readonly CursorController CursorController = new CursorController();
 
+    // The newest one is the primary (local) player's.
+    static LocalPlayerUI primary;
+
     public LocalPlayerUI()
     {
         xui = new XUi(this);
         windowManager = new GUIWindowManager(xui);
+        primary = this;
     }
+
+    public static LocalPlayerUI GetUIForPrimaryPlayer() => primary;
+
+    public static LocalPlayerUI GetUIForPlayer(EntityPlayerLocal _player) => primary?.entityPlayer == _player ? primary : null;
 }
 
 public class GUIWindowManager
@@ -30,7 +39,7 @@ public class GUIWindowManager
 
     public GUIWindowManager(XUi _xui) => xui = _xui;
 
-    public void Open(string _windowName, bool _bModal)
+    public void Open(string _windowName, bool _bModal, bool _bIsNotEscClosable = false, bool _bCloseAllOpenWindows = true)
     {
         XUiWindowGroup group = xui.WindowGroups.Find(g => g.ID == _windowName);
         if (group != null && !group.isOpen)
@@ -39,6 +48,15 @@ public class GUIWindowManager
             group.Controller.OnOpen();
         }
     }
+
+    public void OpenIfNotOpen(string _windowName, bool _bModal) => Open(_windowName, _bModal);
+
+    public void CloseIfOpen(string _windowName) => Close(_windowName);
+
+    // The stand-in always shows the whole HUD.
+    public bool IsHUDEnabled() => true;
+    public bool IsFullHUDDisabled() => false;
+    public bool IsHUDPartialHidden() => false;
 
     public void Close(string _windowName)
     {
@@ -63,14 +81,25 @@ public class XUi
     public readonly LocalPlayerUI playerUI;
     public readonly List<XUiWindowGroup> WindowGroups = new List<XUiWindowGroup>();
     public readonly XUiC_GamepadCalloutWindow calloutWindow = new XUiC_GamepadCalloutWindow();
+    public readonly XUiC_CollectedItemList CollectedItemList = new XUiC_CollectedItemList();
+    public readonly XUiC_DragAndDropWindow dragAndDrop = new XUiC_DragAndDropWindow();
+    XUiM_PlayerInventory playerInventory;
+
+    // The local player's inventory, once there is a player.
+    public XUiM_PlayerInventory PlayerInventory => playerInventory ??= playerUI.entityPlayer == null ? null : new XUiM_PlayerInventory(playerUI.entityPlayer);
 
     // The game's own windows and window groups that the mods' views replace or fill; a mod's window of
     // the same name takes the place of the game's.
     static readonly XElement gameXui = XElement.Parse(
         "<xui><window name='ingameMenu' controller='InGameMenuWindow'/>" +
         "<window name='windowBackpack' controller='BackpackWindow'/><window name='windowAssemble' controller='AssembleWindow'/>" +
+        "<window name='windowpaging' controller='WindowSelector'/><window name='tipWindow' controller='TipWindow'/>" +
+        "<window name='loadingScreen' controller='LoadingScreen'/>" +
         "<window name='windowVehicleParts'/><window name='windowDroneParts'/><window name='windowToolsGrid' controller='WorkstationToolGrid'/>" +
         "<window_group name='ingameMenu'><window name='ingameMenu'/></window_group>" +
+        "<window_group name='windowpaging'><window name='windowpaging'/></window_group>" +
+        "<window_group name='tipWindow'><window name='tipWindow'/></window_group>" +
+        "<window_group name='loadingScreen'><window name='loadingScreen'/></window_group>" +
         "<window_group name='backpack'><window name='windowBackpack'/></window_group>" +
         "<window_group name='assemble'><window name='windowAssemble'/></window_group>" +
         "<window_group name='vehicle'><window name='windowVehicleParts'/></window_group>" +
@@ -124,8 +153,8 @@ public class XUi
         XUiController controller = (XUiController)Activator.CreateInstance(type);
         controller.xui = this;
         controller.Parent = _parent;
-        controller.WindowGroup = _group;
-        XUiView view = controller.ViewComponent = _element.Name.LocalName switch
+        controller.windowGroup = _group;
+        XUiView view = controller.viewComponent = _element.Name.LocalName switch
         {
             "sprite" => new XUiV_Sprite(),
             "label" => new XUiV_Label(),
@@ -140,7 +169,7 @@ public class XUi
         if (view is XUiV_Grid) view.UiTransform.gameObject.AddComponent<UIGrid>();
         int.TryParse(_element.GetAttribute("width"), out view.Size.x);
         int.TryParse(_element.GetAttribute("height"), out view.Size.y);
-        _parent?.Children.Add(controller);
+        _parent?.children.Add(controller);
         foreach (XAttribute attribute in _element.Attributes().Where(a => a.Name != "name" && a.Name != "controller"))
         {
             controller.ViewComponent.Attributes[attribute.Name.LocalName] = attribute.Value;
@@ -164,6 +193,9 @@ public class XUiView
     // Its object in the scene, and its width and height.
     public Transform UiTransform;
     public Vector2i Size;
+    public bool Enabled = true;
+    public bool IsVisible = true;
+    public bool SoundPlayOnClick;
     // The attributes as the XML gives them, and their values with each {binding} filled in.
     public readonly Dictionary<string, string> Attributes = new Dictionary<string, string>();
     public readonly Dictionary<string, string> Values = new Dictionary<string, string>();
@@ -206,16 +238,27 @@ public class XUiController
 {
     public XUi xui;
     public XUiController Parent;
-    public XUiWindowGroup WindowGroup;
-    public readonly List<XUiController> Children = new List<XUiController>();
-    public XUiView ViewComponent;
+    public XUiWindowGroup windowGroup;
+    public readonly List<XUiController> children = new List<XUiController>();
+    public XUiView viewComponent;
     public readonly Dictionary<string, string> CustomAttributes = new Dictionary<string, string>();
     public bool IsDirty;
 
-    public virtual void Init() => Children.ForEach(c => c.Init());
-    public virtual void OnOpen() => Children.ForEach(c => c.OnOpen());
-    public virtual void OnClose() => Children.ForEach(c => c.OnClose());
-    public virtual void Update(float _dt) => Children.ForEach(c => c.Update(_dt));
+    public XUiWindowGroup WindowGroup => windowGroup;
+    public XUiView ViewComponent => viewComponent;
+    public bool IsOpen => windowGroup.isOpen;
+
+    public event XUiEvent_OnPressEventHandler OnPress;
+    public event XUiEvent_OnScrollEventHandler OnScroll;
+
+    // The player clicks the view, or turns the mouse wheel over it.
+    public void Pressed(int _mouseButton = 0) => OnPress?.Invoke(this, _mouseButton);
+    public void Scrolled(float _delta) => OnScroll?.Invoke(this, _delta);
+
+    public virtual void Init() => children.ForEach(c => c.Init());
+    public virtual void OnOpen() => children.ForEach(c => c.OnOpen());
+    public virtual void OnClose() => children.ForEach(c => c.OnClose());
+    public virtual void Update(float _dt) => children.ForEach(c => c.Update(_dt));
 
     // The pointer enters (true) or leaves (false) the view.
     public virtual void OnHovered(bool _isOver) { }
@@ -227,11 +270,11 @@ public class XUiController
     public void RefreshBindings(bool _forceAll = false)
     {
         ViewComponent.RefreshBindings();
-        Children.ForEach(c => c.RefreshBindings(_forceAll));
+        children.ForEach(c => c.RefreshBindings(_forceAll));
     }
 
     internal IEnumerable<T> Descendants<T>() where T : XUiController =>
-        Children.SelectMany(c => c.Descendants<T>().Prepend(c as T)).Where(c => c != null);
+        children.SelectMany(c => c.Descendants<T>().Prepend(c as T)).Where(c => c != null);
 
     public T GetChildByType<T>() where T : XUiController => Descendants<T>().FirstOrDefault();
 
@@ -249,7 +292,7 @@ public class XUiController
 
     public XUiController GetChildById(string _id)
     {
-        foreach (XUiController child in Children)
+        foreach (XUiController child in children)
         {
             XUiController found = child.ViewComponent.ID == _id ? child : child.GetChildById(_id);
             if (found != null)
@@ -275,6 +318,10 @@ public class XUiC_InGameMenuWindow : XUiController
 
 public delegate void XUiEvent_OnPressEventHandler(XUiController _sender, int _mouseButton);
 
+public delegate void XUiEvent_OnScrollEventHandler(XUiController _sender, float _delta);
+
+public delegate void XUiEvent_InputOnChangedEventHandler(XUiController _sender, string _text, bool _changeFromCode);
+
 public class XUiC_SimpleButton : XUiController
 {
     public event XUiEvent_OnPressEventHandler OnPressed;
@@ -299,4 +346,115 @@ public class XUiC_GamepadCalloutWindow : XUiController
     public enum CalloutType { None, Menu, MenuPaging, QuestLog, All }
 
     public void ClearCallouts(CalloutType _type) { }
+    public void AddCallout(UIUtils.ButtonIcon _icon, string _action, CalloutType _type) { }
+    public void EnableCallouts(CalloutType _type) { }
+    public void DisableCallouts(CalloutType _type) { }
+    public void SetCalloutsEnabled(CalloutType _type, bool _enabled) { }
+}
+
+public static class UIUtils
+{
+    public enum ButtonIcon { LeftStick, FaceButtonSouth, FaceButtonEast, Paging }
+}
+
+// Pages of a list: the page shown and the last one.
+public class XUiC_Paging : XUiController
+{
+    public event Action OnPageChanged;
+
+    public int CurrentPageNumber { get; private set; }
+    int lastPage;
+
+    public void SetPage(int _page) => CurrentPageNumber = Math.Clamp(_page, 0, lastPage);
+
+    public void SetLastPageByElementsAndPageLength(int _elements, int _pageLength) => lastPage = Math.Max(0, (_elements - 1) / _pageLength);
+
+    // The player pages forward (up) or back (down).
+    public void PageUp() => Turn(CurrentPageNumber + 1);
+    public void PageDown() => Turn(CurrentPageNumber - 1);
+
+    void Turn(int _page)
+    {
+        int page = CurrentPageNumber;
+        SetPage(_page);
+        if (page != CurrentPageNumber)
+        {
+            OnPageChanged?.Invoke();
+        }
+    }
+}
+
+public class XUiC_TextInput : XUiController
+{
+    public event XUiEvent_InputOnChangedEventHandler OnChangeHandler;
+    string text = "";
+
+    // The text, typed by the player or set by code: either way OnChangeHandler hears of it.
+    public string Text
+    {
+        get => text;
+        set
+        {
+            text = value;
+            OnChangeHandler?.Invoke(this, value, true);
+        }
+    }
+}
+
+// The tabs of the menu windows: the selected one.
+public class XUiC_WindowSelector : XUiController
+{
+    public string Selected;
+
+    public void SetSelected(string _name) => Selected = _name;
+}
+
+// The game's window that shows a journal tip.
+public class XUiC_TipWindow : XUiController
+{
+    public string TipText, TipTitle, nextTip;
+    public ToolTipEvent CloseEvent;
+}
+
+// The icons shown beside the toolbelt as the player collects things, kept in order; and its height.
+public class XUiC_CollectedItemList : XUiController
+{
+    public readonly List<string> notifications = new List<string>();
+    public int yOffset;
+
+    public void AddIconNotification(string _iconName, int _count, bool _bAddItem) => notifications.Add(_iconName);
+
+    public void SetYOffset(int _yOffset) => yOffset = _yOffset;
+}
+
+public class XUiC_DragAndDropWindow : XUiController
+{
+    public bool InMenu;
+}
+
+// The loading screen: the backgrounds and tips of loadingscreen.xml; it shows the tip after the one shown last.
+public class XUiC_LoadingScreen : XUiController
+{
+    static readonly List<string> backgrounds = new List<string>();
+    public static readonly List<string> tips = new List<string>();
+    public int currentTipIndex = -1;
+
+    // <loadingscreen><backgrounds><tex file=""/></backgrounds><tips><tip key=""/></tips></loadingscreen>
+    public static IEnumerator LoadXml(XmlFile _xmlFile)
+    {
+        backgrounds.Clear();
+        tips.Clear();
+        backgrounds.AddRange(_xmlFile.XmlDoc.Root.Elements("backgrounds").Elements("tex").Select(t => t.GetAttribute("file")));
+        tips.AddRange(_xmlFile.XmlDoc.Root.Elements("tips").Elements("tip").Select(t => t.GetAttribute("key")));
+        yield break;
+    }
+
+    public override void OnOpen()
+    {
+        currentTipIndex = tips.Count == 0 ? -1 : (GamePrefs.GetInt(EnumGamePrefs.LoadingScreenHint) + 1) % tips.Count;
+        GamePrefs.Set(EnumGamePrefs.LoadingScreenHint, currentTipIndex);
+        base.OnOpen();
+    }
+
+    public override bool GetBindingValue(ref string _value, string _bindingName) => false;
 }

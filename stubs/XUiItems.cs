@@ -123,7 +123,7 @@ public class XUiC_ItemInfoWindow : XUiController
     {
         itemStack = _stack.ItemStack;
         itemClass = itemStack.itemValue.ItemClass;
-        itemDisplayEntry = UIDisplayInfoManager.Current.GetDisplayStatsForTag(itemClass.DisplayType);
+        itemDisplayEntry = itemClass == null ? null : UIDisplayInfoManager.Current.GetDisplayStatsForTag(itemClass.DisplayType);
     }
 
     public override bool GetBindingValue(ref string value, string bindingName) => false;
@@ -141,7 +141,7 @@ public class XUiC_AssembleWindow : XUiController
         set
         {
             itemStack = value;
-            itemDisplayEntry = UIDisplayInfoManager.Current.GetDisplayStatsForTag(value.itemValue.ItemClass.DisplayType);
+            itemDisplayEntry = value.IsEmpty() ? null : UIDisplayInfoManager.Current.GetDisplayStatsForTag(value.itemValue.ItemClass.DisplayType);
         }
     }
 

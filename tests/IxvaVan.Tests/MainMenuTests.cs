@@ -33,7 +33,8 @@ namespace IxvaVan.Tests
                 new[]
                 {
                     "BackgroundMusicMono.Start", "MainMenuMono.Start", "XUiC_AssembleWindow.GetBindingValue", "XUiC_BasePartStack.GetBindingValue",
-                    "XUiC_InGameMenuWindow.GetBindingValue", "XUiC_ItemInfoWindow.GetBindingValue", "XUiC_ItemStack.GetBindingValue", "XUiC_MainMenu.GetBindingValue",
+                    "XUiC_InGameMenuWindow.GetBindingValue", "XUiC_ItemInfoWindow.GetBindingValue", "XUiC_ItemStack.GetBindingValue", "XUiC_LoadingScreen.GetBindingValue",
+                    "XUiC_LoadingScreen.LoadXml", "XUiC_MainMenu.GetBindingValue",
                 },
                 Harmony.GetAllPatchedMethods().Select(m => m.DeclaringType.Name + "." + m.Name).Order());
         }

@@ -1,8 +1,5 @@
-using CustomModuleSharedFunctions;
 using Platform;
 using UnityEngine;
-using static GALMEVO_CustomModuleSharedFunctions.GALMEVOLogFunctions;
-using static GALMEVO_CustomModuleSharedFunctions.GALMEVOSharedFunctions;
 
 // Custom Windows
 

@@ -1,10 +1,7 @@
-using static GALMEVO_CustomModuleSharedFunctions.GALMEVOLogFunctions;
-using static GALMEVO_CustomModuleSharedFunctions.GALMEVOSharedFunctions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using GUI_2;
 
 // Custom Windows
 

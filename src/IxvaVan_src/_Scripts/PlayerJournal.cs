@@ -52,6 +52,8 @@ namespace IxvaVan
 			shapeMenuTip,
 		}
 
+		public static readonly PlayerJournal Local = new PlayerJournal();
+
 		public List<JournalEntry> List = new List<JournalEntry>();
 
 		public void Read(BinaryReader _br)

@@ -67,7 +67,7 @@ namespace IxvaVan
 			var icons = itemicon.Split(',');
 			if (icons.Length > 0 && icons.Length > num)
 			{
-				if (GetImage(xUiController, image, title, false) == "Help_NotFileExists" && icons[0] == "")
+				if (GetImage(xUiController, image, title, false) == "LTP_NotFileExists" && icons[0] == "")
 				{
 					icons[0] = "Symbol_Help_Folder";
 				}

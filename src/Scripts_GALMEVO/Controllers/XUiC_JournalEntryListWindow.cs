@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace IxvaVan.Controllers
 {
     internal class XUiC_JournalEntryListWindow : XUiController
@@ -29,6 +31,11 @@ namespace IxvaVan.Controllers
         public override void Update(float _dt)
         {
             base.Update(_dt);
+            if (IsDirty)
+            {
+                journalList.SetJournalEntryList(PlayerJournal.Local.List.Where(entry => filterText == "" || entry.Title.ContainsCaseInsensitive(filterText) || entry.Description.ContainsCaseInsensitive(filterText)).ToList());
+                IsDirty = false;
+            }
         }
 
         public override void OnOpen()
