@@ -1,5 +1,4 @@
 using Platform;
-using UnityEngine.Scripting;
 
 namespace IxvaVan
 {

@@ -82,8 +82,10 @@ public class XUiM_PlayerInventory
 
     public Inventory Toolbelt => player.inventory;
 
+    public int GetItemCount(ItemValue _itemValue) => player.inventory.GetItemCount(_itemValue) + player.bag.GetItemCount(_itemValue);
+
     // The game's currency is an item too; the stand-in's is named casinoCoin.
-    public int CurrencyAmount => player.inventory.GetItemCount(ItemClass.GetItem("casinoCoin")) + player.bag.GetItemCount(ItemClass.GetItem("casinoCoin"));
+    public int CurrencyAmount => GetItemCount(ItemClass.GetItem("casinoCoin"));
 }
 
 public static class XUiM_Player

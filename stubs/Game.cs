@@ -136,6 +136,8 @@ public static class WorldStaticData
             craftingArea = e.GetAttribute("craft_area"),
             craftingToolType = e.HasAttribute("craft_tool") ? ItemClass.GetItemClass(e.GetAttribute("craft_tool")).Id : 0,
             wildcardForgeCategory = e.GetAttribute("wildcard_forge_category") == "true",
+            materialBasedRecipe = e.GetAttribute("material_based") == "true",
+            ingredients = e.Elements("ingredient").Select(i => new ItemStack(ItemClass.GetItem(i.GetAttribute("name")), int.Parse(i.GetAttribute("count")))).ToList(),
         }).ToList();
         LootContainer.containers = ConfigElements("loot.xml", "lootcontainer").ToDictionary(e => e.GetAttribute("name"), e => new LootContainer
         {
@@ -361,6 +363,7 @@ public class Block
     // Read from the block's properties, as the game reads them when it loads blocks.xml.
     public string DescriptionKey => Properties.Value("DescriptionKey", blockName + "Desc");
     public string DisplayType => Properties.Value("DisplayType", "");
+    public RecipeUnlockData[] UnlockedBy => ItemClass.GetForId(Array.IndexOf(list, this)).UnlockedBy;
     public string[] GroupNames => Properties.Value("Group", "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
 
     public string GetBlockName() => blockName;

@@ -23,6 +23,7 @@ public class ItemClass
     public int Stacknumber => int.Parse(Properties.Value("Stacknumber", "1"));
     public bool ShowQualityBar => StringParsers.ParseBool(Properties.Value("ShowQualityBar", "false"), 0, -1, true);
     public MaterialBlock MadeOfMaterial => MaterialBlock.materials.GetValueOrDefault(Properties.Value("Material", ""));
+    public RecipeUnlockData[] UnlockedBy => Split(Properties.Value("UnlockedBy", "")).Select(u => new RecipeUnlockData(u)).ToArray();
     public DataItem<string>[] RepairTools => Split(Properties.Value("RepairTools", "")).Select(t => new DataItem<string> { Value = t }).ToArray();
 
     // Action0..Action2 from <property class="ActionN">, typed by their Class property.
@@ -39,6 +40,11 @@ public class ItemClass
     public bool IsGun() => Actions[0] is ItemActionRanged;
 
     public string GetIconName() => Properties.Value("CustomIcon", Name);
+
+    public Color GetIconTint(ItemValue _instance) => Properties.Contains("CustomIconTint") ? StringParsers.ParseHexColor(Properties.Value("CustomIconTint", "")) : Color.white;
+
+    // The item's Tags property.
+    public bool HasAnyTags(string[] _tags) => Split(Properties.Value("Tags", "")).Intersect(_tags).Any();
 
     public static ItemValue GetItem(string _itemName) => GetItemClass(_itemName) is ItemClass itemClass ? new ItemValue(itemClass.Id) : ItemValue.None;
 
@@ -59,7 +65,10 @@ public class ItemClass
 }
 
 // Items of item_modifiers.xml.
-public class ItemClassModifier : ItemClass { }
+public class ItemClassModifier : ItemClass
+{
+    public static readonly string[] CosmeticModTypes = { "cosmetic" };
+}
 
 public class ItemAction
 {
@@ -132,6 +141,12 @@ public class ItemValue
 
     public ItemValue(int _type, bool _bCreateDefaultParts = false) => type = _type;
 
+    // A new item of a quality between the two (the stand-in takes the lowest), if the item has quality.
+    public ItemValue(int _type, int minQuality, int maxQuality, bool _bCreateDefaultModItems = false, string[] modsToInstall = null, float modInstallDescendantsChance = 1f) : this(_type)
+    {
+        Quality = (ushort)(HasQuality ? minQuality : 0);
+    }
+
     // None for an empty value.
     public ItemClass ItemClass => IsEmpty() ? null : ItemClass.GetForId(type);
     public bool HasQuality => ItemClass?.ShowQualityBar == true;
@@ -174,8 +189,45 @@ public class Recipe
     public string craftingArea = "";
     public int craftingToolType;
     public bool wildcardForgeCategory;
+    public bool materialBasedRecipe;
+    public bool isChallenge, isQuest;
+    // The tier the recipe tracker shows.
+    public int craftingTier = 1;
+    public List<ItemStack> ingredients = new List<ItemStack>();
+
+    public bool IsTracked { get; set; }
+
+    public string GetName() => GetOutputItemClass().Name;
 
     public ItemClass GetOutputItemClass() => ItemClass.GetForId(itemValueType);
+
+    // An item whose UnlockedBy names what teaches it is locked until the player knows one of them (a cvar).
+    public bool IsUnlocked(EntityPlayer _player) => GetOutputItemClass().UnlockedBy.Length == 0 || GetOutputItemClass().UnlockedBy.Any(u => _player.GetCVar(u.GetName()) > 0f);
+
+    // The quality the player crafts: the level of the skill the item's CraftingSkill property names, 1 to 6.
+    public int GetCraftingTier(EntityPlayer _player) =>
+        Math.Clamp(_player.Progression.GetProgressionValue(GetOutputItemClass().Properties.Value("CraftingSkill", ""))?.Level ?? 1, 1, 6);
+}
+
+public class RecipeUnlockData
+{
+    readonly string name;
+
+    public RecipeUnlockData(string _name) => name = _name;
+
+    public string GetName() => name;
+}
+
+// The workstations are blocks; their WorkstationIcon property names their icon.
+public class WorkstationData
+{
+    public string WorkstationIcon;
+}
+
+public static class CraftingManager
+{
+    public static WorkstationData GetWorkstationData(string _blockName) =>
+        Block.list.FirstOrDefault(b => b.blockName == _blockName) is Block block ? new WorkstationData { WorkstationIcon = block.Properties.Value("WorkstationIcon", "") } : null;
 }
 
 public static class XUiM_Recipes
@@ -184,12 +236,10 @@ public static class XUiM_Recipes
 
     public static List<Recipe> GetRecipes() => recipes;
 
-    // A recipe whose item names what unlocks it (UnlockedBy) is locked until the player knows one of them.
-    public static bool GetRecipeIsUnlocked(XUi _xui, Recipe _recipe)
-    {
-        string unlockedBy = ItemClass.GetForId(_recipe.itemValueType).Properties.Value("UnlockedBy", "");
-        return unlockedBy == "" || unlockedBy.Split(',').Any(u => _xui.playerUI.entityPlayer.GetCVar(u.Trim()) > 0f);
-    }
+    public static bool GetRecipeIsUnlocked(XUi _xui, Recipe _recipe) => _recipe.IsUnlocked(_xui.playerUI.entityPlayer);
+
+    // Whether the recipe is learnt at all (its item names what teaches it).
+    public static bool GetRecipeIsUnlockable(XUi _xui, Recipe _recipe) => _recipe.GetOutputItemClass().UnlockedBy.Length > 0;
 
     public static int GetRecipeCraftOutputCount(XUi _xui, Recipe _recipe) => _recipe.count;
 }
@@ -312,6 +362,15 @@ public class CachedStringFormatter<T>
     public CachedStringFormatter(Func<T, string> _formatter) => formatter = _formatter;
 
     public string Format(T _value) => formatter(_value);
+}
+
+public class CachedStringFormatter<T1, T2>
+{
+    readonly Func<T1, T2, string> formatter;
+
+    public CachedStringFormatter(Func<T1, T2, string> _formatter) => formatter = _formatter;
+
+    public string Format(T1 _v1, T2 _v2) => formatter(_v1, _v2);
 }
 
 public class CachedStringFormatter<T1, T2, T3>

@@ -59,6 +59,8 @@ namespace UnityEngine
         }
 
         public static Color white => new Color(1f, 1f, 1f);
+        public static Color yellow => new Color(1f, 0.92f, 0.016f);
+        public static Color blue => new Color(0f, 0f, 1f);
 
         public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
     }

@@ -95,11 +95,17 @@ public class XUi
         "<window name='windowBackpack' controller='BackpackWindow'/><window name='windowAssemble' controller='AssembleWindow'/>" +
         "<window name='windowpaging' controller='WindowSelector'/><window name='tipWindow' controller='TipWindow'/>" +
         "<window name='loadingScreen' controller='LoadingScreen'/>" +
+        "<window name='windowCraftingList' controller='RecipeList'/><window name='windowCraftingInfo' controller='CraftingInfoWindow'/>" +
+        "<window name='windowForgeInput' controller='WorkstationMaterialInputGrid'/><window name='windowRecipeTracker' controller='RecipeTrackerWindow'/>" +
         "<window name='windowVehicleParts'/><window name='windowDroneParts'/><window name='windowToolsGrid' controller='WorkstationToolGrid'/>" +
         "<window_group name='ingameMenu'><window name='ingameMenu'/></window_group>" +
         "<window_group name='windowpaging'><window name='windowpaging'/></window_group>" +
         "<window_group name='tipWindow'><window name='tipWindow'/></window_group>" +
         "<window_group name='loadingScreen'><window name='loadingScreen'/></window_group>" +
+        "<window_group name='crafting'><window name='windowCraftingList'/><window name='windowCraftingInfo'/></window_group>" +
+        "<window_group name='forge'><window name='windowCraftingList'/><window name='windowCraftingInfo'/><window name='windowForgeInput'/>" +
+        "<window name='windowToolsGrid'/></window_group>" +
+        "<window_group name='recipeTracker'><window name='windowRecipeTracker'/></window_group>" +
         "<window_group name='backpack'><window name='windowBackpack'/></window_group>" +
         "<window_group name='assemble'><window name='windowAssemble'/></window_group>" +
         "<window_group name='vehicle'><window name='windowVehicleParts'/></window_group>" +
@@ -130,6 +136,8 @@ public class XUi
     // The game loads the asset from its bundles; the stand-in makes an empty one named by its path.
     public void LoadData<T>(string _path, Action<T> _callback) where T : UnityEngine.Object, new() => _callback(new T { name = _path });
 
+    public static string UppercaseFirst(string _s) => _s.Length == 0 ? _s : char.ToUpper(_s[0]) + _s.Substring(1);
+
     public static bool IsGameRunning() => GameManager.Instance.World != null;
 
     public XUiController FindWindowGroupByName(string _name) => WindowGroups.Find(g => g.ID == _name)?.Controller;
@@ -159,6 +167,7 @@ public class XUi
             "sprite" => new XUiV_Sprite(),
             "label" => new XUiV_Label(),
             "grid" => new XUiV_Grid(),
+            "rect" => new XUiV_Rect(),
             _ => new XUiView(),
         };
         view.ID = _element.GetAttribute("name");
@@ -228,9 +237,15 @@ public class XUiView
 public class XUiV_Sprite : XUiView
 {
     public Color Color;
+    public string SpriteName;
 }
 
-public class XUiV_Label : XUiView { }
+public class XUiV_Label : XUiView
+{
+    public string Text;
+}
+
+public class XUiV_Rect : XUiView { }
 
 public class XUiV_Grid : XUiView { }
 

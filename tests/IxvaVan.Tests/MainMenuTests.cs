@@ -32,10 +32,13 @@ namespace IxvaVan.Tests
             Assert.Equal(
                 new[]
                 {
-                    "BackgroundMusicMono.Start", "MainMenuMono.Start", "XUiC_AssembleWindow.GetBindingValue", "XUiC_BasePartStack.GetBindingValue",
-                    "XUiC_InGameMenuWindow.GetBindingValue", "XUiC_ItemInfoWindow.GetBindingValue", "XUiC_ItemStack.GetBindingValue", "XUiC_LoadingScreen.GetBindingValue",
-                    "XUiC_LoadingScreen.LoadXml", "XUiC_MainMenu.GetBindingValue",
-                },
+                    "BackgroundMusicMono.Start", "MainMenuMono.Start", "XUiC_MainMenu.GetBindingValue", "XUiC_InGameMenuWindow.GetBindingValue",
+                    "XUiC_ItemStack.GetBindingValue", "XUiC_BasePartStack.GetBindingValue", "XUiC_ItemInfoWindow.GetBindingValue", "XUiC_AssembleWindow.GetBindingValue",
+                    "XUiC_LoadingScreen.GetBindingValue", "XUiC_LoadingScreen.LoadXml",
+                    "XUiC_RecipeEntry.GetBindingValue", "XUiC_RecipeEntry.get_Recipe", "XUiC_RecipeEntry.SetRecipeAndHasIngredients", "XUiC_IngredientEntry.GetBindingValue",
+                    "XUiC_CraftingInfoWindow.GetBindingValue", "XUiC_CraftingInfoWindow.SetRecipe", "XUiC_RecipeTrackerWindow.GetBindingValue",
+                    "XUiC_RecipeTrackerIngredientEntry.GetBindingValue",
+                }.Order(),
                 Harmony.GetAllPatchedMethods().Select(m => m.DeclaringType.Name + "." + m.Name).Order());
         }
 

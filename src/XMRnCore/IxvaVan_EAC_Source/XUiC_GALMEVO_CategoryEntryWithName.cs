@@ -30,7 +30,7 @@ internal class XUiC_GALMEVO_CategoryEntryWithName : XUiC_CategoryEntry
 			categoryRect.IsVisible = CategoryDisplayName != null && CategoryDisplayName.Length > 0;
 			if (categoryLabel != null)
 			{
-				categoryLabel.Text = CategoryDisplayNameText;
+				categoryLabel.Text = CategoryDisplayName;
 			}
 			RefreshBindings();
 			IsDirty = false;

@@ -111,7 +111,7 @@ namespace IxvaVan
                             int num3 = base.xui.PlayerInventory.GetItemCount(base.Ingredient.itemValue);
                             if (num3 >= base.Ingredient.count * base.Owner.Count)
                             {
-                                value = RendaLixGlobalSettings.GetTrackerCount(this, num3, base.Ingredient.count, base.Owner.Count);
+                                value = YourEndGlobalSettings.GetTrackerCount(this, num3, base.Ingredient.count, base.Owner.Count);
                             }
                             else
                             {
@@ -136,7 +136,7 @@ namespace IxvaVan
                             int num4 = base.xui.PlayerInventory.GetItemCount(base.Ingredient.itemValue);
                             if (num4 >= base.Ingredient.count * base.Owner.Count)
                             {
-                                string arg = RendaLixGlobalSettings.GetTrackerCount(this, num4, base.Ingredient.count, base.Owner.Count);
+                                string arg = YourEndGlobalSettings.GetTrackerCount(this, num4, base.Ingredient.count, base.Owner.Count);
                                 value = string.Format("\n" + Localization.Get("xuiReachfor", false), arg);
                             }
                             else

@@ -8,11 +8,11 @@ namespace IxvaVan.PatchPostfix
     {
         [HarmonyPostfix]
         [HarmonyPatch("Recipe", MethodType.Getter)]
-        public static void Recipe(XUiC_RecipeEntry __instance)
+        public static void Recipe(XUiC_RecipeEntry __instance, Recipe __result)
         {
             if (__instance is XUiC_GALMEVO_RecipeEntry)
             {
-                if (!__instance.Selected)
+                if (__result == null)
                 {
                     if ((__instance as XUiC_GALMEVO_RecipeEntry).background2 != null)
                     {

@@ -1,7 +1,6 @@
 using System;
 using HarmonyLib;
 using InControl;
-using Platforms;
 using UnityEngine;
 
 namespace IxvaVan.PatchAddBinding
