@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 
 public class Entity : UnityEngine.Object
 {
@@ -10,24 +11,33 @@ public class Entity : UnityEngine.Object
     public Entity AttachedToEntity;
 }
 
-public class EntityVehicle : Entity { }
+public class EntityVehicle : Entity
+{
+    readonly Vehicle vehicle = new Vehicle();
+
+    public Vehicle GetVehicle() => vehicle;
+}
+
+public class Vehicle { }
 
 public class EntityAlive : Entity
 {
+    public int Health = 100;
+
+    public bool IsDead() => Health <= 0;
+
     readonly Dictionary<string, float> cvars = new Dictionary<string, float>();
 
     public readonly Inventory inventory = new Inventory();
     public readonly Bag bag = new Bag();
+    public Progression Progression = new Progression();
 
     public float GetCVar(string _name) => cvars.GetValueOrDefault(_name);
 
     public void SetCVar(string _name, float _value) => cvars[_name] = _value;
 }
 
-public class EntityPlayer : EntityAlive
-{
-    public Progression Progression = new Progression();
-}
+public class EntityPlayer : EntityAlive { }
 
 public class EntityPlayerLocal : EntityPlayer { }
 
@@ -95,27 +105,76 @@ public static class XUiM_Player
     public static int GetLevel(EntityPlayer _player) => _player.Progression.Level;
 
     public static int GetXPToNextLevel(EntityPlayer _player) => _player.Progression.ExpToNextLevel;
+
+    public static float GetLevelPercent(EntityPlayer _player) => 1f - (float)_player.Progression.ExpToNextLevel / Math.Max(1, _player.Progression.ExpForNextLevel);
+
+    // The stand-in keeps the player's stats in cvars named after them.
+    public static string GetStatValue(PassiveEffects _stat, EntityPlayer _player, DisplayInfoEntry _infoEntry) =>
+        _player.GetCVar(_stat.ToString()).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
 }
 
 public class Progression
 {
+    // The game's progression classes (progression.xml), by name.
+    public static Dictionary<string, ProgressionClass> ProgressionClasses = new Dictionary<string, ProgressionClass>();
+
     public int Level = 1;
     public int ExpToNextLevel;
+    public int ExpForNextLevel = 1;
     public int ExpDeficit;
+    public int SkillPoints;
     public readonly Dictionary<string, ProgressionValue> ProgressionValues = new Dictionary<string, ProgressionValue>();
 
-    public ProgressionValue GetProgressionValue(string _name) => ProgressionValues.GetValueOrDefault(_name);
+    // The player's value of a class, at level 0 until set.
+    public ProgressionValue GetProgressionValue(string _name) =>
+        ProgressionValues.TryGetValue(_name, out ProgressionValue value) ? value
+        : ProgressionClasses.TryGetValue(_name, out ProgressionClass progressionClass) ? ProgressionValues[_name] = new ProgressionValue { ProgressionClass = progressionClass } : null;
+}
+
+public enum ProgressionType { Attribute, Skill, Perk, BookGroup, Book, Crafting, SkillGroup, Recipe }
+
+// A class of progression.xml: an attribute, skill, perk, book group, book or crafting skill, under its parent.
+public class ProgressionClass
+{
+    public enum DisplayTypes { AttributesOnly, ProfessionSkills, Skills }
+
+    public string Name, NameKey, Icon, ParentName = "";
+    public ProgressionType Type;
+    public int MaxLevel = 1;
+    public int BaseCostToLevel = 1;
+    public List<DisplayData> DisplayDataList = new List<DisplayData>();
+
+    public ProgressionClass Parent => Progression.ProgressionClasses.GetValueOrDefault(ParentName);
+    public List<ProgressionClass> Children => Progression.ProgressionClasses.Values.Where(c => c.ParentName == Name).ToList();
+
+    public bool IsAttribute => Type == ProgressionType.Attribute;
+    public bool IsSkill => Type == ProgressionType.Skill;
+    public bool IsPerk => Type == ProgressionType.Perk;
+    public bool IsBookGroup => Type == ProgressionType.BookGroup;
+    public bool IsBook => Type == ProgressionType.Book;
+    public bool IsCrafting => Type == ProgressionType.Crafting;
+
+    // What a crafting skill shows for an item: the levels at which each quality starts.
+    public class DisplayData
+    {
+        public ProgressionClass Owner;
+        public int[] QualityStarts = Array.Empty<int>();
+
+        public int GetQualityLevel(int _level) => QualityStarts.Count(start => _level >= start);
+    }
 }
 
 public class ProgressionValue
 {
     public int Level;
     public ProgressionClass ProgressionClass;
-}
 
-public class ProgressionClass
-{
-    public int MaxLevel;
+    public string Name => ProgressionClass.Name;
+
+    public int CalculatedLevel(EntityPlayer _player) => Level;
+
+    // A level up to the class's maximum, for its cost in skill points.
+    public bool CanPurchase(EntityPlayer _player, int _level) => _level <= ProgressionClass.MaxLevel && _player.Progression.SkillPoints >= ProgressionClass.BaseCostToLevel;
 }
 
 public class Quest
@@ -151,4 +210,75 @@ public class ConnectionManager
 {
     // The stand-in plays a single-player game, which is its own server.
     public bool IsServer = true;
+}
+
+// Buffs of buffs.xml: <buff name="" description_key="" icon_color="r,g,b"><effect_group><passive_effect name="" value=""/></effect_group></buff>.
+public static class BuffManager
+{
+    public static Dictionary<string, BuffClass> Buffs = new Dictionary<string, BuffClass>();
+
+    public static BuffClass GetBuff(string _name) => Buffs.GetValueOrDefault(_name);
+}
+
+public class BuffClass
+{
+    public string Name, Description;
+    public Color IconColor = Color.white;
+    public MinEffectController Effects = new MinEffectController();
+}
+
+public class MinEffectController
+{
+    public List<MinEffectGroup> EffectGroups = new List<MinEffectGroup>();
+}
+
+public class MinEffectGroup
+{
+    public List<PassiveEffect> PassiveEffects = new List<PassiveEffect>();
+}
+
+public class PassiveEffect
+{
+    public PassiveEffects Type;
+    public float Value;
+
+    // A line "name: +value" (or -value) for the buff's info.
+    public void AddColoredInfoStrings(ref List<string> _infoList, float _duration) =>
+        _infoList.Add($"[DECEA3]{Type}[-]: {(Value > 0f ? "+" : "")}{Value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)}");
+}
+
+public class BuffValue
+{
+    public BuffClass BuffClass;
+    public float DurationInSeconds;
+}
+
+// A buff the player has, as the HUD lists it.
+public class EntityUINotification
+{
+    public BuffValue Buff;
+
+    public Color GetColor() => Buff.BuffClass.IconColor;
+}
+
+public static class XUiM_PlayerBuffs
+{
+    // The lines of the buff's passive effects (of the overriding buff when there is one).
+    public static string GetInfoFromBuff(EntityPlayerLocal _player, EntityUINotification _notification, BuffValue _overridenBuff)
+    {
+        BuffValue buff = _overridenBuff ?? _notification.Buff;
+        List<string> lines = new List<string>();
+        foreach (PassiveEffect effect in buff.BuffClass.Effects.EffectGroups.SelectMany(g => g.PassiveEffects))
+        {
+            effect.AddColoredInfoStrings(ref lines, buff.DurationInSeconds);
+        }
+        return string.Join("\n", lines);
+    }
+}
+
+public static class XUiM_Trader
+{
+    // The stand-in's traders sell at the items' EconomicValue, times the count.
+    public static int GetBuyPrice(XUi _xui, ItemValue _itemValue, int _count, ItemClass _itemClass, int _index) =>
+        (int)(float.Parse(_itemValue.ItemClass.Properties.Value("EconomicValue", "0"), System.Globalization.CultureInfo.InvariantCulture) * _count);
 }

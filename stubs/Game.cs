@@ -31,6 +31,8 @@ public class World
 
 public static class GameUtils
 {
+    public static int WorldTimeToDays(ulong _worldTime) => (int)(_worldTime / 24000) + 1;
+
     public static (int Days, int Hours, int Minutes) WorldTimeToElements(ulong _worldTime) =>
         ((int)(_worldTime / 24000) + 1, (int)(_worldTime / 1000 % 24), (int)(_worldTime % 1000 * 60 / 1000));
 }
@@ -155,7 +157,54 @@ public static class WorldStaticData
                 }).ToList(),
             };
         }
+        foreach (XElement display in ConfigElements("ui_display.xml", "character_display_info").Elements("display_entry"))
+        {
+            UIDisplayInfoManager.Current.characterDisplay.Add(new DisplayInfoEntry { StatType = Enum.Parse<PassiveEffects>(display.GetAttribute("name")), TitleOverride = display.Attribute("title_override")?.Value });
+        }
         LoadLoadingScreen();
+        LoadProgression();
+        BuffManager.Buffs = ConfigElements("buffs.xml", "buff").ToDictionary(b => b.GetAttribute("name"), b => new BuffClass
+        {
+            Name = b.GetAttribute("name"),
+            Description = Localization.Get(b.GetAttribute("description_key")),
+            IconColor = b.HasAttribute("icon_color") ? StringParsers.ParseColor32(b.GetAttribute("icon_color")) : Color.white,
+            Effects = new MinEffectController
+            {
+                EffectGroups = b.Elements("effect_group").Select(g => new MinEffectGroup
+                {
+                    PassiveEffects = g.Elements("passive_effect").Select(e => new PassiveEffect
+                    {
+                        Type = Enum.Parse<PassiveEffects>(e.GetAttribute("name")),
+                        Value = float.Parse(e.GetAttribute("value"), System.Globalization.CultureInfo.InvariantCulture),
+                    }).ToList(),
+                }).ToList(),
+            },
+        });
+    }
+
+    // progression.xml: attribute, skill, perk, book_group, book and crafting_skill elements with name, name_key, icon,
+    // parent, max_level, base_skill_point_cost; a crafting skill's display_entry elements give qualitystarts.
+    static void LoadProgression()
+    {
+        Progression.ProgressionClasses = new Dictionary<string, ProgressionClass>();
+        string[] types = { "attribute", "skill", "perk", "book_group", "book", "crafting_skill" };
+        ProgressionType[] progressionTypes = { ProgressionType.Attribute, ProgressionType.Skill, ProgressionType.Perk, ProgressionType.BookGroup, ProgressionType.Book, ProgressionType.Crafting };
+        foreach (XElement element in ConfigElements("progression.xml", "progression").Descendants().Where(e => types.Contains(e.Name.LocalName)))
+        {
+            ProgressionClass progressionClass = new ProgressionClass
+            {
+                Name = element.GetAttribute("name"),
+                NameKey = element.HasAttribute("name_key") ? element.GetAttribute("name_key") : element.GetAttribute("name"),
+                Icon = element.GetAttribute("icon"),
+                ParentName = element.GetAttribute("parent"),
+                Type = progressionTypes[Array.IndexOf(types, element.Name.LocalName)],
+                MaxLevel = element.HasAttribute("max_level") ? int.Parse(element.GetAttribute("max_level")) : 1,
+                BaseCostToLevel = element.HasAttribute("base_skill_point_cost") ? int.Parse(element.GetAttribute("base_skill_point_cost")) : 1,
+            };
+            progressionClass.DisplayDataList = element.Elements("display_entry")
+                .Select(d => new ProgressionClass.DisplayData { Owner = progressionClass, QualityStarts = d.GetAttribute("qualitystarts").Split(',').Select(int.Parse).ToArray() }).ToList();
+            Progression.ProgressionClasses[progressionClass.Name] = progressionClass;
+        }
     }
 
     // The game's loading screen reads loadingscreen.xml (the last config folder's).
@@ -271,6 +320,10 @@ public static class StringExtensions
     public static bool ContainsCaseInsensitive(this string _s, string _other) => _s.Contains(_other, StringComparison.OrdinalIgnoreCase);
 
     public static string ToStringCached<T>(this T _value) where T : struct, Enum => _value.ToString();
+
+    public static bool ContainsCaseInsensitive(this List<string> _list, string _s) => _list.Any(e => e.EqualsCaseInsensitive(_s));
+
+    public static string ToCultureInvariantString(this float _value) => _value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 }
 
 public class XmlFile
@@ -364,6 +417,7 @@ public class Block
     public string DescriptionKey => Properties.Value("DescriptionKey", blockName + "Desc");
     public string DisplayType => Properties.Value("DisplayType", "");
     public RecipeUnlockData[] UnlockedBy => ItemClass.GetForId(Array.IndexOf(list, this)).UnlockedBy;
+    public int EconomicBundleSize => int.Parse(Properties.Value("EconomicBundleSize", "1"));
     public string[] GroupNames => Properties.Value("Group", "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
 
     public string GetBlockName() => blockName;

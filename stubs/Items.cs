@@ -23,6 +23,8 @@ public class ItemClass
     public int Stacknumber => int.Parse(Properties.Value("Stacknumber", "1"));
     public bool ShowQualityBar => StringParsers.ParseBool(Properties.Value("ShowQualityBar", "false"), 0, -1, true);
     public MaterialBlock MadeOfMaterial => MaterialBlock.materials.GetValueOrDefault(Properties.Value("Material", ""));
+    public int EconomicBundleSize => int.Parse(Properties.Value("EconomicBundleSize", "1"));
+    public bool HasSubItems => StringParsers.ParseBool(Properties.Value("HasSubItems", "false"), 0, -1, true);
     public RecipeUnlockData[] UnlockedBy => Split(Properties.Value("UnlockedBy", "")).Select(u => new RecipeUnlockData(u)).ToArray();
     public DataItem<string>[] RepairTools => Split(Properties.Value("RepairTools", "")).Select(t => new DataItem<string> { Value = t }).ToArray();
 
@@ -271,7 +273,7 @@ public static class QualityInfo
     public static Color GetTierColor(int _tier) => tierColors[Math.Clamp(_tier, 0, tierColors.Length - 1)];
 }
 
-public enum PassiveEffects { None, EntityDamage, RoundsPerMinute, MagazineSize, DegradationMax, Count }
+public enum PassiveEffects { None, EntityDamage, RoundsPerMinute, MagazineSize, DegradationMax, HealthMax, StaminaMax, RunSpeed, Count }
 
 public class DisplayInfoEntry
 {
@@ -294,7 +296,12 @@ public class UIDisplayInfoManager
 
     public ItemDisplayEntry GetDisplayStatsForTag(string _tag) => itemDisplays.GetValueOrDefault(_tag);
 
+    internal readonly List<DisplayInfoEntry> characterDisplay = new List<DisplayInfoEntry>();
+
     public string GetLocalizedName(PassiveEffects _statType) => Localization.Get("stat" + _statType);
+
+    // The character window's stat rows.
+    public List<DisplayInfoEntry> GetCharacterDisplayInfo() => characterDisplay;
 }
 
 public static class XUiM_ItemStack
@@ -341,9 +348,9 @@ public static class EffectManager
         _originalValue + XUiM_ItemStack.Value(new ItemStack(_originalItemValue, 1), _passiveEffect, true);
 }
 
-public class CachedStringFormatterInt
+public class CachedStringFormatterInt : CachedStringFormatter<int>
 {
-    public string Format(int _value) => _value.ToString();
+    public CachedStringFormatterInt() : base(_value => _value.ToString()) { }
 }
 
 public class CachedStringFormatterXuiRgbaColor

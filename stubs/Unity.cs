@@ -86,6 +86,7 @@ namespace UnityEngine
     {
         public static float Floor(float f) => MathF.Floor(f);
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
+        public static int Min(int a, int b) => a < b ? a : b;
     }
 
     public struct Vector3

@@ -76,7 +76,7 @@ public class XUiWindowGroup
     public bool isOpen;
 }
 
-public class XUi
+public class XUi : UnityEngine.Object
 {
     public readonly LocalPlayerUI playerUI;
     public readonly List<XUiWindowGroup> WindowGroups = new List<XUiWindowGroup>();
@@ -97,6 +97,7 @@ public class XUi
         "<window name='loadingScreen' controller='LoadingScreen'/>" +
         "<window name='windowCraftingList' controller='RecipeList'/><window name='windowCraftingInfo' controller='CraftingInfoWindow'/>" +
         "<window name='windowForgeInput' controller='WorkstationMaterialInputGrid'/><window name='windowRecipeTracker' controller='RecipeTrackerWindow'/>" +
+        "<window name='windowSkillList' controller='SkillListWindow'/><window name='windowTrader'/>" +
         "<window name='windowVehicleParts'/><window name='windowDroneParts'/><window name='windowToolsGrid' controller='WorkstationToolGrid'/>" +
         "<window_group name='ingameMenu'><window name='ingameMenu'/></window_group>" +
         "<window_group name='windowpaging'><window name='windowpaging'/></window_group>" +
@@ -106,6 +107,7 @@ public class XUi
         "<window_group name='forge'><window name='windowCraftingList'/><window name='windowCraftingInfo'/><window name='windowForgeInput'/>" +
         "<window name='windowToolsGrid'/></window_group>" +
         "<window_group name='recipeTracker'><window name='windowRecipeTracker'/></window_group>" +
+        "<window_group name='skills'><window name='windowSkillList'/></window_group><window_group name='trader'><window name='windowTrader'/></window_group>" +
         "<window_group name='backpack'><window name='windowBackpack'/></window_group>" +
         "<window_group name='assemble'><window name='windowAssemble'/></window_group>" +
         "<window_group name='vehicle'><window name='windowVehicleParts'/></window_group>" +
@@ -472,4 +474,132 @@ public class XUiC_LoadingScreen : XUiController
     }
 
     public override bool GetBindingValue(ref string _value, string _bindingName) => false;
+}
+
+public class XUiC_CharacterFrameWindow : XUiController
+{
+    EntityPlayer player;
+    List<DisplayInfoEntry> displayInfoEntries = new List<DisplayInfoEntry>();
+
+    public override void OnOpen()
+    {
+        player = xui.playerUI.entityPlayer;
+        displayInfoEntries = UIDisplayInfoManager.Current.GetCharacterDisplayInfo();
+        base.OnOpen();
+    }
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+// The HUD's bar of the held item: its class, and the ammo for it the player carries.
+public class XUiC_HUDStatBar : XUiController
+{
+    int currentAmmoCount;
+    CachedStringFormatter<int> statcurrentFormatterInt = new CachedStringFormatterInt();
+    ItemClass itemClass;
+
+    public EntityPlayer LocalPlayer => xui.playerUI.entityPlayer;
+
+    public override void Update(float _dt)
+    {
+        if (LocalPlayer != null)
+        {
+            itemClass = LocalPlayer.inventory.holdingItemItemValue.ItemClass;
+            currentAmmoCount = itemClass.Actions[0] is ItemActionAttack attack && attack.MagazineItemNames?.Length > 0
+                ? xui.PlayerInventory.GetItemCount(ItemClass.GetItem(attack.MagazineItemNames[0])) : 0;
+        }
+        base.Update(_dt);
+    }
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+public class XUiC_SkillListWindow : XUiController
+{
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+// The skills of one display type (the window's tab).
+public class XUiC_SkillList : XUiController
+{
+    public ProgressionClass.DisplayTypes DisplayType { get; set; }
+
+    public void RefreshSkillList() => IsDirty = true;
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+public class XUiC_SkillEntry : XUiController
+{
+    public ProgressionValue currentSkill;
+    public bool IsSelected;
+    public bool IsHovered { get; private set; }
+
+    public ProgressionValue Skill
+    {
+        get => currentSkill;
+        set => currentSkill = value;
+    }
+
+    public override void OnHovered(bool _isOver) => IsHovered = _isOver;
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+public class XUiC_SkillCraftingInfoEntry : XUiController
+{
+    public ProgressionClass.DisplayData Data;
+
+    public override bool GetBindingValue(ref string _value, string _bindingName) => false;
+}
+
+public class XUiC_VehicleFrameWindow : XUiController
+{
+    public EntityVehicle Vehicle { get; set; }
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+public class XUiC_BuffInfoWindow : XUiController
+{
+    public EntityUINotification Notification;
+    public BuffValue overridenBuff;
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+public class XUiC_ActiveBuffEntry : XUiController
+{
+    public EntityUINotification Notification;
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+public class XUiC_CompassWindow : XUiController
+{
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+// A trader's item for sale.
+public class XUiC_TraderItemEntry : XUiC_SelectableEntry
+{
+    ItemStack item;
+    ItemClass itemClass;
+    CachedStringFormatterInt durabilityValueFormatter = new CachedStringFormatterInt();
+    CachedStringFormatterInt itemPriceFormatter = new CachedStringFormatterInt();
+    protected bool isHovered;
+
+    public int SlotIndex;
+
+    public ItemStack Item
+    {
+        get => item;
+        set
+        {
+            item = value;
+            itemClass = value?.itemValue.ItemClass;
+        }
+    }
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
 }

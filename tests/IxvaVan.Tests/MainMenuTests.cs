@@ -38,6 +38,9 @@ namespace IxvaVan.Tests
                     "XUiC_RecipeEntry.GetBindingValue", "XUiC_RecipeEntry.get_Recipe", "XUiC_RecipeEntry.SetRecipeAndHasIngredients", "XUiC_IngredientEntry.GetBindingValue",
                     "XUiC_CraftingInfoWindow.GetBindingValue", "XUiC_CraftingInfoWindow.SetRecipe", "XUiC_RecipeTrackerWindow.GetBindingValue",
                     "XUiC_RecipeTrackerIngredientEntry.GetBindingValue",
+                    "XUiC_CharacterFrameWindow.GetBindingValue", "XUiC_HUDStatBar.GetBindingValue", "XUiC_SkillListWindow.GetBindingValue", "XUiC_VehicleFrameWindow.GetBindingValue",
+                    "XUiC_BuffInfoWindow.GetBindingValue", "XUiC_ActiveBuffEntry.GetBindingValue", "XUiC_CompassWindow.GetBindingValue", "XUiC_SkillEntry.GetBindingValue",
+                    "XUiC_SkillCraftingInfoEntry.GetBindingValue", "XUiC_TraderItemEntry.GetBindingValue", "XUiC_TraderItemEntry.get_Item",
                 }.Order(),
                 Harmony.GetAllPatchedMethods().Select(m => m.DeclaringType.Name + "." + m.Name).Order());
         }

@@ -92,7 +92,8 @@ namespace IxvaVan.PatchAddBinding
 
                 case "playerxpnexttitle":
                     value = Localization.Get("xuiXPToNextLevel", false);
-                    return true;
+                    __result = true;
+                    return false;
 
                 default:
                     return true;

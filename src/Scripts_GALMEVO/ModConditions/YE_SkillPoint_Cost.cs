@@ -1,6 +1,3 @@
-using IxvaVan.ModConditions.YE_SupportMethods;
-using IxvaVan.Patch.WorkstationPatch;
-using YourEnd.YourEnd;
 
 namespace IxvaVan.ModConditions
 {

@@ -1,7 +1,6 @@
 using HarmonyLib;
 using System.Collections.Generic;
 using UnityEngine;
-using static IxvaVan.YE_Methods_UiHelpers;
 
 namespace IxvaVan
 {
