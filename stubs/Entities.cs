@@ -177,19 +177,46 @@ public class ProgressionValue
     public bool CanPurchase(EntityPlayer _player, int _level) => _level <= ProgressionClass.MaxLevel && _player.Progression.SkillPoints >= ProgressionClass.BaseCostToLevel;
 }
 
+// A quest: its objectives, its data (POIName, the localised name of its POI), its POI, and who shared it.
 public class Quest
 {
     public List<BaseObjective> Objectives = new List<BaseObjective>();
     public Dictionary<string, string> DataVariables = new Dictionary<string, string>();
     public PrefabInstance QuestPrefab;
+    public bool Active = true;
+    public bool RallyMarkerActivated;
+    public int SharedOwnerID = -1;
+
+    public string GetPOIName() => DataVariables.GetValueOrDefault("POIName", "");
 }
 
-public class BaseObjective { }
+public class BaseObjective
+{
+    public enum ObjectiveStates { NotStarted, InProgress, Warning, Complete, Failed }
+
+    public Quest OwnerQuest;
+    public ObjectiveStates ObjectiveState = ObjectiveStates.InProgress;
+
+    public bool Complete => ObjectiveState == ObjectiveStates.Complete;
+}
 
 public class ObjectiveRandomPOIGoto : BaseObjective { }
 
+// A reward of a quest: an item.
+public class BaseReward
+{
+    public ItemStack Item;
+}
+
+public class Prefab
+{
+    public string PrefabName;
+}
+
+// A prefab placed in the world, and where its files are.
 public class PrefabInstance
 {
+    public Prefab prefab;
     public PathAbstractions.AbstractedLocation location;
 }
 
@@ -198,6 +225,109 @@ public static class PathAbstractions
     public struct AbstractedLocation
     {
         public string Name;
+        public string FullPathNoExtension;
+    }
+}
+
+// The world's loaded area and the prefabs the world generator placed in it.
+public class ChunkCluster
+{
+    public readonly ChunkProviderGenerateWorld ChunkProvider = new ChunkProviderGenerateWorld();
+}
+
+public class ChunkProviderGenerateWorld
+{
+    readonly DynamicPrefabDecorator decorator = new DynamicPrefabDecorator();
+
+    public DynamicPrefabDecorator GetDynamicPrefabDecorator() => decorator;
+}
+
+public class DynamicPrefabDecorator
+{
+    public readonly List<PrefabInstance> allPrefabs = new List<PrefabInstance>();
+}
+
+public class BiomeDefinition
+{
+    public string m_sBiomeName;
+}
+
+// The players the game knows, by entity id.
+public class PersistentPlayerList
+{
+    public readonly Dictionary<int, PersistentPlayerData> Players = new Dictionary<int, PersistentPlayerData>();
+
+    public PersistentPlayerData GetPlayerDataFromEntityID(int _entityId) => Players.GetValueOrDefault(_entityId);
+}
+
+public class PersistentPlayerData
+{
+    public PlayerName PlayerName;
+}
+
+public class PlayerName
+{
+    public string DisplayName;
+}
+
+public class EntityNPC : EntityAlive
+{
+    public NPCInfo NPCInfo = new NPCInfo();
+}
+
+public class EntityDrone : EntityNPC { }
+
+public class NPCInfo
+{
+    public string Portrait;
+}
+
+// A response the player can give in a dialog; it needs the cvars of its requirements.
+public class DialogResponse
+{
+    public string Text;
+    public List<DialogRequirement> RequirementList = new List<DialogRequirement>();
+
+    public string GetRequiredDescription(EntityPlayerLocal _player) => RequirementList.FirstOrDefault(r => !r.CheckRequirement(_player))?.Description ?? "";
+}
+
+public class DialogRequirement
+{
+    public string CVar, Description;
+
+    public bool CheckRequirement(EntityPlayer _player) => _player.GetCVar(CVar) > 0f;
+}
+
+// The dialog the player is in, and who answers.
+public class XUiM_Dialog
+{
+    public EntityNPC Respondent;
+}
+
+namespace Challenges
+{
+    public class ChallengeClass
+    {
+        public string Name;
+    }
+
+    public class BaseChallengeObjective
+    {
+        public string DescriptionText, StatusText, ObjectiveText;
+        public float FillAmount;
+        public bool Complete;
+    }
+
+    public class Challenge
+    {
+        public enum ChallengeStates { Active, Completed, Redeemed }
+
+        public ChallengeClass ChallengeClass;
+        public ChallengeStates ChallengeState;
+        public bool IsTracked;
+        public List<BaseChallengeObjective> ObjectiveList = new List<BaseChallengeObjective>();
+
+        public bool ReadyToComplete => ChallengeState == ChallengeStates.Completed;
     }
 }
 

@@ -14,6 +14,7 @@ public class GameManager
 
     // Set while a game is running: its world.
     public World World;
+    public PersistentPlayerList persistentPlayers = new PersistentPlayerList();
 
     // Shows the text to the player (the stand-in prints it), then tells the handler.
     public static void ShowTooltip(EntityPlayerLocal _player, string _text, string _arg, string _alertSound, ToolTipEvent _handler, bool _bForce)
@@ -27,10 +28,16 @@ public class World
 {
     // In ticks: 1000 an hour, 24000 a day, from day 1 at 00:00.
     public ulong worldTime;
+    public readonly ChunkCluster ChunkCache = new ChunkCluster();
+
+    public EntityPlayerLocal GetPrimaryPlayer() => LocalPlayerUI.GetUIForPrimaryPlayer()?.entityPlayer;
 }
 
 public static class GameUtils
 {
+    // The text as it can be shown: no markup brackets.
+    public static string SafeStringFormat(string _s) => _s.Replace("[", "(").Replace("]", ")");
+
     public static int WorldTimeToDays(ulong _worldTime) => (int)(_worldTime / 24000) + 1;
 
     public static (int Days, int Hours, int Minutes) WorldTimeToElements(ulong _worldTime) =>

@@ -25,7 +25,9 @@ public class ItemClass
     public MaterialBlock MadeOfMaterial => MaterialBlock.materials.GetValueOrDefault(Properties.Value("Material", ""));
     public int EconomicBundleSize => int.Parse(Properties.Value("EconomicBundleSize", "1"));
     public bool HasSubItems => StringParsers.ParseBool(Properties.Value("HasSubItems", "false"), 0, -1, true);
-    public RecipeUnlockData[] UnlockedBy => Split(Properties.Value("UnlockedBy", "")).Select(u => new RecipeUnlockData(u)).ToArray();
+    // UnlockedBy names them; its param1 gives their levels, in the same order.
+    public RecipeUnlockData[] UnlockedBy => Split(Properties.Value("UnlockedBy", "")).Select((u, i) =>
+        new RecipeUnlockData(u, Properties.Params1.ContainsKey("UnlockedBy") && Split(Properties.Params1["UnlockedBy"]).Length > i ? int.Parse(Split(Properties.Params1["UnlockedBy"])[i]) : 0)).ToArray();
     public DataItem<string>[] RepairTools => Split(Properties.Value("RepairTools", "")).Select(t => new DataItem<string> { Value = t }).ToArray();
 
     // Action0..Action2 from <property class="ActionN">, typed by their Class property.
@@ -204,20 +206,30 @@ public class Recipe
     public ItemClass GetOutputItemClass() => ItemClass.GetForId(itemValueType);
 
     // An item whose UnlockedBy names what teaches it is locked until the player knows one of them (a cvar).
-    public bool IsUnlocked(EntityPlayer _player) => GetOutputItemClass().UnlockedBy.Length == 0 || GetOutputItemClass().UnlockedBy.Any(u => _player.GetCVar(u.GetName()) > 0f);
+    public bool IsUnlocked(EntityPlayer _player) => GetOutputItemClass().UnlockedBy.Length == 0 || GetOutputItemClass().UnlockedBy.Any(u => _player.GetCVar(u.name) > 0f);
 
     // The quality the player crafts: the level of the skill the item's CraftingSkill property names, 1 to 6.
     public int GetCraftingTier(EntityPlayer _player) =>
         Math.Clamp(_player.Progression.GetProgressionValue(GetOutputItemClass().Properties.Value("CraftingSkill", ""))?.Level ?? 1, 1, 6);
 }
 
+// What unlocks a recipe (a perk, a book): its name and the level it takes (0: none).
 public class RecipeUnlockData
 {
-    readonly string name;
+    internal readonly string name;
+    readonly int level;
 
-    public RecipeUnlockData(string _name) => name = _name;
+    public RecipeUnlockData(string _name, int _level = 0)
+    {
+        name = _name;
+        level = _level;
+    }
 
-    public string GetName() => name;
+    public string GetName() => Localization.Get(name);
+
+    // "--" without a level, else the level, green once the player has it and red before.
+    public string GetLevel(EntityPlayer _player, string _recipeName) =>
+        level == 0 ? "--" : ((_player.Progression.GetProgressionValue(name)?.Level ?? 0) >= level ? "[00FF91]" : "[FF2400]") + level + "[-]";
 }
 
 // The workstations are blocks; their WorkstationIcon property names their icon.

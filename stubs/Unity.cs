@@ -116,6 +116,9 @@ namespace UnityEngine
         // A copy, named as Unity names copies.
         public static T Instantiate<T>(T original) where T : Object => (T)original.Copy(original.name + "(Clone)");
 
+        // Nothing is held outside the process: the object is left to the garbage collector.
+        public static void Destroy(Object obj) { }
+
         internal virtual Object Copy(string _name)
         {
             Object copy = (Object)MemberwiseClone();
@@ -210,6 +213,24 @@ namespace UnityEngine
     public class Renderer
     {
         public Material[] materials = Array.Empty<Material>();
+    }
+
+    public enum TextureFormat { RGB24, RGBA32 }
+
+    public class Texture : Object { }
+
+    // Nothing is drawn: a texture holds the image bytes it loaded.
+    public class Texture2D : Texture
+    {
+        public byte[] bytes;
+
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) { }
+
+        public bool LoadImage(byte[] data)
+        {
+            bytes = data;
+            return true;
+        }
     }
 
     // A clip holds the file's bytes and the type it was loaded as; nothing decodes or plays it.

@@ -83,6 +83,7 @@ public class XUi : UnityEngine.Object
     public readonly XUiC_GamepadCalloutWindow calloutWindow = new XUiC_GamepadCalloutWindow();
     public readonly XUiC_CollectedItemList CollectedItemList = new XUiC_CollectedItemList();
     public readonly XUiC_DragAndDropWindow dragAndDrop = new XUiC_DragAndDropWindow();
+    public readonly XUiM_Dialog Dialog = new XUiM_Dialog();
     XUiM_PlayerInventory playerInventory;
 
     // The local player's inventory, once there is a player.
@@ -98,6 +99,8 @@ public class XUi : UnityEngine.Object
         "<window name='windowCraftingList' controller='RecipeList'/><window name='windowCraftingInfo' controller='CraftingInfoWindow'/>" +
         "<window name='windowForgeInput' controller='WorkstationMaterialInputGrid'/><window name='windowRecipeTracker' controller='RecipeTrackerWindow'/>" +
         "<window name='windowSkillList' controller='SkillListWindow'/><window name='windowTrader'/>" +
+        "<window name='windowQuestTracker' controller='QuestTrackerWindow'/><window name='windowQuestDescription' controller='QuestDescriptionWindow'/>" +
+        "<window name='windowQuestOffer' controller='QuestOfferWindow'/><window name='windowQuestTurnIn'/><window name='windowSpawnSelection' controller='SpawnSelectionWindow'/>" +
         "<window name='windowVehicleParts'/><window name='windowDroneParts'/><window name='windowToolsGrid' controller='WorkstationToolGrid'/>" +
         "<window_group name='ingameMenu'><window name='ingameMenu'/></window_group>" +
         "<window_group name='windowpaging'><window name='windowpaging'/></window_group>" +
@@ -108,6 +111,11 @@ public class XUi : UnityEngine.Object
         "<window name='windowToolsGrid'/></window_group>" +
         "<window_group name='recipeTracker'><window name='windowRecipeTracker'/></window_group>" +
         "<window_group name='skills'><window name='windowSkillList'/></window_group><window_group name='trader'><window name='windowTrader'/></window_group>" +
+        "<window_group name='questTracker'><window name='windowQuestTracker'/></window_group>" +
+        "<window_group name='questDescription'><window name='windowQuestDescription'/></window_group>" +
+        "<window_group name='questOffer'><window name='windowQuestOffer'/></window_group>" +
+        "<window_group name='questTurnIn'><window name='windowQuestTurnIn'/></window_group>" +
+        "<window_group name='spawnSelection'><window name='windowSpawnSelection'/></window_group>" +
         "<window_group name='backpack'><window name='windowBackpack'/></window_group>" +
         "<window_group name='assemble'><window name='windowAssemble'/></window_group>" +
         "<window_group name='vehicle'><window name='windowVehicleParts'/></window_group>" +
@@ -170,6 +178,7 @@ public class XUi : UnityEngine.Object
             "label" => new XUiV_Label(),
             "grid" => new XUiV_Grid(),
             "rect" => new XUiV_Rect(),
+            "texture" => new XUiV_Texture(),
             _ => new XUiView(),
         };
         view.ID = _element.GetAttribute("name");
@@ -248,6 +257,11 @@ public class XUiV_Label : XUiView
 }
 
 public class XUiV_Rect : XUiView { }
+
+public class XUiV_Texture : XUiView
+{
+    public Texture Texture;
+}
 
 public class XUiV_Grid : XUiView { }
 
@@ -600,6 +614,163 @@ public class XUiC_TraderItemEntry : XUiC_SelectableEntry
             itemClass = value?.itemValue.ItemClass;
         }
     }
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+public class XUiC_QuestEntry : XUiC_SelectableEntry
+{
+    public Quest Quest;
+    public bool IsHovered { get; private set; }
+
+    public override void OnHovered(bool _isOver) => IsHovered = _isOver;
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+// The tracker's objective rows and the colours they take.
+public class XUiC_QuestTrackerObjectiveList : XUiController
+{
+    public string completeColor = "0,255,0,255", incompleteColor = "255,255,255,255", warningColor = "255,255,0,255";
+    public string completeHexColor = "00FF00", incompleteHexColor = "FFFFFF", warningHexColor = "FFFF00";
+}
+
+public class XUiC_QuestTrackerObjectiveEntry : XUiController
+{
+    public BaseObjective questObjective;
+    public Challenges.BaseChallengeObjective challengeObjective;
+    public XUiC_QuestTrackerObjectiveList Owner;
+    // The objective shows a checkbox.
+    public bool isBool;
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+// The HUD's tracked quest.
+public class XUiC_QuestTrackerWindow : XUiController
+{
+    public Quest currentQuest;
+
+    public Quest CurrentQuest
+    {
+        get => currentQuest;
+        set => currentQuest = value;
+    }
+
+    public override void Init() => base.Init();
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+// A reward row of a quest being turned in.
+public class XUiC_QuestTurnInEntry : XUiC_SelectableEntry
+{
+    CachedStringFormatterInt durabilityValueFormatter = new CachedStringFormatterInt();
+    protected bool isHovered;
+
+    public BaseReward Reward;
+
+    public ItemStack Item => Reward?.Item;
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+public class XUiC_QuestDescriptionWindow : XUiController
+{
+    public Quest CurrentQuest { get; set; }
+
+    public override void Init() => base.Init();
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+// The trader's quest offer; opening it for a quest shows it.
+public class XUiC_QuestOfferWindow : XUiController
+{
+    public enum OfferTypes { Offer, Dialog }
+
+    public Quest Quest { get; set; }
+
+    public override void Init() => base.Init();
+
+    public XUiC_QuestOfferWindow OpenQuestOfferWindow(XUi xui, Quest q, int listIndex = -1, OfferTypes offerType = OfferTypes.Offer, int questGiverID = -1, Action<EntityNPC> onCancel = null)
+    {
+        Quest = q;
+        xui.playerUI.windowManager.Open(windowGroup.ID, true);
+        return this;
+    }
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+public class XUiC_ChallengeEntry : XUiController
+{
+    public Challenges.Challenge Entry;
+    public bool IsChallengeVisible = true;
+    public bool IsHovered { get; private set; }
+    public string disabledColor = "128,128,128,255", redeemableColor = "0,255,0,255";
+
+    public override void OnHovered(bool _isOver) => IsHovered = _isOver;
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+public class XUiC_ChallengeEntryDescriptionWindow : XUiController
+{
+    Challenges.Challenge currentChallengeEntry;
+    public Challenges.ChallengeClass challengeClass;
+
+    public Challenges.Challenge CurrentChallengeEntry
+    {
+        get => currentChallengeEntry;
+        set
+        {
+            currentChallengeEntry = value;
+            challengeClass = value?.ChallengeClass;
+        }
+    }
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+// The spawn screen of a new or dead player.
+public class XUiC_SpawnSelectionWindow : XUiController
+{
+    public override void OnOpen() => base.OnOpen();
+}
+
+public class XUiC_DialogResponseEntry : XUiC_SelectableEntry
+{
+    public DialogResponse currentResponse;
+    public bool HasRequirement { get; private set; }
+    public bool IsHovered { get; private set; }
+
+    // The response, and whether the player meets its requirements.
+    public DialogResponse CurrentResponse
+    {
+        get => currentResponse;
+        set
+        {
+            currentResponse = value;
+            HasRequirement = value != null && value.RequirementList.All(r => r.CheckRequirement(xui.playerUI.entityPlayer));
+        }
+    }
+
+    public override void OnHovered(bool _isOver) => IsHovered = _isOver;
+
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+public class XUiC_DialogRespondentName : XUiController
+{
+    public override bool GetBindingValue(ref string value, string bindingName) => false;
+}
+
+// A row of what unlocks a recipe.
+public class XUiC_UnlockByEntry : XUiController
+{
+    public RecipeUnlockData UnlockData;
+    public Recipe Recipe;
 
     public override bool GetBindingValue(ref string value, string bindingName) => false;
 }

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static IxvaVan.Tests.GameFolder;
 
 namespace IxvaVan.Tests
 {
@@ -34,10 +35,7 @@ namespace IxvaVan.Tests
         static LocalPlayerUI Open(string group, string blocks = null)
         {
             GameFolder game = new GameFolder();
-            foreach ((string file, string text) in gameData)
-            {
-                game.Write("Data/Config/" + file, text);
-            }
+            game.WriteGameData(gameData);
             if (blocks != null)
             {
                 game.Write("Mods/IxvaVan/Config/blocks.xml", blocks);
@@ -56,13 +54,6 @@ namespace IxvaVan.Tests
         }
 
         static XUiController Child(LocalPlayerUI ui, string group, string id) => ui.xui.FindWindowGroupByName(group).GetChildById(id);
-
-        static string[] Bindings(XUiController controller, params string[] names) => names.Select(n =>
-        {
-            string value = "";
-            Assert.True(controller.GetBindingValue(ref value, n), n);
-            return value;
-        }).ToArray();
 
         static Color Sprite(XUiController controller, string id) => ((XUiV_Sprite)controller.GetChildById(id).ViewComponent).Color;
 

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection.Metadata;
+using System.Reflection.PortableExecutable;
 using HarmonyLib;
 using Xunit;
 
@@ -18,8 +21,29 @@ namespace IxvaVan.Tests
             string built = Path.Combine(AppContext.BaseDirectory, "Mods", "IxvaVan");
             foreach (string file in Directory.GetFiles(built, "*", SearchOption.AllDirectories))
             {
-                Write("Mods/IxvaVan/" + Path.GetRelativePath(built, file), File.ReadAllBytes(file));
+                byte[] bytes = File.ReadAllBytes(file);
+                Write("Mods/IxvaVan/" + Path.GetRelativePath(built, file), file.EndsWith(".dll") ? WithOwnModuleId(bytes) : bytes);
             }
+        }
+
+        // Each start loads the mod anew, as a new game process would; Harmony finds a patch method by its
+        // module's id, so each copy of the DLL gets an id of its own.
+        static byte[] WithOwnModuleId(byte[] dll)
+        {
+            using (PEReader pe = new PEReader(new MemoryStream(dll)))
+            {
+                MetadataReader metadata = pe.GetMetadataReader();
+                byte[] id = metadata.GetGuid(metadata.GetModuleDefinition().Mvid).ToByteArray();
+                byte[] ownId = Guid.NewGuid().ToByteArray();
+                for (int at = 0; at <= dll.Length - id.Length; at++)
+                {
+                    if (dll.AsSpan(at, id.Length).SequenceEqual(id))
+                    {
+                        ownId.CopyTo(dll, at);
+                    }
+                }
+            }
+            return dll;
         }
 
         public void Write(string path, byte[] bytes)
@@ -30,6 +54,28 @@ namespace IxvaVan.Tests
         }
 
         public void Write(string path, string text) => Write(path, System.Text.Encoding.UTF8.GetBytes(text));
+
+        // The game's own data, as its Data/Config folder holds it.
+        public void WriteGameData((string File, string Text)[] files)
+        {
+            foreach ((string file, string text) in files)
+            {
+                Write("Data/Config/" + file, text);
+            }
+        }
+
+        // A game controller as the game's XUi makes it.
+        public static T Controller<T>(LocalPlayerUI ui) where T : XUiController, new() => new T { xui = ui.xui };
+
+        public static ItemStack Stack(string name, int count = 1) => new ItemStack(ItemClass.GetItem(name), count);
+
+        // The values the controller gives these bindings; each must be answered.
+        public static string[] Bindings(XUiController controller, params string[] names) => names.Select(n =>
+        {
+            string value = "";
+            Assert.True(controller.GetBindingValue(ref value, n), n);
+            return value;
+        }).ToArray();
 
         // Starts the game anew here, as a new game process would: no patches of an earlier start, the mods
         // loaded (each InitMod called), then their data read.

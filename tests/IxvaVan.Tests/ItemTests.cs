@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static IxvaVan.Tests.GameFolder;
 
 namespace IxvaVan.Tests
 {
@@ -47,17 +48,12 @@ namespace IxvaVan.Tests
         static LocalPlayerUI StartGame()
         {
             GameFolder game = new GameFolder();
-            foreach ((string file, string text) in gameData)
-            {
-                game.Write("Data/Config/" + file, text);
-            }
+            game.WriteGameData(gameData);
             game.Start();
             return new LocalPlayerUI { entityPlayer = new EntityPlayerLocal() };
         }
 
         static ItemValue Item(string name) => new ItemValue(ItemClass.GetItemClass(name).Id);
-
-        static ItemStack Stack(string name, int count = 1) => new ItemStack(Item(name), count);
 
         // A pistol of quality 4 with a barrel extender in the first of two mod slots and an empty cosmetic slot.
         static ItemStack ModdedPistol()
@@ -69,14 +65,7 @@ namespace IxvaVan.Tests
             return new ItemStack(pistol, 1);
         }
 
-        static string Binding(XUiController controller, string name)
-        {
-            string value = "";
-            Assert.True(controller.GetBindingValue(ref value, name), name);
-            return value;
-        }
-
-        static string[] Bindings(XUiController controller, params string[] names) => names.Select(n => Binding(controller, n)).ToArray();
+        static string Binding(XUiController controller, string name) => Bindings(controller, name)[0];
 
         static XUiC_ItemInfoWindow InfoWindow(LocalPlayerUI ui, ItemStack stack, params (string Name, string Value)[] attributes)
         {

@@ -41,6 +41,11 @@ namespace IxvaVan.Tests
                     "XUiC_CharacterFrameWindow.GetBindingValue", "XUiC_HUDStatBar.GetBindingValue", "XUiC_SkillListWindow.GetBindingValue", "XUiC_VehicleFrameWindow.GetBindingValue",
                     "XUiC_BuffInfoWindow.GetBindingValue", "XUiC_ActiveBuffEntry.GetBindingValue", "XUiC_CompassWindow.GetBindingValue", "XUiC_SkillEntry.GetBindingValue",
                     "XUiC_SkillCraftingInfoEntry.GetBindingValue", "XUiC_TraderItemEntry.GetBindingValue", "XUiC_TraderItemEntry.get_Item",
+                    "XUiC_QuestEntry.GetBindingValue", "XUiC_QuestTrackerObjectiveEntry.GetBindingValue", "XUiC_QuestTurnInEntry.GetBindingValue",
+                    "XUiC_ChallengeEntry.GetBindingValue", "XUiC_QuestTrackerWindow.Init", "XUiC_QuestTrackerWindow.GetBindingValue",
+                    "XUiC_ChallengeEntryDescriptionWindow.GetBindingValue", "XUiC_QuestDescriptionWindow.Init", "XUiC_QuestDescriptionWindow.GetBindingValue",
+                    "XUiC_QuestOfferWindow.Init", "XUiC_QuestOfferWindow.GetBindingValue", "XUiC_QuestOfferWindow.OpenQuestOfferWindow", "XUiC_SpawnSelectionWindow.OnOpen",
+                    "XUiC_DialogResponseEntry.GetBindingValue", "XUiC_DialogRespondentName.GetBindingValue", "XUiC_UnlockByEntry.GetBindingValue",
                 }.Order(),
                 Harmony.GetAllPatchedMethods().Select(m => m.DeclaringType.Name + "." + m.Name).Order());
         }

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static IxvaVan.Tests.GameFolder;
 
 namespace IxvaVan.Tests
 {
@@ -33,25 +34,11 @@ namespace IxvaVan.Tests
         static LocalPlayerUI StartGame(ulong worldTime = 30500)
         {
             GameFolder game = new GameFolder();
-            foreach ((string file, string text) in gameData)
-            {
-                game.Write("Data/Config/" + file, text);
-            }
+            game.WriteGameData(gameData);
             game.Start();
             GameManager.Instance.World = new World { worldTime = worldTime };
             return new LocalPlayerUI { entityPlayer = new EntityPlayerLocal() };
         }
-
-        static T Controller<T>(LocalPlayerUI ui) where T : XUiController, new() => new T { xui = ui.xui };
-
-        static string[] Bindings(XUiController controller, params string[] names) => names.Select(n =>
-        {
-            string value = "";
-            Assert.True(controller.GetBindingValue(ref value, n), n);
-            return value;
-        }).ToArray();
-
-        static ItemStack Stack(string name, int count = 1) => new ItemStack(ItemClass.GetItem(name), count);
 
         [Fact]
         public void CharacterStats_TitlesAndValuesOfTheCharacterDisplayInfo()

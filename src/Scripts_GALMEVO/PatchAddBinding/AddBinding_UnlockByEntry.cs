@@ -2,9 +2,6 @@ using HarmonyLib;
 using System;
 using IxvaVan;
 using IxvaVan.ModConditions;
-using IxvaVan.Patch;
-using IxvaVan.Patch.WorkstationPatch;
-using YourEnd.YourEnd;
 
 
 namespace IxvaVan.PatchAddBinding
