@@ -69,6 +69,18 @@ namespace IxvaVan.Tests
 
         public static ItemStack Stack(string name, int count = 1) => new ItemStack(ItemClass.GetItem(name), count);
 
+        // A row's hover sprite: grey while hovered, beige once selected, clear on a row with nothing in it.
+        public static void AssertHoverColours(XUiC_SelectableEntry row, XUiC_SelectableEntry empty)
+        {
+            UnityEngine.Color Hover(XUiController entry) => ((XUiV_Sprite)entry.GetChildById("hoverSpriteOne").ViewComponent).Color;
+            row.OnHovered(true);
+            Assert.Equal(new UnityEngine.Color32(128, 128, 128, 255), (UnityEngine.Color32)Hover(row));
+            row.Selected = true;
+            Assert.Equal(new UnityEngine.Color32(140, 131, 100, 255), (UnityEngine.Color32)Hover(row));
+            empty.OnHovered(true);
+            Assert.Equal(new UnityEngine.Color32(0, 0, 0, 0), (UnityEngine.Color32)Hover(empty));
+        }
+
         // The values the controller gives these bindings; each must be answered.
         public static string[] Bindings(XUiController controller, params string[] names) => names.Select(n =>
         {

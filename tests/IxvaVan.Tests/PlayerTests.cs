@@ -1,5 +1,4 @@
 using System.Linq;
-using UnityEngine;
 using Xunit;
 using static IxvaVan.Tests.GameFolder;
 
@@ -160,7 +159,6 @@ namespace IxvaVan.Tests
             XUiC_TraderItemEntry empty = (XUiC_TraderItemEntry)ui.xui.FindWindowGroupByName("trader").GetChildById("item1");
             ItemValue pistol = ItemClass.GetItem("gunPistol");
             pistol.Quality = 3;
-            Color Hover(XUiC_TraderItemEntry entry) => ((XUiV_Sprite)entry.GetChildById("hoverSpriteOne").ViewComponent).Color;
 
             row.Item = Stack("ammo9mmBulletBall", 100);
             Assert.Equal(new[] { "100", "9mm Ammo", "\nCost: (50) x 100", "ui_sprite_empty" }, Bindings(row, "itemcount", "onlyitemname", "itemcost", "qualitysprite"));
@@ -173,12 +171,7 @@ namespace IxvaVan.Tests
             row.Item = Stack("schematicPistol");
             Assert.Equal("ui_game_sprite_Book_lock", Bindings(row, "itemunlock")[0]);
 
-            row.OnHovered(true);
-            Assert.Equal((Color)new Color32(128, 128, 128, 255), Hover(row));
-            row.Selected = true;
-            Assert.Equal((Color)new Color32(140, 131, 100, 255), Hover(row));
-            empty.OnHovered(true);
-            Assert.Equal((Color)new Color32(0, 0, 0, 0), Hover(empty));
+            AssertHoverColours(row, empty);
         }
 
         [Fact]

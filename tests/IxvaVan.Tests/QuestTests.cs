@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using Xunit;
 using static IxvaVan.Tests.GameFolder;
-using Color = UnityEngine.Color;
-using Color32 = UnityEngine.Color32;
 
 namespace IxvaVan.Tests
 {
@@ -133,14 +131,8 @@ namespace IxvaVan.Tests
             ui.windowManager.Open("questTurnIn", true);
             XUiC_QuestTurnInEntry row = (XUiC_QuestTurnInEntry)ui.xui.FindWindowGroupByName("questTurnIn").GetChildById("reward0");
             XUiC_QuestTurnInEntry empty = (XUiC_QuestTurnInEntry)ui.xui.FindWindowGroupByName("questTurnIn").GetChildById("reward1");
-            Color Hover(XUiC_QuestTurnInEntry entry) => ((XUiV_Sprite)entry.GetChildById("hoverSpriteOne").ViewComponent).Color;
             row.Reward = new BaseReward { Item = Stack("ammo9mmBulletBall", 50) };
-            row.OnHovered(true);
-            Assert.Equal((Color)new Color32(128, 128, 128, 255), Hover(row));
-            row.Selected = true;
-            Assert.Equal((Color)new Color32(140, 131, 100, 255), Hover(row));
-            empty.OnHovered(true);
-            Assert.Equal((Color)new Color32(0, 0, 0, 0), Hover(empty));
+            AssertHoverColours(row, empty);
         }
 
         [Theory]
