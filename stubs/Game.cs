@@ -157,17 +157,10 @@ public static class WorldStaticData
         {
             UIDisplayInfoManager.Current.itemDisplays[display.GetAttribute("display_type")] = new ItemDisplayEntry
             {
-                DisplayStats = display.Elements("display_entry").Select(d => new DisplayInfoEntry
-                {
-                    StatType = Enum.Parse<PassiveEffects>(d.GetAttribute("name")),
-                    TitleOverride = d.Attribute("title_override")?.Value,
-                }).ToList(),
+                DisplayStats = DisplayEntries(display).ToList(),
             };
         }
-        foreach (XElement display in ConfigElements("ui_display.xml", "character_display_info").Elements("display_entry"))
-        {
-            UIDisplayInfoManager.Current.characterDisplay.Add(new DisplayInfoEntry { StatType = Enum.Parse<PassiveEffects>(display.GetAttribute("name")), TitleOverride = display.Attribute("title_override")?.Value });
-        }
+        UIDisplayInfoManager.Current.characterDisplay.AddRange(ConfigElements("ui_display.xml", "character_display_info").SelectMany(DisplayEntries));
         LoadLoadingScreen();
         LoadProgression();
         BuffManager.Buffs = ConfigElements("buffs.xml", "buff").ToDictionary(b => b.GetAttribute("name"), b => new BuffClass
@@ -213,6 +206,13 @@ public static class WorldStaticData
             Progression.ProgressionClasses[progressionClass.Name] = progressionClass;
         }
     }
+
+    // The <display_entry name="<stat>" title_override=""/> rows of ui_display.xml.
+    static IEnumerable<DisplayInfoEntry> DisplayEntries(XElement _display) => _display.Elements("display_entry").Select(d => new DisplayInfoEntry
+    {
+        StatType = Enum.Parse<PassiveEffects>(d.GetAttribute("name")),
+        TitleOverride = d.Attribute("title_override")?.Value,
+    });
 
     // The game's loading screen reads loadingscreen.xml (the last config folder's).
     static void LoadLoadingScreen()
@@ -425,7 +425,7 @@ public class Block
     public string DisplayType => Properties.Value("DisplayType", "");
     public RecipeUnlockData[] UnlockedBy => ItemClass.GetForId(Array.IndexOf(list, this)).UnlockedBy;
     public int EconomicBundleSize => int.Parse(Properties.Value("EconomicBundleSize", "1"));
-    public string[] GroupNames => Properties.Value("Group", "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+    public string[] GroupNames => ItemClass.Split(Properties.Value("Group", ""));
 
     public string GetBlockName() => blockName;
 

@@ -26,14 +26,21 @@ public class ItemClass
     public int EconomicBundleSize => int.Parse(Properties.Value("EconomicBundleSize", "1"));
     public bool HasSubItems => StringParsers.ParseBool(Properties.Value("HasSubItems", "false"), 0, -1, true);
     // UnlockedBy names them; its param1 gives their levels, in the same order.
-    public RecipeUnlockData[] UnlockedBy => Split(Properties.Value("UnlockedBy", "")).Select((u, i) =>
-        new RecipeUnlockData(u, Properties.Params1.ContainsKey("UnlockedBy") && Split(Properties.Params1["UnlockedBy"]).Length > i ? int.Parse(Split(Properties.Params1["UnlockedBy"])[i]) : 0)).ToArray();
+    public RecipeUnlockData[] UnlockedBy
+    {
+        get
+        {
+            string[] levels = Split(Properties.Params1.ContainsKey("UnlockedBy") ? Properties.Params1["UnlockedBy"] : "");
+            return Split(Properties.Value("UnlockedBy", "")).Select((u, i) => new RecipeUnlockData(u, i < levels.Length ? int.Parse(levels[i]) : 0)).ToArray();
+        }
+    }
     public DataItem<string>[] RepairTools => Split(Properties.Value("RepairTools", "")).Select(t => new DataItem<string> { Value = t }).ToArray();
 
     // Action0..Action2 from <property class="ActionN">, typed by their Class property.
     public ItemAction[] Actions => Enumerable.Range(0, 3).Select(i => Properties.Classes.ContainsKey("Action" + i) ? ItemAction.Create(Properties.Classes["Action" + i]) : null).ToArray();
 
-    static string[] Split(string _list) => _list.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+    // A property's comma-separated list.
+    internal static string[] Split(string _list) => _list.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
 
     // The game computes an item's stats from its passive effects; the stand-in reads the property named
     // after the effect.
@@ -88,7 +95,7 @@ public class ItemAction
         };
         if (action is ItemActionAttack attack)
         {
-            attack.MagazineItemNames = _properties.Value("Magazine_items", "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+            attack.MagazineItemNames = ItemClass.Split(_properties.Value("Magazine_items", ""));
         }
         return action;
     }
