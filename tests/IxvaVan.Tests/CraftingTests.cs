@@ -27,9 +27,7 @@ namespace IxvaVan.Tests
                 <ingredient name='resourceForgedIron' count='5'/><ingredient name='resourceWood' count='2'/></recipe></recipes>"),
             ("ui_display.xml", "<ui_display_guide><item_display_info display_type='rangedGun'><display_entry name='EntityDamage'/></item_display_info></ui_display_guide>"),
             ("Localization.txt", "Key,english\ngunPistol,Pistol\ngunPistolDesc,A handgun.\nresourceForgedIron,Forged Iron\nresourceWood,Wood\nworkbench,Workbench\n" +
-                "resourceRepairKit,Repair Kit\ntoolAnvil,Anvil\nstatEntityDamage,Damage\nxuiCraftingAreaName,Crafted at\nxuiOnlyCraftingAreaName,Area\n" +
-                "xuiHaveResourcesToQuality2,Enough for quality 2\nxuiUnlearned,Unlearned\nxuiYouNeed,Need {0}\nxuiYouHave,have {0}\nxuiReachfor,Can craft {0}\n" +
-                "xuiTrackerCraftingArea,Area\nxuiToolRequired,Needs {0}\nxuiToolRequiredName,Tool\nxuiAreaName,Crafted at\n"),
+                "resourceRepairKit,Repair Kit\ntoolAnvil,Anvil\nstatEntityDamage,Damage\n"),
         };
 
         static LocalPlayerUI Open(string group, string blocks = null)
@@ -70,11 +68,11 @@ namespace IxvaVan.Tests
                 row.CustomAttributes[attribute] = "true";
             }
 
-            Assert.Equal(new[] { "Pistol\nCrafted at: Workbench\nEnough for quality 2", "Area: Workbench", "True", "False", "196,255,11,120", "255,28,17,70", "QualitySprite_2" },
+            Assert.Equal(new[] { "Pistol\nCrafted at: Workbench\nYou have the resources for quality 2", "Area: Workbench", "True", "False", "196,255,11,120", "255,28,17,70", "QualitySprite_2" },
                 Bindings(row, "tooltip", "areaname", "enough", "notenough", "enoughcolor", "notenoughcolor", "qualitysprite"));
             Assert.Equal(new[] { "", "false", "true", "0,0,0,0" }, Bindings(empty, "tooltip", "enough", "notenough", "enoughcolor"));
             ui.entityPlayer.SetCVar("perkGunslinger", 0);
-            Assert.Equal(new[] { "Pistol\nCrafted at: Workbench\nEnough for quality 2\nUnlearned", "False" }, Bindings(row, "tooltip", "enough"));
+            Assert.Equal(new[] { "Pistol\nCrafted at: Workbench\nYou have the resources for quality 2\nNot learned", "False" }, Bindings(row, "tooltip", "enough"));
 
             row.OnHovered(true);
             Assert.Equal((Color)new Color32(128, 128, 128, 255), Sprite(row, "hoverSpriteOne"));
@@ -101,7 +99,7 @@ namespace IxvaVan.Tests
             Assert.Equal(new[] { "15", "10", "ui_game_symbol_x", "255,0,0,255" }, Bindings(iron, "isneedcount", "ishavecount", "onlyspritecheck", "onlyspritecheckcolor"));
             ui.entityPlayer.SetCVar("perkGunslinger", 0);
             ui.xui.Update(0.1f);
-            Assert.Equal(new[] { "", "ui_game_symbol_ingredient_unknown", "xuiMaterialUnknown", "0,0,0,0" }, Shown());
+            Assert.Equal(new[] { "", "ui_game_symbol_ingredient_unknown", "Unknown", "0,0,0,0" }, Shown());
 
             LocalPlayerUI forge = Open("forge");
             Child(forge, "forge", "recipe0").Pressed();
@@ -138,7 +136,7 @@ namespace IxvaVan.Tests
             ui.xui.Update(0.1f);
             XUiC_CraftingInfoWindow window = ui.xui.FindWindowGroupByName("forge").GetChildByType<XUiC_CraftingInfoWindow>();
 
-            Assert.Equal(new[] { "A handgun.", "Tool: Anvil", "Needs Anvil", "True", "ui_game_symbol_x", "255,0,0,255", "Crafted at: Workbench", "ui_game_symbol_workbench",
+            Assert.Equal(new[] { "A handgun.", "Tool: Anvil", "Requires Anvil", "True", "ui_game_symbol_x", "255,0,0,255", "Crafting area: Workbench", "ui_game_symbol_workbench",
                     "QualitySprite_2", "[DECEA3]32", "true", "Repair Kit" },
                 Bindings(window, "newitemdescription", "toolRequiredName", "toolRequiredNameMain", "hasRequiredtoolvisible", "toolRequiredCheck", "toolRequiredCheckColor",
                     "craftingAreaName", "craftingAreaIcon", "qualitysprite", "itemstat1", "hasitemstat1", "onlyrepair"));
@@ -163,7 +161,7 @@ namespace IxvaVan.Tests
             XUiController iron = Child(ui, "recipeTracker", "ingredient0");
             string[] Row(XUiController row) => new[] { "name", "count", "canCraft" }.Select(id => row.GetChildById(id).ViewComponent.Values["text"]).ToArray();
 
-            Assert.Equal(new[] { "2", "Pistol", "Area: Workbench", "220,210,40,255", "QualitySprite_3", "145,-48" },
+            Assert.Equal(new[] { "2", "Pistol", "Crafted at: Workbench", "220,210,40,255", "QualitySprite_3", "145,-48" },
                 Bindings(tracker, "onlyitemcount", "onlyrecipename", "craftingAreaName", "durabilitycolor", "qualitysprite", "hasqualitypos"));
             Assert.Equal(new[] { "Forged Iron", "10/10", "1" }, Row(iron));
             Assert.Equal(new[] { "Wood", "4/4", "1" }, Row(Child(ui, "recipeTracker", "ingredient1")));

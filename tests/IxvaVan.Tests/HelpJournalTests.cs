@@ -75,7 +75,6 @@ namespace IxvaVan.Tests
         public void Journal_EntriesAddedByTooltipOrTipWindow_ListedReadAndSearched_AndWrittenAndReadBack()
         {
             GameFolder game = new GameFolder();
-            game.Write("Data/Config/Localization.txt", "Key,english\nxuiDay,Day\nttNewJournalEntry,New journal entry\n");
             game.Start();
             GameManager.Instance.World = new World { worldTime = 30500 };
             LocalPlayerUI ui = new LocalPlayerUI { entityPlayer = new EntityPlayerLocal() };

@@ -39,10 +39,7 @@ namespace IxvaVan.Tests
             </item_display_info></ui_display_guide>"),
             ("Localization.txt", "Key,english\ngunPistol,Pistol\ngunPistolDesc,A handgun.\nschematicPistolDesc,Learn the pistol.\n" +
                 "ammo9mmBulletBall,9mm Ammo\nresourceRepairKit,Repair Kit\ntoolAnvil,Anvil\nstatEntityDamage,Damage\nstatDurability,Durability\n" +
-                "stat_range,Range\nstatRangeShort,Short\niron,Iron\nworkbench,Workbench\nTypeNameAmmoWeapons,Weapon\nxuiAddTool,Add {0}\n" +
-                "xuiHoverCouncil,Tip\nxuiItemDescription,Description\nxuiMaterialName,Material\nxuiRepairName,Repair\nxuiAmmoName,Ammo\n" +
-                "xuiTypeName,Type\nxuiItemType,Item type\nxuiGroupName,Groups\nxuiAreaName,Crafted at\nxuiContainerSizeName,Slots\n" +
-                "xuiFuelValue,Fuel\nxuiTimeSeconds,s\nxuiIsFounIn,Found in\n"),
+                "stat_range,Range\nstatRangeShort,Short\niron,Iron\nworkbench,Workbench\nTypeNameAmmoWeapons,Weapon\n"),
         };
 
         static LocalPlayerUI StartGame()
@@ -236,7 +233,7 @@ namespace IxvaVan.Tests
         {
             LocalPlayerUI ui = StartGame();
 
-            Assert.Equal(new[] { "Material: Iron", "Iron", "True", "Repair: Repair Kit", "Repair...", "Repair Kit", "True", "Ammo: 9mm Ammo", "9mm Am...", "True",
+            Assert.Equal(new[] { "Material: Iron", "Iron", "True", "Repair with: Repair Kit", "Repair...", "Repair Kit", "True", "Ammo: 9mm Ammo", "9mm Am...", "True",
                     "Type: Weapon", "Weapon", "True", "Item type: Handgun", "Handgu...", "True", "Groups: Ammo/Weapons, Ranged Weapons", "group_icon_AmmoWeapons" },
                 Bindings(InfoWindow(ui, ModdedPistol(), ("stat_max_char", "6")), "materialName", "onlymaterial", "hasmaterialName", "repairName", "onlyrepair",
                     "tooltiponlyrepair", "hasrepairName", "ammoName", "onlyammo", "hasammoName", "typeName", "onlyGroupTypeName", "hasgroupTypeName",
@@ -252,8 +249,8 @@ namespace IxvaVan.Tests
             LocalPlayerUI ui = StartGame();
 
             Assert.Equal(new[] { "Slots: 48", "48", "True" }, Bindings(InfoWindow(ui, Stack("cntWoodCrate")), "containerSizeName", "onlycontainersize", "hascontainerSizeName"));
-            Assert.Equal(new[] { "Fuel: 02:30s", "02:30s", "True", "False" }, Bindings(InfoWindow(ui, Stack("resourceWood", 10)), "fuelValueName", "onlyfuelValue", "hasfuelValueName", "hascontainerSizeName"));
-            Assert.Equal(new[] { "Crafted at: Workbench", "Workbench", "True", "Found in: Gun Safe, Trader", "False" },
+            Assert.Equal(new[] { "Burn time: 02:30 min", "02:30 min", "True", "False" }, Bindings(InfoWindow(ui, Stack("resourceWood", 10)), "fuelValueName", "onlyfuelValue", "hasfuelValueName", "hascontainerSizeName"));
+            Assert.Equal(new[] { "Crafting area: Workbench", "Workbench", "True", "Found in: Gun Safe, Trader", "False" },
                 Bindings(InfoWindow(ui, ModdedPistol()), "craftingAreaName", "onlycraftingArea", "hascraftingAreaName", "isFoundIn", "hasfuelValueName"));
         }
 

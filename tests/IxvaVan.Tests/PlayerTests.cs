@@ -25,9 +25,9 @@ namespace IxvaVan.Tests
                 <perk name='perkDeadEye' parent='skillPerceptionCombat' max_level='5'/>
                 <crafting_skill name='craftingHandguns' max_level='100'><display_entry qualitystarts='1,20,40,60,80,100'/></crafting_skill>
             </progression>"),
-            ("Localization.txt", "Key,english\nstatHealthMax,Health\nstatStamina,Stamina\nxuiDayTime,Time\nxuiXPToNextLevel,XP to next level\nHealthMax,Max health\n" +
-                "RunSpeed,Run speed\nbuffDrugSteroidsDesc,Steroids make you strong.\nskillPerceptionCombat,Combat\nattPerception,Perception\nxuiOnlySkillPoints,Skill points\n" +
-                "xuiQualityName,Quality\nYEDayZero,Sunday\nRX_of,Year\nxuiBloodMoon,Blood Moon\nxuiDay,Day\nammo9mmBulletBall,9mm Ammo\nitemCost,Cost: {0}{1}\n"),
+            ("Localization.txt", "Key,english\nstatHealthMax,Health\nstatStamina,Stamina\nHealthMax,Max health\n" +
+                "RunSpeed,Run speed\nbuffDrugSteroidsDesc,Steroids make you strong.\nskillPerceptionCombat,Combat\nattPerception,Perception\n" +
+                "ammo9mmBulletBall,9mm Ammo\nitemCost,Cost: {0}{1}\n"),
         };
 
         static LocalPlayerUI StartGame(ulong worldTime = 30500)
@@ -65,8 +65,8 @@ namespace IxvaVan.Tests
             XUiC_HUDStatBar bar = Controller<XUiC_HUDStatBar>(ui);
             bar.Update(0.1f);
 
-            Assert.Equal(new[] { "2/06:30", "5", "Time", "45", "XP to next level", "250", "0.75", "true", "gunPistol" },
-                Bindings(bar, "daytime", "playerLevel", "daytimetitle", "statammocountmax", "playerxpnexttitle", "playerxpnext", "playerlevelfill", "statnewvisible", "activeitemicon"));
+            Assert.Equal(new[] { "2/06:30", "Level", "5", "Time", "45", "XP to next level", "250", "0.75", "true", "gunPistol" },
+                Bindings(bar, "daytime", "playerLevelname", "playerLevel", "daytimetitle", "statammocountmax", "playerxpnexttitle", "playerxpnext", "playerlevelfill", "statnewvisible", "activeitemicon"));
             player.Health = 0;
             Assert.Equal("false", Bindings(bar, "statnewvisible")[0]);
         }
@@ -139,7 +139,7 @@ namespace IxvaVan.Tests
         [Theory]
         [InlineData(6 * 24000 + 17000, "222,206,163,255", "0,0,0,0", "false", "Sunday")]
         [InlineData(6 * 24000 + 18500, "255,0,0,255", "255,0,0,255", "true", "Sunday")]
-        [InlineData(5 * 24000 + 18500, "222,206,163,255", "0,0,0,0", "false", "YEDaySix")]
+        [InlineData(5 * 24000 + 18500, "222,206,163,255", "0,0,0,0", "false", "Saturday")]
         public void Compass_BloodMoonColoursFromTheWarningHourOfTheBloodMoonDay(int worldTime, string timeColor, string screenColor, string bloodMoon, string today)
         {
             LocalPlayerUI ui = StartGame((ulong)worldTime);

@@ -20,8 +20,8 @@ namespace IxvaVan.Tests
             ("item_modifiers.xml", "<item_modifiers><item_modifier name='modGunScope'><property name='ModQuality' value='T2'/></item_modifier></item_modifiers>"),
             ("recipes.xml", "<recipes><recipe name='gunPistol'/></recipes>"),
             ("progression.xml", "<progression><perk name='perkGunslinger' max_level='5'/></progression>"),
-            ("Localization.txt", "Key,english\ngunPistol,Pistol\nhouse_old_01,Old House\nxuiTier,Tier\nxuiQuestNightOnly,Night Only\nxuiTQPmodPrefabName,POI: \n" +
-                "dialog_trader_response_shop,Shop\nperkGunslinger,Gunslinger\nbookGunsmith,Gunsmith Handbook\nYELEVEL,Level\nxuiUnlockedBy,Unlocked by\n"),
+            ("Localization.txt", "Key,english\ngunPistol,Pistol\nhouse_old_01,Old House\n" +
+                "dialog_trader_response_shop,Shop\nperkGunslinger,Gunslinger\nbookGunsmith,Gunsmith Handbook\n"),
         };
 
         const string job = "[DECEA3]Clear: Old House (1.2 km)[-] <<|house_old_01.jpg|>> <||Forest||> [TIER II] [Night Only]";
@@ -269,7 +269,7 @@ namespace IxvaVan.Tests
             Assert.Equal(new object[] { "", "Night Only" }, new[] { Helper("GetNightOnly", "<<|Night Only|>>"), Helper("GetNightOnly", "Night Only") });
             Assert.Equal(new object[] { "Clear: Old House", "Fetch" }, new[] { Helper("GetWorkName", "Clear: Old House (1.2 km) <<|x|>>"), Helper("GetWorkName", "Fetch (300 m)") });
             Assert.Equal(new object[] { "b", "" }, new[] { Helper("GetInsideText", "a(b)c", "(", ")"), Helper("GetInsideText", "abc", "(", ")") });
-            Assert.Equal(new object[] { "YE_PrefabSymbolShop", "YE_PrefabSymbolNext", "YE_ui_nothing" }, new[] { Helper("GetResponsesIcon", "Shop"), Helper("GetResponsesIcon", "[xuiNext]"), Helper("GetResponsesIcon", "Bye") });
+            Assert.Equal(new object[] { "YE_PrefabSymbolShop", "YE_PrefabSymbolNext", "YE_ui_nothing" }, new[] { Helper("GetResponsesIcon", "Shop"), Helper("GetResponsesIcon", "[Next]"), Helper("GetResponsesIcon", "Bye") });
         }
     }
 }

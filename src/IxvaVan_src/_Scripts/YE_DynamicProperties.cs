@@ -62,7 +62,7 @@ namespace IxvaVan
 					{
 						if (isFounds.Length != 0 && i == 0)
 						{
-							values = ($"{Localization.Get("xuiIsFounIn", false)}: {""}");
+							values = ($"{Localization.Get("xuiIsFoundIn", false)}: {""}");
 						}
 						values += !localization ? isFounds[i].Trim() : Localization.Get(isFounds[i].Trim(),false);
 						if (isFounds.Length > 1 && i < isFounds.Length - 1)
