@@ -188,10 +188,9 @@ namespace IxvaVan
 
                             category.Add(credit2);
                         }                                              
-                        this.categories.Add(name);
-
                         if (!this.credits.ContainsKey(name))
                         {
+                            this.categories.Add(name);
                             this.credits.Add(name, category);
                         }
                         else

@@ -42,7 +42,7 @@ namespace IxvaVan.PatchAddBinding
                     if (flag)
                     {
                         int q = __instance.Data.GetQualityLevel(entityPlayer.Progression.GetProgressionValue(__instance.Data.Owner.Name).Level);
-                        if (q < __instance.Data.QualityStarts.Length + 1)
+                        if (q < __instance.Data.QualityStarts.Length)
                         {
                             q += 1;
                             text = "QualitySprite_" + q.ToString();
@@ -814,9 +814,9 @@ namespace IxvaVan.PatchAddBinding
 							string bundleSize = string.Empty;
 							int num = ___itemClass.IsBlock() ? Block.list[___item.itemValue.type].EconomicBundleSize : ___itemClass.EconomicBundleSize;
 							string arg = ___itemPriceFormatter.Format(XUiM_Trader.GetBuyPrice(__instance.xui, ___item.itemValue, num, null, __instance.SlotIndex));
-							if (___itemClass.EconomicBundleSize > 1)
+							if (num > 1)
 							{
-								bundleSize = "(" + ___itemClass.EconomicBundleSize.ToString() + ") x ";
+								bundleSize = "(" + num.ToString() + ") x ";
 							}
 							text = string.Format("\n" + Localization.Get("itemCost"), bundleSize, arg);
                         }

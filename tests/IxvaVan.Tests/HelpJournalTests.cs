@@ -109,7 +109,7 @@ namespace IxvaVan.Tests
             readBack.GetType().GetMethod("Read").Invoke(readBack, new object[] { new BinaryReader(saved) });
             string Entries(object journal) => string.Join(";", ((System.Collections.IEnumerable)journal.GetType().GetField("List").GetValue(journal)).Cast<object>()
                 .Select(e => string.Join(",", new[] { "ID", "IsRead", "TimeStamp", "Title" }.Select(p => e.GetType().GetProperty(p).GetValue(e)))));
-            Assert.Equal("tipBackpackLock,True,30500,Locked slots;tipItemInfo,False,30500,Item info", Entries(readBack));
+            Assert.Equal("tipBackpackLock,True,30500,Locked slots;tipItemInfo,True,30500,Item info", Entries(readBack));
             Assert.Equal(Entries(LocalJournal), Entries(readBack));
         }
 
@@ -147,10 +147,12 @@ namespace IxvaVan.Tests
                 "<property name='Class' value='Ranged'/><property name='Magazine_items' value='ammo9mmBulletBall'/></property></item>" +
                 "<item name='ammo9mmBulletBall'/><item name='casinoCoin'/></items>");
             game.Write("Data/Config/Localization.txt", "Key,english\ngunPistol,Pistol\n");
+            GameManager.Instance.World = null;
+            LocalPlayerUI ui = Open(game, "activeItem");
+            Assert.Equal("", Shown(ui, "activeItem", "level")[0]);
             GameManager.Instance.World = new World { worldTime = 43000 };
             GameStats.Set(EnumGameStats.BloodMoonDay, 2);
             GameStats.Set(EnumGameStats.BloodMoonWarning, 18);
-            LocalPlayerUI ui = Open(game, "activeItem");
             EntityPlayerLocal player = ui.entityPlayer;
             player.Progression.Level = 5;
             player.Progression.ExpToNextLevel = 1200;
@@ -180,6 +182,7 @@ namespace IxvaVan.Tests
             Assert.Equal("Open Patch notes now", Call(separator, "GetReplaceKeyNames", "Open <<|tipPatchNotes_title|>> now"));
             Assert.Equal("Open [FF0000]Patch notes[-] now", Call(separator, "GetReplaceKeyNames", "Open <<|tipPatchNotes_title|>> now", "[FF0000]"));
             Assert.Equal("Open <<|noSuchKey|>> now", Call(separator, "GetReplaceKeyNames", "Open <<|noSuchKey|>> now"));
+            Assert.Equal("a]  c", Call(separator, "GetReplaceKeyColor", "a] [b] c"));
             Assert.Equal("ui_game_symbol_lock,ArrowRight,gunPistol", Call(separator, "GetIconSeparator", "UGS_lock-3,ArrowRight,gunPistol-14"));
             Assert.Equal("ui_game_symbol_assemble,,ui_game_symbol_tool_smithing,ui_game_symbol_x", Call(separator, "GetTypeIconSeparator", "UGS_lock-3,ArrowRight,gunPistol-14,a-UGS_x"));
             Assert.Equal(new object[] { true, true, false }, new[] { "ArrowLeftDown", "S", "UGS_lock" }.Select(a => Call(separator, "GetArrows", a)));

@@ -329,6 +329,18 @@ namespace IxvaVan.Tests
             Assert.Equal(new[] { "++", "Repair..." }, new[] { Tracker(25), Limit("Repair Kit") });
         }
 
+        [Fact]
+        public void PropertyRules_ContainerSizeOnlyForBlocks_StatRangeReachesItsMaximumAtTopQuality()
+        {
+            StartGame();
+            DynamicProperties properties = new DynamicProperties();
+            properties.Values["stat_damage"] = "10,60";
+            float Stat(int quality) => (float)Call("IxvaVan.YE_DynamicProperties", "PropertiesItemStatsExtended", new XUiController(), properties, "stat_damage", quality);
+
+            Assert.Equal("", Call("IxvaVan.YourEndGlobalSettings", "ShowContainerSize", ItemClass.GetItemClass("gunPistol")));
+            Assert.Equal(new[] { 10f, 20f, 60f }, new[] { Stat(1), Stat(2), Stat(6) });
+        }
+
         [Theory]
         [InlineData("30 (-2)", null, null, "[DECEA3]30 [DECEA3]([FF0000]-2[DECEA3])")]
         [InlineData("30", null, null, "[DECEA3]30")]

@@ -237,7 +237,7 @@ namespace IxvaVan
         public static string ShowContainerSize(ItemClass itemClass)
         {
             string name = string.Empty;
-            if (itemClass != null)
+            if (itemClass != null && itemClass.IsBlock())
             {
                 if (itemClass.GetBlock().Properties.Values.ContainsKey("LootList"))
                 {

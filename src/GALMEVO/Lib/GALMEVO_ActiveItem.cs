@@ -89,6 +89,8 @@ namespace IxvaVan
         public bool HasChanged()
         {
             var changed = false;
+            if (LocalPlayer == null)
+                return changed;
 
             var action = LocalPlayer.inventory.holdingItemItemValue.ItemClass.Actions[0];
             if (action != null && action.IsEditingTool())

@@ -445,7 +445,7 @@ namespace IxvaVan
 
         private void HandleOnChangedHandler(XUiController _sender, string _text, bool _changeFromCode)
         {
-            filterText = Localization.Get(_text);
+            filterText = _text;
             this.IsDirty = true;
         }
 

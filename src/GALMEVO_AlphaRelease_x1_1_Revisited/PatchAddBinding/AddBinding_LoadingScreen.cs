@@ -49,7 +49,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (_bindingName == "titlekeyname")
                 {
-                    text = __instance.currentTipIndex < 0 ? "false" : !LoadingTipsGetter.ShowImage(__instance, XUiC_LoadingScreen.tips[__instance.currentTipIndex], loadingTips[__instance.currentTipIndex].Image) ? "[48FFF3]Required Image Name[-]: LTP_" + XUiC_LoadingScreen.tips[__instance.currentTipIndex] + ".png" : "";
+                    text = __instance.currentTipIndex < 0 ? "" : !LoadingTipsGetter.ShowImage(__instance, XUiC_LoadingScreen.tips[__instance.currentTipIndex], loadingTips[__instance.currentTipIndex].Image) ? "[48FFF3]Required Image Name[-]: LTP_" + XUiC_LoadingScreen.tips[__instance.currentTipIndex] + ".png" : "";
                     _value = text;
                     __result = true;
                 }

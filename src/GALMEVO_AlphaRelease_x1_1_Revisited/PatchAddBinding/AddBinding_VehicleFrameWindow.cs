@@ -31,6 +31,7 @@ namespace IxvaVan.PatchAddBinding
                 if (bindingName == "vehiclequalityicon")
                 {
                     text = CurrentVehicle != null ? "" : "";
+                    value = text;
                     __result = true;
                 }
 

@@ -163,7 +163,7 @@ namespace IxvaVan
 					if (modqualityV1s.Length != 0)
 					{
 						var q = (quality != 0) ? quality - 1 : 0; //(0, 1, 2, 3, 4, 5)
-						if (modqualityV1s[q] != null)
+						if (q < modqualityV1s.Length && q < modqualityV1nnns.Length)
 						{
 							if (int.Parse(modqualityV1s[q]) == quality)
 							{
@@ -235,7 +235,7 @@ namespace IxvaVan
 						float minLvl1 = float.Parse(extProperties[0]);
 						float maxLvl6 = float.Parse(extProperties[1]);
 						float Lvl6Callc = maxLvl6 - minLvl1;
-						float QualityCalc = Lvl6Callc / MaxCalls;
+						float QualityCalc = Lvl6Callc / (MaxCalls - 1);
 						float Lvl1to6 = QualityCalc * (itemQuality - 1) + minLvl1;
 						values = Mathf.Floor(Lvl1to6);
 					}

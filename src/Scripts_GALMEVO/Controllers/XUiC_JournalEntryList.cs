@@ -49,6 +49,7 @@ namespace IxvaVan.Controllers
             {
                 return;
             }
+            this.SelectedEntry = null;
             for (int i = 0; i < this.entryList.Count; i++)
             {
                 int num = i + this.entryList.Count * this.page;

@@ -164,7 +164,7 @@ namespace IxvaVan
                     else
                     {
                         string Name = tips[currentTipIndex];
-                        string Texture = YE_Attributes.ShowStringAttributes(this, "preview_image_base_name", "LTP_");
+                        string Texture = YE_Attributes.ShowStringAttributes(this, "tips_image_base_name", "LTP_");
                         if (YE_FindDirectories.LoadingTipsView(Name, Texture) == null)
                         {
                          _value = "[48FFF3]Required Image Name[-]: " + Texture + Name + ".png";

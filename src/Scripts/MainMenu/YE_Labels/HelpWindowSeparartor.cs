@@ -12,7 +12,7 @@ namespace IxvaVan
             while (true)
             {
                 int replace01 = text.IndexOf("[");
-                int replace02 = text.IndexOf("]");
+                int replace02 = text.IndexOf("]", replace01 + 1);
                 if (replace01 >= 0 && replace02 >= 0)
                 {
                     //取得替換名稱
@@ -41,7 +41,7 @@ namespace IxvaVan
             while (true)
             {
                 int replace01 = text.IndexOf("<<|");
-                int replace02 = text.IndexOf("|>>");
+                int replace02 = text.IndexOf("|>>", replace01 + 1);
                 if (replace01 >= 0 && replace02 >= 0)
                 {
                     //取得替換名稱
@@ -71,7 +71,7 @@ namespace IxvaVan
             while (true)
             {
                 int replace01 = text.IndexOf("<<|");
-                int replace02 = text.IndexOf("|>>");
+                int replace02 = text.IndexOf("|>>", replace01 + 1);
                 if (replace01 >= 0 && replace02 >= 0)
                 {
                     //取得替換名稱

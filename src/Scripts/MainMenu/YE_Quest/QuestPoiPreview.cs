@@ -44,6 +44,10 @@ namespace IxvaVan
                                 {
                                     preview.Texture = (Texture)TempTex;
                                 }
+                                else
+                                {
+                                    UnityEngine.Object.Destroy(TempTex);
+                                }
                                 //讓函式返回 true.
                                 return true;
                             }

@@ -109,8 +109,10 @@ namespace IxvaVan
                 {
                     if(File.Exists(text))
                     {
-                        Bitmap imagedef = new Bitmap(text);
-                        imagedef.Save(ModManager.GetModForAssembly(Assembly.GetExecutingAssembly()).Path + "/UIAtlases/PrefabImages/" + image, ImageFormat.Png);
+                        using (Bitmap imagedef = new Bitmap(text))
+                        {
+                            imagedef.Save(ModManager.GetModForAssembly(Assembly.GetExecutingAssembly()).Path + "/UIAtlases/PrefabImages/" + image, ImageFormat.Png);
+                        }
                     }
                 }
             }
@@ -291,7 +293,7 @@ namespace IxvaVan
             while (true)
             {
                 int replace01 = text.IndexOf(start);
-                int replace02 = text.IndexOf(ended);
+                int replace02 = text.IndexOf(ended, replace01 + 1);
                 if (replace01 >= 0 && replace02 >= 0)
                 {
                     //取得替換名稱
@@ -316,7 +318,7 @@ namespace IxvaVan
         public static string GetInsideText(string name, string start, string ended)
         {
             int StartReplace = name.IndexOf(start);
-            int EndReplace = name.IndexOf(ended);
+            int EndReplace = name.IndexOf(ended, StartReplace + 1);
 
             if (StartReplace < 0 || EndReplace < 0)
             {
