@@ -34,12 +34,12 @@ namespace IxvaVan
                 {
                     if (YE_FindDirectories.GetMusicFolder("Music") != null)
                     {
-                        string[] array = SdDirectory.GetFiles(YE_FindDirectories.GetMusicFolder("Music"));
-                        if (array.Length != 0)
+                        string[] musicFiles = SdDirectory.GetFiles(YE_FindDirectories.GetMusicFolder("Music"));
+                        if (musicFiles.Length != 0)
                         {
                             try
                             {
-                                string music = array[Random.Range(0, array.Length)];
+                                string music = musicFiles[Random.Range(0, musicFiles.Length)];
                                 AudioClip audioFile = await YE_CallMenuMusic.GetAudioClip(music, YE_AudioTypes.GetAudioFormat(music));
                                 if (audioFile == null)
                                 {

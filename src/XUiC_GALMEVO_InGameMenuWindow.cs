@@ -17,8 +17,7 @@ namespace IxvaVan
 
         public override bool GetBindingValue(ref string value, string bindingName)
         {
-            string text = bindingName;
-            if (text == "modversion")
+            if (bindingName == "modversion")
             {
                 string vRelease = "";
                 if (Localization.Exists("ModVersionType", false))

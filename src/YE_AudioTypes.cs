@@ -6,10 +6,10 @@ namespace IxvaVan
 {
 	class YE_AudioTypes
 	{
-		public static AudioType GetAudioFormat(string musicFolder)
+		public static AudioType GetAudioFormat(string musicFile)
 		{
-			string text = Path.GetExtension(musicFolder).ToLowerInvariant();
-			switch (text) {
+			string extension = Path.GetExtension(musicFile).ToLowerInvariant();
+			switch (extension) {
 				case ".aac": return AudioType.ACC;
 				case ".aiff": return AudioType.AIFF;
 				case ".it": return AudioType.IT;

@@ -7,9 +7,9 @@ namespace IxvaVan
     {
 		private static readonly string _ConfigBlock = "GALMEVOConfigBlock";
 
-		public static bool GetPropertyValue(string _propertyExistValue)
+		public static bool GetPropertyValue(string _propertyName)
         {
-            var tShowTips = false;
+            var tPropertyValue = false;
 			BlockValue tConfigBlockValue = Block.GetBlockValue(_ConfigBlock, false);
 
 			if (tConfigBlockValue.type == 0)
@@ -17,12 +17,12 @@ namespace IxvaVan
                 return false;
 			}
 
-			if (tConfigBlockValue.Block.Properties.Contains(_propertyExistValue))
+			if (tConfigBlockValue.Block.Properties.Contains(_propertyName))
 			{
-				tShowTips = tConfigBlockValue.Block.Properties.GetBool(_propertyExistValue);
+				tPropertyValue = tConfigBlockValue.Block.Properties.GetBool(_propertyName);
 			}
 
-			return tShowTips;
+			return tPropertyValue;
 		}
 	}
 }

@@ -17,10 +17,10 @@ namespace IxvaVan
 			string[] Modsdir = Directory.GetDirectories(ModManager.ModsBasePathLegacy);
 			foreach (string str in Modsdir)
 			{
-				string pathList = Path.Combine(Environment.CurrentDirectory, "Mods", str, folder);
-				if (SdDirectory.Exists(pathList))
+				string folderPath = Path.Combine(Environment.CurrentDirectory, "Mods", str, folder);
+				if (SdDirectory.Exists(folderPath))
 				{
-					return pathList;
+					return folderPath;
 				}
 			}
 			Debug.LogWarning("Create a folder 'Music' in your mod.");
@@ -37,10 +37,10 @@ namespace IxvaVan
 			string[] Modsdir = Directory.GetDirectories(ModManager.ModsBasePathLegacy);
 			foreach (string str in Modsdir)
 			{
-				string pathList = Path.Combine(Environment.CurrentDirectory, "Mods", str, file);
-				if (File.Exists(pathList))
+				string filePath = Path.Combine(Environment.CurrentDirectory, "Mods", str, file);
+				if (File.Exists(filePath))
 				{
-					return pathList;
+					return filePath;
 				}
 			}
 			return null;
@@ -74,10 +74,10 @@ namespace IxvaVan
 				return null;
 			}
 
-			string imagePath2 = Path.Combine(Environment.CurrentDirectory, "Data", "Prefabs", "POIs", prefabPath);
-			if (File.Exists(imagePath2))
+			string gameImagePath = Path.Combine(Environment.CurrentDirectory, "Data", "Prefabs", "POIs", prefabPath);
+			if (File.Exists(gameImagePath))
 			{
-				return imagePath2;
+				return gameImagePath;
 			}
 			else
 			{
@@ -97,7 +97,6 @@ namespace IxvaVan
 
 		public static string JournalView(string path, string basename)
 		{
-			var result = string.Empty;
 			if (path == null || path == "")
             {
 				return null;
@@ -109,7 +108,7 @@ namespace IxvaVan
 				string imagePath = Path.Combine(Environment.CurrentDirectory, "Mods", str, "UIAtlases", "UIJournalTip", basename + path + ".png");
 				if (File.Exists(imagePath))
 				{
-					return result = imagePath;
+					return imagePath;
 				}
 			}
 			Debug.LogWarning($"{basename+path}.png preview image not found, I will try to load the image of the mod.");
@@ -175,7 +174,6 @@ namespace IxvaVan
 
 		public static string TipView(string path, string basename)
 		{
-			var result = string.Empty;
 			if (path == null || path == "")
 			{
 				return null;
@@ -187,7 +185,7 @@ namespace IxvaVan
 				string imagePath = Path.Combine(Environment.CurrentDirectory, "Mods", str, "UIAtlases", "UITips", basename + path + ".png");
 				if (File.Exists(imagePath))
 				{
-					return result = imagePath;
+					return imagePath;
 				}
 			}
 
@@ -290,14 +288,13 @@ namespace IxvaVan
 			{
 				_file += ".xml";
 			}
-			string CreditsFile = _file;
-			if (File.Exists(CreditsFile))
+			if (File.Exists(_file))
 			{
-				return CreditsFile;
+				return _file;
 			}
 			else
 			{
-				Debug.LogWarning($" [The file does not exist in the location] - {CreditsFile}");
+				Debug.LogWarning($" [The file does not exist in the location] - {_file}");
 				return null;
 			}
 		}

@@ -31,7 +31,7 @@ namespace IxvaVan
                         IEnumerable<XElement> propertiesMod = xDocMod.Root.Elements();
                         foreach (XElement propertyMod in propertiesMod)
                         {
-                            _ModValues.Add(propertyMod.Name.ToString(), propertyMod.GetAttribute((XName)"value"));
+                            _ModValues.Add(propertyMod.Name.ToString(), propertyMod.GetAttribute("value"));
                         }
                     }
                 }
@@ -53,15 +53,15 @@ namespace IxvaVan
 
         public static bool GetBoolValue(string _Name)
         {
-            bool bIsSkipNews = false;
+            bool bValue = false;
             if (_ModValues.ContainsKey(_Name))
             {
-                if (_ModValues.TryGetValue(_Name, out var newsCheck))
+                if (_ModValues.TryGetValue(_Name, out var value))
                 {
-                    try { bIsSkipNews = StringParsers.ParseBool(newsCheck); } catch { bIsSkipNews = false; }
+                    try { bValue = StringParsers.ParseBool(value); } catch { bValue = false; }
                 }
             }
-            return bIsSkipNews;
+            return bValue;
         }
 
         #endregion

@@ -9,16 +9,14 @@ namespace IxvaVan.PatchAddBinding
         [HarmonyPrefix]
         static bool GetBindingValue(XUiC_InGameMenuWindow __instance, ref bool __result, ref string _value, ref string _bindingName)
         {
-            string text = "";
             switch (_bindingName)
             {
                 case "modversion":
                     string Version = "";
                     if (Localization.Exists("ModVersionType")) Version = Localization.Get("ModVersionType");
-                    if (Localization.Exists("ModVersionMain")) text = Localization.Get("ModVersionMain") + " " + Version;
-                    else if (Localization.Exists("ModVersion")) text = Localization.Get("ModVersion") + " " + Version;
-                    else text = "";
-                    _value = text;
+                    if (Localization.Exists("ModVersionMain")) _value = Localization.Get("ModVersionMain") + " " + Version;
+                    else if (Localization.Exists("ModVersion")) _value = Localization.Get("ModVersion") + " " + Version;
+                    else _value = "";
                     __result = true;
                     return false;
 

@@ -12,16 +12,13 @@ namespace IxvaVan.PatchAddBinding
         {
             if (_bindingName != null)
             {
-                string text = string.Empty;
-
                 if (_bindingName == "modversion")
                 {
                     string Version = "";
                     if (Localization.Exists("ModVersionType")) Version = Localization.Get("ModVersionType");
-                    if (Localization.Exists("ModVersionMain")) text = Localization.Get("ModVersionMain") + " " + Version;
-                    else if (Localization.Exists("ModVersion")) text = Localization.Get("ModVersion") + " " + Version;
-                    else text = "";
-                    _value = text;
+                    if (Localization.Exists("ModVersionMain")) _value = Localization.Get("ModVersionMain") + " " + Version;
+                    else if (Localization.Exists("ModVersion")) _value = Localization.Get("ModVersion") + " " + Version;
+                    else _value = "";
                     __result = true;
                 }
             }

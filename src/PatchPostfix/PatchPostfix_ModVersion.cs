@@ -12,8 +12,8 @@ namespace IxvaVan.PatchPostfix
             {
                 if (!GameManager.IsDedicatedServer)
                 {
-                    string cVersionInformation_Local = Localization.Exists("ModVersion") ? Localization.Get("ModVersion") : "";
-                    ___nguiWindowManager.SetLabelText(EnumNGUIWindow.MainMenu, Constants.cVersionInformation.LongString + cVersionInformation_Local);
+                    string modVersion = Localization.Exists("ModVersion") ? Localization.Get("ModVersion") : "";
+                    ___nguiWindowManager.SetLabelText(EnumNGUIWindow.MainMenu, Constants.cVersionInformation.LongString + modVersion);
                 }
             }
         }
