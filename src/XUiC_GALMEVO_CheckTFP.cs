@@ -9,7 +9,7 @@ internal class XUiC_GALMEVO_CheckTFP : XUiController
 {
 	private string modFolder = ModManager.ModsBasePathLegacy;
 
-	private string modCompressionFile = ModManager.GetModForAssembly(Assembly.GetExecutingAssembly()).Path + "/Resources/";
+	private string modResourcesFolder = ModManager.GetModForAssembly(Assembly.GetExecutingAssembly()).Path + "/Resources/";
 
 	private string tfpFolder = "0_TFP_Harmony";
 
@@ -35,7 +35,7 @@ internal class XUiC_GALMEVO_CheckTFP : XUiController
 	{
 		if (!HasModFolder(modFolder, tfpFolder))
 		{
-			ExtractFilesConfig(modCompressionFile, modFolder + "/", "000rxfiletfp.rxui");
+			ExtractFilesConfig(modResourcesFolder, modFolder + "/", "000rxfiletfp.rxui");
 		}
 		RefreshBindings();
 	}

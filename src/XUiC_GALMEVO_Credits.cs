@@ -14,10 +14,10 @@ namespace IxvaVan
         {
             base.Init();
 
-            this.credigtsGridXui = base.GetChildById("creditsGrid").ViewComponent as XUiV_Grid;
-            this.creditsGrid = this.credigtsGridXui.UiTransform;  
-            this.startPos = -this.credigtsGridXui.Size.y;
-            this.creditsGrid.localPosition = new Vector3(0f, (float)this.startPos, 0f);
+            this.creditsGridXui = base.GetChildById("creditsGrid").ViewComponent as XUiV_Grid;
+            this.creditsGrid = this.creditsGridXui.UiTransform;  
+            this.startPos = -this.creditsGridXui.Size.y;
+            this.creditsGrid.localPosition = new Vector3(0f, this.startPos, 0f);
 
             this.headerRowTemplate = this.GetChildById("headerRowTemplate").ViewComponent.UiTransform.gameObject;     
             this.normalRowTemplate = this.GetChildById("normalRowTemplate").ViewComponent.UiTransform.gameObject;
@@ -40,7 +40,7 @@ namespace IxvaVan
         public override void OnClose()
         {
             base.OnClose();
-            this.creditsGrid.localPosition = new Vector3(0f, (float)this.startPos, 0f);
+            this.creditsGrid.localPosition = new Vector3(0f, this.startPos, 0f);
         }
 
         public override void Update(float _dt)
@@ -48,13 +48,13 @@ namespace IxvaVan
             base.Update(_dt);
             if (this.toRefresh)
             {
-                this.creditsGrid.localPosition = new Vector3(0f, (float)this.startPos, 0f);
+                this.creditsGrid.localPosition = new Vector3(0f, this.startPos, 0f);
                 this.toRefresh = false;
             }
             else
             {
                 //Litle hardcoded speed 
-                this.creditsGrid.localPosition += new Vector3(0f, (float)40f * _dt, 0f);
+                this.creditsGrid.localPosition += new Vector3(0f, 40f * _dt, 0f);
             }
         }
 
@@ -63,22 +63,22 @@ namespace IxvaVan
             switch (_name)
             {
                 case "additional_credits":
-                    string[] array = _value.Split(new char[]
+                    string[] creditsFiles = _value.Split(new char[]
                     {
                     ','
                     });
-                    for (int j = 0; j < array.Length; j++)
+                    for (int j = 0; j < creditsFiles.Length; j++)
                     {
-                        string text2 = array[j].Trim();
+                        string creditsFile = creditsFiles[j].Trim();
 
-                        if (text2.Length > 0)
+                        if (creditsFile.Length > 0)
                         {
-                            this.customCreditsBase.Add(text2);
+                            this.customCreditsBase.Add(creditsFile);
                         }
                     }
                     return true;
                 case "first_my_credits":
-                    this.Has_list = StringParsers.ParseBool(_value, 0, -1, true);
+                    this.customCreditsFirst = StringParsers.ParseBool(_value, 0, -1, true);
                     return true;
             }            
             return base.ParseAttribute(_name, _value, _parent);
@@ -90,12 +90,12 @@ namespace IxvaVan
 
         private void FileCredits()
         {         
-            if (this.Has_list)
+            if (this.customCreditsFirst)
             {
                 //Add credits to the list first
-                foreach (string rewrite in this.customCreditsBase)
+                foreach (string creditsFile in this.customCreditsBase)
                 {
-                    string patch = YE_FindDirectories.PatchModPathString(rewrite);
+                    string patch = YE_FindDirectories.PatchModPathString(creditsFile);
 
                     if ((patch != null) && (YE_FindDirectories.GetPatchExists(patch) != null))
                     {
@@ -122,9 +122,9 @@ namespace IxvaVan
                 }
 
                 //Second save credits in the list
-                foreach (string rewrite in this.customCreditsBase)
+                foreach (string creditsFile in this.customCreditsBase)
                 {
-                    string patch = YE_FindDirectories.PatchModPathString(rewrite);
+                    string patch = YE_FindDirectories.PatchModPathString(creditsFile);
 
                     if ((patch != null) && (YE_FindDirectories.GetPatchExists(patch) != null))
                     {
@@ -146,47 +146,47 @@ namespace IxvaVan
 
             if (this.customNewCredits.Count > 0)
             {
-                foreach (string credit in this.customNewCredits)
+                foreach (string creditsFile in this.customNewCredits)
                 {
-                    XDocument xdoc = XDocument.Load(credit);
-                    foreach (XElement credits in xdoc.Root.Elements())
+                    XDocument xdoc = XDocument.Load(creditsFile);
+                    foreach (XElement categoryElement in xdoc.Root.Elements())
                     {
-                        string name = credits.GetAttribute("name");
+                        string name = categoryElement.GetAttribute("name");
                         List<XUiC_GALMEVO_Credits.CreditsInfo> category = new List<XUiC_GALMEVO_Credits.CreditsInfo>();
 
-                        foreach (XElement nex in credits.Elements())
+                        foreach (XElement creditElement in categoryElement.Elements())
                         {
-                            CreditsInfo credit2;
-                            credit2 = default(XUiC_GALMEVO_Credits.CreditsInfo);
+                            CreditsInfo creditInfo;
+                            creditInfo = default(XUiC_GALMEVO_Credits.CreditsInfo);
 
-                            if (nex.GetAttribute("name") != null)
+                            if (creditElement.GetAttribute("name") != null)
                             {
-                                credit2.Name = nex.GetAttribute("name");
+                                creditInfo.Name = creditElement.GetAttribute("name");
                             }
                             else
                             {
-                                credit2.Name = "";
+                                creditInfo.Name = "";
                             }
 
-                            if (nex.GetAttribute("center_text") != null)
+                            if (creditElement.GetAttribute("center_text") != null)
                             {
-                                credit2.CenterText = nex.GetAttribute("center_text");
+                                creditInfo.CenterText = creditElement.GetAttribute("center_text");
                             }
                             else
                             {
-                                credit2.CenterText = "";
+                                creditInfo.CenterText = "";
                             }
 
-                            if (nex.GetAttribute("contribution") != null)
+                            if (creditElement.GetAttribute("contribution") != null)
                             {
-                                credit2.Contribution = nex.GetAttribute("contribution");
+                                creditInfo.Contribution = creditElement.GetAttribute("contribution");
                             }
                             else
                             {
-                                credit2.Contribution = "";
+                                creditInfo.Contribution = "";
                             }
 
-                            category.Add(credit2);
+                            category.Add(creditInfo);
                         }                                              
                         if (!this.credits.ContainsKey(name))
                         {
@@ -195,7 +195,7 @@ namespace IxvaVan
                         }
                         else
                         {
-                            Debug.LogWarning("Please the names of the categories do not have to be repeated, The name already exists: '" + name + "' It is repeated in: " + credit);
+                            Debug.LogWarning("Please the names of the categories do not have to be repeated, The name already exists: '" + name + "' It is repeated in: " + creditsFile);
                         }                       
                     }
                 }
@@ -208,39 +208,39 @@ namespace IxvaVan
                 countInt++;
                 string key = this.categories[k];
 
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.headerRowTemplate);
-                gameObject.name = $"{countInt}{gameObject.name}";
-                gameObject.transform.parent = this.creditsGrid.transform;
-                gameObject.transform.localScale = Vector3.one;
-                gameObject.transform.localPosition = Vector3.zero;
-                gameObject.transform.Find("caption").GetComponent<UILabel>().text = key;
-                gameObject.SetActive(true);
+                GameObject headerRow = UnityEngine.Object.Instantiate<GameObject>(this.headerRowTemplate);
+                headerRow.name = $"{countInt}{headerRow.name}";
+                headerRow.transform.parent = this.creditsGrid.transform;
+                headerRow.transform.localScale = Vector3.one;
+                headerRow.transform.localPosition = Vector3.zero;
+                headerRow.transform.Find("caption").GetComponent<UILabel>().text = key;
+                headerRow.SetActive(true);
                 foreach (XUiC_GALMEVO_Credits.CreditsInfo creditsInfo in this.credits[key])
                 {
                     countInt++;
-                    GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.normalRowTemplate);
-                    gameObject2.name = countInt.ToString() + gameObject2.name;
-                    gameObject2.transform.parent = this.creditsGrid.transform;
-                    gameObject2.transform.localScale = Vector3.one;
-                    gameObject2.transform.localPosition = Vector3.zero;
-                    gameObject2.transform.Find("name").GetComponent<UILabel>().text = creditsInfo.Name;
-                    gameObject2.transform.Find("contribution").GetComponent<UILabel>().text = creditsInfo.Contribution;
-                    gameObject2.transform.Find("centertext").GetComponent<UILabel>().text = creditsInfo.CenterText;
-                    gameObject2.transform.Find("line").gameObject.SetActive(creditsInfo.Name.Length > 0 && creditsInfo.Contribution.Length > 0);
-                    gameObject2.SetActive(true);
+                    GameObject creditRow = UnityEngine.Object.Instantiate<GameObject>(this.normalRowTemplate);
+                    creditRow.name = countInt.ToString() + creditRow.name;
+                    creditRow.transform.parent = this.creditsGrid.transform;
+                    creditRow.transform.localScale = Vector3.one;
+                    creditRow.transform.localPosition = Vector3.zero;
+                    creditRow.transform.Find("name").GetComponent<UILabel>().text = creditsInfo.Name;
+                    creditRow.transform.Find("contribution").GetComponent<UILabel>().text = creditsInfo.Contribution;
+                    creditRow.transform.Find("centertext").GetComponent<UILabel>().text = creditsInfo.CenterText;
+                    creditRow.transform.Find("line").gameObject.SetActive(creditsInfo.Name.Length > 0 && creditsInfo.Contribution.Length > 0);
+                    creditRow.SetActive(true);
                 }
                 countInt++;
 
-                GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(this.normalRowTemplate);
-                gameObject3.name = countInt.ToString() + gameObject3.name;
-                gameObject3.transform.parent = this.creditsGrid.transform;
-                gameObject3.transform.localScale = Vector3.one;
-                gameObject3.transform.localPosition = Vector3.zero;
-                gameObject3.transform.Find("name").GetComponent<UILabel>().text = "";
-                gameObject3.transform.Find("contribution").GetComponent<UILabel>().text = "";
-                gameObject3.transform.Find("centertext").GetComponent<UILabel>().text = "";
-                gameObject3.transform.Find("line").gameObject.SetActive(false);
-                gameObject3.SetActive(true);
+                GameObject spacerRow = UnityEngine.Object.Instantiate<GameObject>(this.normalRowTemplate);
+                spacerRow.name = countInt.ToString() + spacerRow.name;
+                spacerRow.transform.parent = this.creditsGrid.transform;
+                spacerRow.transform.localScale = Vector3.one;
+                spacerRow.transform.localPosition = Vector3.zero;
+                spacerRow.transform.Find("name").GetComponent<UILabel>().text = "";
+                spacerRow.transform.Find("contribution").GetComponent<UILabel>().text = "";
+                spacerRow.transform.Find("centertext").GetComponent<UILabel>().text = "";
+                spacerRow.transform.Find("line").gameObject.SetActive(false);
+                spacerRow.SetActive(true);
             }
             this.creditsGrid.GetComponent<UIGrid>().Reposition();
         }       
@@ -249,7 +249,7 @@ namespace IxvaVan
 
         #region Credit Xui
 
-        private XUiV_Grid credigtsGridXui;
+        private XUiV_Grid creditsGridXui;
 
         private Transform creditsGrid;
 
@@ -269,7 +269,7 @@ namespace IxvaVan
 
         private List<string> categories;
 
-        private bool Has_list = false;
+        private bool customCreditsFirst = false;
 
         #endregion
 

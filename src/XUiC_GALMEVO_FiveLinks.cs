@@ -61,18 +61,17 @@ namespace IxvaVan
         #region Parses
         public override bool ParseAttribute(string attribute, string value, XUiController _parent)
         {
-            string name = attribute;
-            if (name != null)
+            if (attribute != null)
             {
-                if (!(name == "linkone"))
+                if (!(attribute == "linkone"))
                 {
-                    if (!(name == "linktwo"))
+                    if (!(attribute == "linktwo"))
                     {
-                        if (!(name == "linkthree"))
+                        if (!(attribute == "linkthree"))
                         {
-                            if (!(name == "linkfour"))
+                            if (!(attribute == "linkfour"))
                             {
-                                if (name == "linkfive")
+                                if (attribute == "linkfive")
                                 {
                                     this.parseLinksFive(value);
                                     return true;
@@ -106,49 +105,49 @@ namespace IxvaVan
             return false;
         }
 
-        private void parseLinksOne(string linksString1)
+        private void parseLinksOne(string link)
         {
-            if (string.IsNullOrEmpty(linksString1))
+            if (string.IsNullOrEmpty(link))
             {
                 return;
             }
-            this.linktextOne = linksString1;
+            this.linktextOne = link;
         }
 
-        private void parseLinksTwo(string linksString2)
+        private void parseLinksTwo(string link)
         {
-            if (string.IsNullOrEmpty(linksString2))
+            if (string.IsNullOrEmpty(link))
             {
                 return;
             }
-            this.linktextTwo = linksString2;
+            this.linktextTwo = link;
         }
 
-        private void parseLinksThree(string linksString3)
+        private void parseLinksThree(string link)
         {
-            if (string.IsNullOrEmpty(linksString3))
+            if (string.IsNullOrEmpty(link))
             {
                 return;
             }
-            this.linktextThree = linksString3;
+            this.linktextThree = link;
         }
 
-        private void parseLinksFour(string linksString4)
+        private void parseLinksFour(string link)
         {
-            if (string.IsNullOrEmpty(linksString4))
+            if (string.IsNullOrEmpty(link))
             {
                 return;
             }
-            this.linktextFour = linksString4;
+            this.linktextFour = link;
         }
 
-        private void parseLinksFive(string linksString5)
+        private void parseLinksFive(string link)
         {
-            if (string.IsNullOrEmpty(linksString5))
+            if (string.IsNullOrEmpty(link))
             {
                 return;
             }
-            this.linktextFive = linksString5;
+            this.linktextFive = link;
         }
         #endregion
 

@@ -25,8 +25,7 @@ namespace IxvaVan
         #region Parse XUiC_EmptyInfoWindow
         public override bool GetBindingValue(ref string value, string bindingName)
         {
-            string text = bindingName;
-            if (text == "localhelptext")
+            if (bindingName == "localhelptext")
             {
                 value = this.GetXuiEmptyText();
                 return true;
@@ -55,7 +54,7 @@ namespace IxvaVan
 
         private bool textbase = false;
 
-        private string text = "";
+        private string helpText = "";
 
         private string textHexColor = "FFF200";
 
@@ -72,12 +71,12 @@ namespace IxvaVan
 
                     if (this.textbase)
                     {
-                        text = this.localtext.Replace("]", ")").Replace("[", "("). //Litle patch to work
+                        helpText = this.localtext.Replace("]", ")").Replace("[", "("). //Litle patch to work
                                    Replace(")", "[-] ]").Replace("(", "[ [" + textHexColor + "]"); //Color FFF200 - The "]" at end is the default color.
                     }
                     else
                     {
-                        text = this.localtext.Replace("\n", localtextsplit).Replace("]", ")").Replace("[", "("). //Litle patch to work
+                        helpText = this.localtext.Replace("\n", localtextsplit).Replace("]", ")").Replace("[", "("). //Litle patch to work
                                    Replace(")", "[-] ]").Replace("(", "[ [" + textHexColor + "]"); //Color FFF200 - The "]" at end is the default color.
                     }
                 }
@@ -101,10 +100,10 @@ namespace IxvaVan
                                 InControlExtensions.GetGamepadSourceString(InControl.InputControlType.LeftStickButton), // LS
                     });
 
-                text = this.localtext;
+                helpText = this.localtext;
             }
 
-            return text; //Pass the text with changes.
+            return helpText; //Pass the text with changes.
         }
         #endregion
 

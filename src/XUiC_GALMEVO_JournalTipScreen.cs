@@ -134,18 +134,18 @@ namespace IxvaVan
                             try
                             {
                             string Name = tips[currentTipIndex];
-                            string Texture = YE_Attributes.ShowStringAttributes(this, "tips_image_base_name", "LTP_");
-                            bool show_attribute = YE_Attributes.ShowBoolAttributes(this, "show_message_on_console", true);
-                            if (YE_FindDirectories.LoadingTipsView(Name, Texture) != null)
+                            string imageBaseName = YE_Attributes.ShowStringAttributes(this, "tips_image_base_name", "LTP_");
+                            bool showMessageOnConsole = YE_Attributes.ShowBoolAttributes(this, "show_message_on_console", true);
+                            if (YE_FindDirectories.LoadingTipsView(Name, imageBaseName) != null)
                             {
-                               _value = Texture + Name;
+                               _value = imageBaseName + Name;
                             }
                             else
                             {
                             _value = "LTP_NotFileExists";
-                            if (show_attribute == true)
+                            if (showMessageOnConsole == true)
                             {
-                                Debug.LogWarning(Texture + tips[currentTipIndex] + ".png preview image not found");
+                                Debug.LogWarning(imageBaseName + tips[currentTipIndex] + ".png preview image not found");
                             }
                             }
                         }
@@ -164,10 +164,10 @@ namespace IxvaVan
                     else
                     {
                         string Name = tips[currentTipIndex];
-                        string Texture = YE_Attributes.ShowStringAttributes(this, "tips_image_base_name", "LTP_");
-                        if (YE_FindDirectories.LoadingTipsView(Name, Texture) == null)
+                        string imageBaseName = YE_Attributes.ShowStringAttributes(this, "tips_image_base_name", "LTP_");
+                        if (YE_FindDirectories.LoadingTipsView(Name, imageBaseName) == null)
                         {
-                         _value = "[48FFF3]Required Image Name[-]: " + Texture + Name + ".png";
+                         _value = "[48FFF3]Required Image Name[-]: " + imageBaseName + Name + ".png";
                         }
                         else
                         {
@@ -204,13 +204,13 @@ namespace IxvaVan
 
         public void LoadXml()
     {
-            string Missing_File = GetFile();
-            if (Missing_File == null || Missing_File == "null" || Missing_File.Contains(".xml") == false)
+            string filePath = GetFile();
+            if (filePath == null || filePath == "null" || filePath.Contains(".xml") == false)
             {
-                Debug.LogWarning(Missing_File + " [The file does not exist]");
+                Debug.LogWarning(filePath + " [The file does not exist]");
                 return;
             }
-            XDocument xDocument = XDocument.Load(Missing_File);
+            XDocument xDocument = XDocument.Load(filePath);
             tips.Clear();
             IEnumerable<XElement> source = xDocument.Root.Elements("journal");
             foreach (XElement item in source.Elements("tip"))

@@ -83,85 +83,84 @@ namespace IxvaVan
         }
         private void GetLicenseNotes()
             {
-            string file = GetFile();
-            string Missing_File = file;
-            if (Missing_File == null || Missing_File == "null" || Missing_File.Contains(".xml") == false)
+            string filePath = GetFile();
+            if (filePath == null || filePath == "null" || filePath.Contains(".xml") == false)
             {
                 Debug.LogWarning(this.file + " [The file does not exist]");
                 licenseText = "[License Notes Error] The file does not exist...";
                 return;
             }
             string notesText = string.Empty;
-            XDocument xDocument = XDocument.Load(Missing_File);
+            XDocument xDocument = XDocument.Load(filePath);
             IEnumerable<XElement> licenses = xDocument.Root.Elements("licenses");
-            foreach (XElement licensess in licenses.Elements())
+            foreach (XElement license in licenses.Elements())
             {
 
                 if (translationoflicense == false)
                 {
-                    if (licensess.HasAttribute("value"))
+                    if (license.HasAttribute("value"))
                     {
-                        if (licensess.HasAttribute("title"))
+                        if (license.HasAttribute("title"))
                         {
-                            notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "titlecolor", "title", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "value", false);
+                            notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(license, "titlecolor", "title", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(license, "color", "value", false);
                         }
                         else
                         {
-                            notesText += YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "value", false);
+                            notesText += YE_Attributes.ShowColorPatchNotesAttributes(license, "color", "value", false);
                         }
                     }
                 }
                 else
                 {
-                    if (licensess.HasAttribute("localization") && licensess.GetAttribute("localization") != string.Empty)
+                    if (license.HasAttribute("localization") && license.GetAttribute("localization") != string.Empty)
                     {
-                        if (Localization.Exists(licensess.GetAttribute("localization"), false))
+                        if (Localization.Exists(license.GetAttribute("localization"), false))
                         {
-                            if (licensess.HasAttribute("title"))
+                            if (license.HasAttribute("title"))
                             {
-                                notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "titlecolor", "title", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "localization", true);
+                                notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(license, "titlecolor", "title", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(license, "color", "localization", true);
                             }
                             else
                             {
-                                notesText += YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "localization", true);
+                                notesText += YE_Attributes.ShowColorPatchNotesAttributes(license, "color", "localization", true);
                             }
                         }
                         else
                         {
-                            if (licensess.HasAttribute("value"))
+                            if (license.HasAttribute("value"))
                             {
-                                if (licensess.HasAttribute("title"))
+                                if (license.HasAttribute("title"))
                                 {
-                                    notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "titlecolor", "title", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "value", false);
+                                    notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(license, "titlecolor", "title", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(license, "color", "value", false);
                                 }
                                 else
                                 {
-                                    notesText += YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "value", false);
+                                    notesText += YE_Attributes.ShowColorPatchNotesAttributes(license, "color", "value", false);
                                 }
                             }
                         }
                     }
                     else
                     {
-                        if (licensess.HasAttribute("value"))
+                        if (license.HasAttribute("value"))
                         {
-                            if (licensess.HasAttribute("title"))
+                            if (license.HasAttribute("title"))
                             {
-                                notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "titlecolor", "title", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "value", false);
+                                notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(license, "titlecolor", "title", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(license, "color", "value", false);
                             }
                             else
                             {
-                                notesText += YE_Attributes.ShowColorPatchNotesAttributes(licensess, "color", "value", false);
+                                notesText += YE_Attributes.ShowColorPatchNotesAttributes(license, "color", "value", false);
                             }
                         }
                     }
                 }
             }
-            string[] array = notesText.Split('\n');
+            string[] lines = notesText.Split('\n');
 
-            if (array.Length != 0)
+            if (lines.Length != 0)
             {
-                licenseText = YourEndGlobalSettings.GetArrayToString(array, licenceMaxLine, endtextvalue);
+                licenseText = YourEndGlobalSettings.GetArrayToString(lines, licenceMaxLine, endtextvalue);
             }
         }
     }

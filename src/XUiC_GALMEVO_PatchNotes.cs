@@ -91,10 +91,9 @@ namespace IxvaVan
 
         private void getPatchTextXml()  
         {
-            string file = GetFile();
+            string filePath = GetFile();
 
-            string Missing_File = file;
-            if (Missing_File == null || Missing_File == "null" || Missing_File.Contains(".xml") == false)
+            if (filePath == null || filePath == "null" || filePath.Contains(".xml") == false)
             {
                 Debug.LogWarning(this.file + "  [The file does not exist]");
                 patchNotesText = "[Patch Notes Error] The file does not exist...";
@@ -102,72 +101,72 @@ namespace IxvaVan
             }
             string notesText = string.Empty;
 
-            XDocument xDocument = XDocument.Load(Missing_File);
+            XDocument xDocument = XDocument.Load(filePath);
 
             IEnumerable<XElement> versions = xDocument.Root.Elements("version");
 
-            foreach (XElement versionss in versions)
+            foreach (XElement version in versions)
             {
                 if (translationtitle == false)
                 {
-                    if (versionss.HasAttribute("value"))
+                    if (version.HasAttribute("value"))
                     {
-                        if (versionss.HasAttribute("date"))
+                        if (version.HasAttribute("date"))
                         {
-                            notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(versionss, "color", "value", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(versionss, "datecolor", "date", false);
+                            notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(version, "color", "value", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(version, "datecolor", "date", false);
                         }
                         else
                         {
-                            notesText += YE_Attributes.ShowColorPatchNotesAttributes(versionss, "color", "value", false);
+                            notesText += YE_Attributes.ShowColorPatchNotesAttributes(version, "color", "value", false);
                         }
                     }
                 }
                 else
                 {
-                    if (versionss.HasAttribute("localization") && versionss.GetAttribute("localization") != string.Empty)
+                    if (version.HasAttribute("localization") && version.GetAttribute("localization") != string.Empty)
                     {
-                        if (Localization.Exists(versionss.GetAttribute("localization"), false))
+                        if (Localization.Exists(version.GetAttribute("localization"), false))
                         {
-                            if (versionss.HasAttribute("date"))
+                            if (version.HasAttribute("date"))
                             {
-                                notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(versionss, "color", "localization", true).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(versionss, "datecolor", "date", false);
+                                notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(version, "color", "localization", true).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(version, "datecolor", "date", false);
                             }
                             else
                             {
-                                notesText += YE_Attributes.ShowColorPatchNotesAttributes(versionss, "color", "localization", true);
+                                notesText += YE_Attributes.ShowColorPatchNotesAttributes(version, "color", "localization", true);
                             }
                         }
                         else
                         {
-                            if (versionss.HasAttribute("value"))
+                            if (version.HasAttribute("value"))
                             {
-                                if (versionss.HasAttribute("date"))
+                                if (version.HasAttribute("date"))
                                 {
-                                    notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(versionss, "color", "value", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(versionss, "datecolor", "date", false);
+                                    notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(version, "color", "value", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(version, "datecolor", "date", false);
                                 }
                                 else
                                 {
-                                    notesText += YE_Attributes.ShowColorPatchNotesAttributes(versionss, "color", "value", false);
+                                    notesText += YE_Attributes.ShowColorPatchNotesAttributes(version, "color", "value", false);
                                 }
                             }
                         }
                     }
                     else
                     {
-                        if (versionss.HasAttribute("value"))
+                        if (version.HasAttribute("value"))
                         {
-                            if (versionss.HasAttribute("date"))
+                            if (version.HasAttribute("date"))
                             {
-                                notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(versionss, "color", "value", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(versionss, "datecolor", "date", false);
+                                notesText = notesText + YE_Attributes.ShowColorPatchNotesAttributes(version, "color", "value", false).Replace("\n", "") + YE_Attributes.ShowColorPatchNotesAttributes(version, "datecolor", "date", false);
                             }
                             else
                             {
-                                notesText += YE_Attributes.ShowColorPatchNotesAttributes(versionss, "color", "value", false);
+                                notesText += YE_Attributes.ShowColorPatchNotesAttributes(version, "color", "value", false);
                             }
                         }
                     }
                 }
-                foreach (XElement item in versionss.Elements())
+                foreach (XElement item in version.Elements())
                 {
                     if (tolocal == false)
                     {
@@ -203,11 +202,11 @@ namespace IxvaVan
                 }
 
             }
-            string[] array = notesText.Split('\n');
+            string[] lines = notesText.Split('\n');
 
-            if (array.Length != 0)
+            if (lines.Length != 0)
             {
-                patchNotesText = YourEndGlobalSettings.GetArrayToString(array, notesMaxLine, endtextvalue);
+                patchNotesText = YourEndGlobalSettings.GetArrayToString(lines, notesMaxLine, endtextvalue);
             }
         }
     }

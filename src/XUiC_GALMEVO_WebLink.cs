@@ -37,13 +37,13 @@ namespace IxvaVan
         }
         #endregion
 
-        private void parseLink(string linksString1)
+        private void parseLink(string link)
         {
-            if (String.IsNullOrEmpty(linksString1))
+            if (String.IsNullOrEmpty(link))
             {
                 return;
             }
-            linktext = linksString1;
+            linktext = link;
         }
         private void XUiC_SimpleButton_OnPressed(XUiController _sender, int _mouseButton)
         {

@@ -143,8 +143,8 @@ internal class XUiC_NewTest : XUiController
 				}
 				else
 				{
-					int num = int.Parse(_bindingName.Replace("icon", "")) - 1;
-					_value = GetIcons(journals[currentTipIndex].Icons, num);
+					int iconIndex = int.Parse(_bindingName.Replace("icon", "")) - 1;
+					_value = GetIcons(journals[currentTipIndex].Icons, iconIndex);
 				}
 				return true;
 			}
@@ -156,8 +156,8 @@ internal class XUiC_NewTest : XUiController
 				}
 				else
 				{
-					int num2 = int.Parse(_bindingName.Replace("hasicon", "")) - 1;
-					_value = ((!string.IsNullOrEmpty(GetIcons(journals[currentTipIndex].Icons, num2))) ? "true" : "false");
+					int iconIndex = int.Parse(_bindingName.Replace("hasicon", "")) - 1;
+					_value = ((!string.IsNullOrEmpty(GetIcons(journals[currentTipIndex].Icons, iconIndex))) ? "true" : "false");
 				}
 				return true;
 			}
@@ -184,31 +184,31 @@ internal class XUiC_NewTest : XUiController
 		if (string.IsNullOrEmpty(image))
 		{
 			image = title;
-			string text = YE_Attributes.ShowStringAttributes(this, "preview_image_base_name", "JTP_");
-			bool show_image_missing_warning2 = YE_Attributes.ShowBoolAttributes(this, "show_message_on_console", true);
-			if (YE_FindDirectories.HelpWindowPreview(image, text) != null)
+			string imageBaseName = YE_Attributes.ShowStringAttributes(this, "preview_image_base_name", "JTP_");
+			bool show_image_missing_warning = YE_Attributes.ShowBoolAttributes(this, "show_message_on_console", true);
+			if (YE_FindDirectories.HelpWindowPreview(image, imageBaseName) != null)
 			{
-				return text + image;
+				return imageBaseName + image;
 			}
-			if (show_image_missing_warning2)
+			if (show_image_missing_warning)
 			{
-				Debug.LogWarning(text + image + ".png preview image not found");
+				Debug.LogWarning(imageBaseName + image + ".png preview image not found");
 			}
 			return "JTP_NotFileExists";
 		}
 		return image;
 	}
 
-	private string GetIcons(string icon, int num)
+	private string GetIcons(string icon, int index)
 	{
-		string[] array = icon.Split(',');
-		if (array.Length != 0)
+		string[] icons = icon.Split(',');
+		if (icons.Length != 0)
 		{
-			if (array.Length <= num)
+			if (icons.Length <= index)
 			{
 				return "";
 			}
-			return array[num];
+			return icons[index];
 		}
 		return icon;
 	}
@@ -217,18 +217,18 @@ internal class XUiC_NewTest : XUiController
 	{
 		if (file == null)
 		{
-			string patchExists = YE_FindDirectories.PatchNotesView("JournalTip2");
-			if (patchExists != null)
+			string patch_notes_view = YE_FindDirectories.PatchNotesView("JournalTip2");
+			if (patch_notes_view != null)
 			{
-				return patchExists;
+				return patch_notes_view;
 			}
 		}
 		if (file != null)
 		{
-			string patchExists = YE_FindDirectories.PatchModPathString(file);
-			if (patchExists != null && YE_FindDirectories.GetPatchExists(patchExists) != null)
+			string path = YE_FindDirectories.PatchModPathString(file);
+			if (path != null && YE_FindDirectories.GetPatchExists(path) != null)
 			{
-				return YE_FindDirectories.GetPatchExists(patchExists);
+				return YE_FindDirectories.GetPatchExists(path);
 			}
 		}
 		return null;
@@ -236,10 +236,10 @@ internal class XUiC_NewTest : XUiController
 
 	public void LoadXml()
 	{
-		string text = GetFile();
-		if (text != null && !(text == "null") && text.Contains(".xml"))
+		string filePath = GetFile();
+		if (filePath != null && !(filePath == "null") && filePath.Contains(".xml"))
 		{
-			XDocument xDocument = XDocument.Load(text);
+			XDocument xDocument = XDocument.Load(filePath);
 			journals.Clear();
 			foreach (XElement item in xDocument.Root.Elements("journal").Elements("tip"))
 			{
@@ -286,6 +286,6 @@ internal class XUiC_NewTest : XUiController
 			}
 			return;
 		}
-		Debug.LogWarning(text + " [The file does not exist]");
+		Debug.LogWarning(filePath + " [The file does not exist]");
 	}
 }

@@ -90,7 +90,7 @@ namespace IxvaVan
 			Color32 values = defaultvalue;
 			if (xUi.CustomAttributes.ContainsKey(attribute))
 			{
-				values = (Color32)StringParsers.ParseColor32(xUi.CustomAttributes[attribute]);
+				values = StringParsers.ParseColor32(xUi.CustomAttributes[attribute]);
 			}
 			return values;
 		}
@@ -101,9 +101,9 @@ namespace IxvaVan
 			if (xUi.CustomAttributes.ContainsKey(attribute))
 			{
 				//Get the colors
-				var values2 = (Color32)StringParsers.ParseColor32(xUi.CustomAttributes[attribute]);
+				var color = (Color32)StringParsers.ParseColor32(xUi.CustomAttributes[attribute]);
 				//Then put them in bbCode as a hexadecimal string code
-				values = "[" + Utils.ColorToHex(values2) + "]";
+				values = "[" + Utils.ColorToHex(color) + "]";
 			}
 			return values;
 		}
@@ -126,8 +126,8 @@ namespace IxvaVan
 				}
 				else
 				{
-					var values2 = (Color32)StringParsers.ParseColor32(XmlExtensions.GetAttribute(xElement, attColor));
-					var valuesOut = "[" + Utils.ColorToHex(values2) + "]";
+					var color = (Color32)StringParsers.ParseColor32(XmlExtensions.GetAttribute(xElement, attColor));
+					var valuesOut = "[" + Utils.ColorToHex(color) + "]";
 					if (local)
                     {
 						values += valuesOut + Localization.Get(XmlExtensions.GetAttribute(xElement, attvalue), false) + "[-]\n";
