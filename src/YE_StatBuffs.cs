@@ -18,11 +18,11 @@ namespace IxvaVan
                 List<string> stringList = new List<string>();
                 if (buffValue.BuffClass != null && buffValue.BuffClass.Effects != null && buffValue.BuffClass.Effects.EffectGroups != null && buffValue.BuffClass.Effects.EffectGroups.Count > 0)
                 {
-                    for (int index = 0; index < buffValue.BuffClass.Effects.EffectGroups.Count; ++index)
+                    for (int groupIndex = 0; groupIndex < buffValue.BuffClass.Effects.EffectGroups.Count; ++groupIndex)
                     {
-                        for (int index2 = 0; index2 < buffValue.BuffClass.Effects.EffectGroups[index].PassiveEffects.Count; ++index2)
+                        for (int effectIndex = 0; effectIndex < buffValue.BuffClass.Effects.EffectGroups[groupIndex].PassiveEffects.Count; ++effectIndex)
                         {
-                            buffValue.BuffClass.Effects.EffectGroups[index].PassiveEffects[index2]?.AddColoredInfoStrings(ref stringList, (float)buffValue.DurationInSeconds);
+                            buffValue.BuffClass.Effects.EffectGroups[groupIndex].PassiveEffects[effectIndex]?.AddColoredInfoStrings(ref stringList, (float)buffValue.DurationInSeconds);
                         }
                     }
                 }
@@ -61,17 +61,15 @@ namespace IxvaVan
             }
         }
 
-        public static string GetStatsBuffs(string name, bool value = false)
+        public static string GetStatsBuffs(string name, bool title = false)
         {
-            bool bResultValue = value;
-
             int index = name.IndexOf(":");
 
             if (index < 0)
                 return "";
             if (string.IsNullOrEmpty(name))
                 return "";
-            return bResultValue ? name.Substring(0, index) : name.Substring(index + 1, name.Length - (index + 1));
+            return title ? name.Substring(0, index) : name.Substring(index + 1, name.Length - (index + 1));
         }
 
         public struct DisplayTextBuffs

@@ -28,7 +28,7 @@ namespace IxvaVan
             if (displayInfoEntries.Count <= index)
                 return "";
             DisplayInfoEntry displayInfoEntry = displayInfoEntries[index];
-            return XUiM_Player.GetStatValue(displayInfoEntry.StatType, (EntityPlayer)xUiController.xui.playerUI.entityPlayer, displayInfoEntry);
+            return XUiM_Player.GetStatValue(displayInfoEntry.StatType, xUiController.xui.playerUI.entityPlayer, displayInfoEntry);
         }
     }
 }

@@ -3,13 +3,13 @@ namespace IxvaVan.ModConditions
 {
     internal class YE_SkillPoint_Cost
     {
-        public static string GetCraftingSkillColor(XUiController xUiController, int _i3, int _i1, int _i2)
+        public static string GetCraftingSkillColor(XUiController xUiController, int level, int calculatedLevel, int maxLevel)
         {
-            if (_i1 >= _i3)
+            if (calculatedLevel >= level)
             {
-                if (_i1 <= _i3)
+                if (calculatedLevel <= level)
                 {
-                    if (_i1 == _i2)
+                    if (calculatedLevel == maxLevel)
                     {
                         return YE_Attributes.ShowStringAttributes(xUiController, "complete_color", "30,255,29,255");
                     }
@@ -21,13 +21,13 @@ namespace IxvaVan.ModConditions
             return "0,0,0,0";
         }
 
-        public static bool GetCompleteSkill(XUiController xUiController, int _i3, int _i1, int _i2)
+        public static bool GetCompleteSkill(XUiController xUiController, int level, int calculatedLevel, int maxLevel)
         {
-            if (_i1 >= _i3)
+            if (calculatedLevel >= level)
             {
-                if (_i1 <= _i3)
+                if (calculatedLevel <= level)
                 {
-                    if (_i1 == _i2)
+                    if (calculatedLevel == maxLevel)
                     {
                         return true;
                     }
@@ -41,7 +41,7 @@ namespace IxvaVan.ModConditions
 
         public static float GetSkillFill(int cal_level, int max_level, float max_fill)
         {
-            return (float)((double)cal_level / (double)max_level) * max_fill; 
+            return (float)((double)cal_level / max_level) * max_fill; 
         }
     }
 }

@@ -11,27 +11,23 @@ internal class AddBinding_ActiveBuffEntry
 	[HarmonyPostfix]
 	private static void Postfix(XUiC_ActiveBuffEntry __instance, ref bool __result, ref string value, ref string bindingName)
 	{
-		string text = bindingName;
-		if (text == null)
+		if (bindingName == null)
 		{
 			return;
 		}
 		bool hasNotification = __instance.Notification != null;
-		string result = string.Empty;
-		if (!(text == "hasentry"))
+		if (bindingName != "hasentry")
 		{
-			if (text == "buffspritecolor")
+			if (bindingName == "buffspritecolor")
 			{
-				Color32 color = (Color32)(hasNotification ? __instance.Notification.GetColor() : Color.white);
-				result = $"{color.r},{color.g},{color.b},{color.a}";
-				value = result;
+				Color32 color = hasNotification ? __instance.Notification.GetColor() : Color.white;
+				value = $"{color.r},{color.g},{color.b},{color.a}";
 				__result = true;
 			}
 		}
 		else
 		{
-			result = hasNotification.ToString();
-			value = result;
+			value = hasNotification.ToString();
 			__result = true;
 		}
 	}

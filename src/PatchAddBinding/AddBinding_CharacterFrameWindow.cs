@@ -18,7 +18,7 @@ namespace IxvaVan.PatchAddBinding
                 {
                     if (bindingName.StartsWith("playerstattitle") && !bindingName.Contains("-"))
                     {
-                        if ((UnityEngine.Object)___player != (UnityEngine.Object)null)
+                        if (___player != null)
                         {
                             ___displayInfoEntries = UIDisplayInfoManager.Current.GetCharacterDisplayInfo();
                             int index = Convert.ToInt32(bindingName.Replace("playerstattitle", "")) - 1;
@@ -34,7 +34,7 @@ namespace IxvaVan.PatchAddBinding
 
                     if (bindingName.StartsWith("playerstat") && !bindingName.Contains("title") && !bindingName.Contains("-"))
                     {
-                        if ((UnityEngine.Object)___player != (UnityEngine.Object)null)
+                        if (___player != null)
                         {
                             ___displayInfoEntries = UIDisplayInfoManager.Current.GetCharacterDisplayInfo();
                             int index = Convert.ToInt32(bindingName.Replace("playerstat", "")) - 1;

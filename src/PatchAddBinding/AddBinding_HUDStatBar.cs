@@ -13,7 +13,7 @@ namespace IxvaVan.PatchAddBinding
             {
                 case "daytime":
                     str = "";
-                    if (XUi.IsGameRunning() && (UnityEngine.Object)__instance.xui.playerUI.entityPlayer != (UnityEngine.Object)null)
+                    if (XUi.IsGameRunning() && __instance.xui.playerUI.entityPlayer != null)
                         str = mapdaytimeFormatter.Format(GameManager.Instance.World.worldTime);
                     value = str;
                     __result = true;
@@ -21,7 +21,7 @@ namespace IxvaVan.PatchAddBinding
 
                 case "playerLevel":
                     str = "";
-                    if ((UnityEngine.Object)__instance.LocalPlayer != (UnityEngine.Object)null)
+                    if (__instance.LocalPlayer != null)
                         str = playerLevelFormatter.Format(XUiM_Player.GetLevel(__instance.LocalPlayer));
                     value = str;
                     __result = true;
@@ -34,7 +34,7 @@ namespace IxvaVan.PatchAddBinding
 
                 case "playerxpnext":
                     str = "";
-                    if ((UnityEngine.Object)__instance.LocalPlayer != (UnityEngine.Object)null)
+                    if (__instance.LocalPlayer != null)
                         str = playerLevelFormatter.Format(XUiM_Player.GetXPToNextLevel(__instance.LocalPlayer));
                     value = str;
                     __result = true;
@@ -44,7 +44,7 @@ namespace IxvaVan.PatchAddBinding
                     str = "";
                     if (___itemClass != null)
                     {
-                        ___itemClass = ((EntityAlive)__instance.LocalPlayer).inventory.holdingItemItemValue.ItemClass;
+                        ___itemClass = __instance.LocalPlayer.inventory.holdingItemItemValue.ItemClass;
                         str = ___itemClass.GetIconName();
                     }
                     value = str;
@@ -53,15 +53,14 @@ namespace IxvaVan.PatchAddBinding
 
                 case "currencyamount":
                     str = "0";
-                    bool flag = XUi.IsGameRunning() && (UnityEngine.Object)((XUiController)__instance).xui != (UnityEngine.Object)null && __instance.xui.PlayerInventory != null;
-                    if (flag)
-                        str = ((CachedStringFormatter<int>)currencyFormatter).Format(((XUiController)__instance).xui.PlayerInventory.CurrencyAmount);
+                    if (XUi.IsGameRunning() && __instance.xui != null && __instance.xui.PlayerInventory != null)
+                        str = currencyFormatter.Format(__instance.xui.PlayerInventory.CurrencyAmount);
                     value = str;
                     __result = true;
                     return false;
 
                 case "statnewvisible":
-                    if ((UnityEngine.Object)__instance.LocalPlayer == (UnityEngine.Object)null)
+                    if (__instance.LocalPlayer == null)
                         str = "false";
                     else if (__instance.LocalPlayer.IsDead())
                         str = "false";
@@ -78,7 +77,7 @@ namespace IxvaVan.PatchAddBinding
 
                 case "playerlevelfill":
                     str = "0";
-                    if ((UnityEngine.Object)__instance.LocalPlayer != (UnityEngine.Object)null)
+                    if (__instance.LocalPlayer != null)
                         str = playerLevelFillFormatter.Format(XUiM_Player.GetLevelPercent(__instance.LocalPlayer));
                     value = str;
                     __result = true;

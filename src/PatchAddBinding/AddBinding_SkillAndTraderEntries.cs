@@ -18,13 +18,13 @@ namespace IxvaVan.PatchAddBinding
         {
             if (_bindingName != null)
             {
-                bool flag = __instance.Data != null;
+                bool hasData = __instance.Data != null;
                 EntityPlayerLocal entityPlayer = __instance.xui.playerUI.entityPlayer;
                 string text = string.Empty;
 
                 if(_bindingName == "qualitysprite")
                 {
-                    if(flag)
+                    if(hasData)
                     {
                         string q = __instance.Data.GetQualityLevel(entityPlayer.Progression.GetProgressionValue(__instance.Data.Owner.Name).Level).ToString();
                         text = "QualitySprite_" + q;
@@ -39,7 +39,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (_bindingName == "qualityspritenext")
                 {
-                    if (flag)
+                    if (hasData)
                     {
                         int q = __instance.Data.GetQualityLevel(entityPlayer.Progression.GetProgressionValue(__instance.Data.Owner.Name).Level);
                         if (q < __instance.Data.QualityStarts.Length)
@@ -398,37 +398,37 @@ namespace IxvaVan.PatchAddBinding
                     if (__instance.Skill != null)
                     {
                         float MaxNumLevels = 1f;
-                        float num = 0f;
+                        float fill = 0f;
                         int minValue = __instance.Skill.CalculatedLevel(__instance.xui.playerUI.entityPlayer);
                         int maxValue = __instance.Skill.ProgressionClass.MaxLevel;
                         if ((__instance.Skill.ProgressionClass.IsPerk || __instance.Skill.ProgressionClass.IsAttribute))
                         {
-                            num = YE_SkillPoint_Cost.GetSkillFill(minValue, maxValue, MaxNumLevels);
+                            fill = YE_SkillPoint_Cost.GetSkillFill(minValue, maxValue, MaxNumLevels);
                         }
                         else if (__instance.Skill.ProgressionClass.IsBookGroup)
                         {
-                            int num2 = 0;
-                            int num3 = 0;
+                            int childCount = 0;
+                            int unlockedCount = 0;
                             for (int i = 0; i < __instance.currentSkill.ProgressionClass.Children.Count; i++)
                             {
-                                ++num2;
+                                ++childCount;
                                 if (__instance.xui.playerUI.entityPlayer.Progression.GetProgressionValue(__instance.currentSkill.ProgressionClass.Children[i].Name).Level == 1)
                                 {
-                                    ++num3;
+                                    ++unlockedCount;
                                 }
                             }
-                            num = YE_SkillPoint_Cost.GetSkillFill(num3, num2 - 1, MaxNumLevels);
+                            fill = YE_SkillPoint_Cost.GetSkillFill(unlockedCount, childCount - 1, MaxNumLevels);
                         }
                         else if(__instance.Skill.ProgressionClass.IsCrafting)
                         {
-                            num = YE_SkillPoint_Cost.GetSkillFill(minValue, maxValue, MaxNumLevels);
+                            fill = YE_SkillPoint_Cost.GetSkillFill(minValue, maxValue, MaxNumLevels);
                         }
                         
-                        if (num >= MaxNumLevels)
+                        if (fill >= MaxNumLevels)
                         {
-                            num = MaxNumLevels;
+                            fill = MaxNumLevels;
                         }
-                        text = num.ToString("0.###");
+                        text = fill.ToString("0.###");
                     }
 
                     value = text;
@@ -565,11 +565,10 @@ namespace IxvaVan.PatchAddBinding
                                 perkNamesArray[i] = perkNamesArray[i].Trim();
                             }
 
-                            string[] array = perkNamesArray;
                             List<string> list = new List<string>();
-                            foreach (string text2 in array)
+                            foreach (string perkName in perkNamesArray)
                             {
-                                list.Add(text2);
+                                list.Add(perkName);
                             }
 
                             if (list.Count > 0 && list != null)
@@ -644,12 +643,12 @@ namespace IxvaVan.PatchAddBinding
                     {
                         int perkSlotWidth = YE_Attributes.ShowIntAttributes(__instance, "slotwidth", 80);
 
-                        int num = 0;
+                        int childCount = 0;
                         foreach(ProgressionClass x in __instance.Skill.ProgressionClass.Parent.Children)
                         {
-                            ++num;
+                            ++childCount;
                         }
-                        text = (num * perkSlotWidth - 2).ToString();
+                        text = (childCount * perkSlotWidth - 2).ToString();
                     }
                     value = text;
                     __result = true;
@@ -661,8 +660,8 @@ namespace IxvaVan.PatchAddBinding
                     if (__instance.Skill != null)
                     {
                         bool useXMLSkillNamesForCraftingBooks = YE_Attributes.ShowBoolAttributes(__instance, "crafting_book_name", false);
-                        string text2 = __instance.Skill.ProgressionClass.NameKey;
-                        if (text2 == "hiddenSkill" || text2 == "")
+                        string nameKey = __instance.Skill.ProgressionClass.NameKey;
+                        if (nameKey == "hiddenSkill" || nameKey == "")
                         {
                             text = "";
                         }
@@ -673,16 +672,16 @@ namespace IxvaVan.PatchAddBinding
                                 string _textureName = __instance.Skill.ProgressionClass.Icon;
                                 if (!string.IsNullOrEmpty(_textureName) && _textureName.StartsWith("skillCraft_"))
                                 {
-                                    text = Localization.Get(text2, false) + "\n" + Localization.Get("xuiNameBooks", false) + " " + Localization.Get(_textureName, false);
+                                    text = Localization.Get(nameKey, false) + "\n" + Localization.Get("xuiNameBooks", false) + " " + Localization.Get(_textureName, false);
                                 }
                                 else
                                 {
-                                    text = Localization.Get(text2, false);
+                                    text = Localization.Get(nameKey, false);
                                 }
                             }
                             else
                             {
-                                text = Localization.Get(text2, false);
+                                text = Localization.Get(nameKey, false);
                             }
                         }
                     }
@@ -696,12 +695,12 @@ namespace IxvaVan.PatchAddBinding
 
                     if (__instance.Skill != null && __instance.Skill.ProgressionClass.Parent != null)
                     {
-                        int num = 0;
+                        int childCount = 0;
                         foreach(ProgressionClass x in __instance.Skill.ProgressionClass.Parent.Children)
                         {
-                            ++num;
+                            ++childCount;
                         }
-                        text = "YE_SkillTitle_" + num;
+                        text = "YE_SkillTitle_" + childCount;
                     }
                     value = text;
                     __result = true;
@@ -718,8 +717,8 @@ namespace IxvaVan.PatchAddBinding
                         {
                             if (__instance.Skill.ProgressionClass.IsPerk)
                             {
-                                string[] array = perkNames.Split(',');
-                                foreach (string perkBossName in array)
+                                string[] perkBossNames = perkNames.Split(',');
+                                foreach (string perkBossName in perkBossNames)
                                 {
                                     if (__instance.Skill.ProgressionClass.ParentName.EqualsCaseInsensitive(perkBossName))
                                     {
@@ -812,13 +811,13 @@ namespace IxvaVan.PatchAddBinding
                         if (___item != null)
                         {
 							string bundleSize = string.Empty;
-							int num = ___itemClass.IsBlock() ? Block.list[___item.itemValue.type].EconomicBundleSize : ___itemClass.EconomicBundleSize;
-							string arg = ___itemPriceFormatter.Format(XUiM_Trader.GetBuyPrice(__instance.xui, ___item.itemValue, num, null, __instance.SlotIndex));
-							if (num > 1)
+							int economicBundleSize = ___itemClass.IsBlock() ? Block.list[___item.itemValue.type].EconomicBundleSize : ___itemClass.EconomicBundleSize;
+							string price = ___itemPriceFormatter.Format(XUiM_Trader.GetBuyPrice(__instance.xui, ___item.itemValue, economicBundleSize, null, __instance.SlotIndex));
+							if (economicBundleSize > 1)
 							{
-								bundleSize = "(" + num.ToString() + ") x ";
+								bundleSize = "(" + economicBundleSize.ToString() + ") x ";
 							}
-							text = string.Format("\n" + Localization.Get("itemCost"), bundleSize, arg);
+							text = string.Format("\n" + Localization.Get("itemCost"), bundleSize, price);
                         }
                         else
                         {

@@ -16,15 +16,15 @@ namespace IxvaVan.PatchAddBinding
                 if (bindingName == "skillpoints")
                 {
                     string OnlySK = Localization.Get("xuiOnlySkillPoints");
-                    EntityPlayerLocal entityPlayer = ((XUiController)__instance).xui.playerUI.entityPlayer;
+                    EntityPlayerLocal entityPlayer = __instance.xui.playerUI.entityPlayer;
                     bool OnlyShowSkPoints = YE_Attributes.ShowBoolAttributes(__instance, "only_skill_point");
 
-                    if (XUi.IsGameRunning() && (Object)entityPlayer != (Object)null)
+                    if (XUi.IsGameRunning() && entityPlayer != null)
                     {
                         if (!OnlyShowSkPoints)
-                            text = OnlySK + ": " + ((EntityAlive)entityPlayer).Progression.SkillPoints.ToString("0");
+                            text = OnlySK + ": " + entityPlayer.Progression.SkillPoints.ToString("0");
                         else
-                            text = ((EntityAlive)entityPlayer).Progression.SkillPoints.ToString("0");
+                            text = entityPlayer.Progression.SkillPoints.ToString("0");
                     }
 
                     value = text;

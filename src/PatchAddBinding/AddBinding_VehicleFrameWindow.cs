@@ -11,7 +11,7 @@ namespace IxvaVan.PatchAddBinding
         {
             if (bindingName != null)
             {
-                Vehicle CurrentVehicle = (Object)__instance.Vehicle != (Object)null ? __instance.Vehicle.GetVehicle() : null;
+                Vehicle CurrentVehicle = __instance.Vehicle != null ? __instance.Vehicle.GetVehicle() : null;
                 string text = string.Empty;
 
                 if (bindingName == "vehiclequalitytitle")
