@@ -14,11 +14,11 @@ namespace IxvaVan
             }
 
             //[Temp] 重製預覽畫面.
-            if (preview != null && (UnityEngine.Object)preview.Texture != (UnityEngine.Object)null)
+            if (preview != null && preview.Texture != null)
             {
-                UnityEngine.Object preview_ = (Texture2D)preview.Texture;
-                preview.Texture = (Texture)null;
-                UnityEngine.Object.Destroy(preview_);
+                UnityEngine.Object oldTexture = (Texture2D)preview.Texture;
+                preview.Texture = null;
+                UnityEngine.Object.Destroy(oldTexture);
             }
 
             //當 Quest 存在、rallyMarkerActivated 啟用時.
@@ -29,20 +29,20 @@ namespace IxvaVan
                     if (OwnerQuest.Objectives[index] is ObjectiveRandomPOIGoto)
                     {
                         //獲取當前的預製件鍵 + '.jpg'.
-                        string GetPrefabKey = YE_QuestPoiPreview.GetPrefabKey(OwnerQuest);
-                        if (GetPrefabKey != null)
+                        string prefabImagePath = YE_QuestPoiPreview.GetPrefabKey(OwnerQuest);
+                        if (prefabImagePath != null)
                         {
                             //如果存在 GetPrefabKey .
-                            if (SdFile.Exists(GetPrefabKey))
+                            if (SdFile.Exists(prefabImagePath))
                             {
                                 //使 Texture2D TempTex GetPrefabKey ； 如果 preview 不為 Null ，即到那時，設置 preview 紋理為 TempTex 。
                                 Texture2D TempTex = new Texture2D(1, 1, TextureFormat.RGB24, false);
-                                byte[] pngbytes = File.ReadAllBytes(GetPrefabKey);
-                                TempTex.LoadImage(pngbytes);
+                                byte[] imageBytes = File.ReadAllBytes(prefabImagePath);
+                                TempTex.LoadImage(imageBytes);
 
                                 if (preview != null)
                                 {
-                                    preview.Texture = (Texture)TempTex;
+                                    preview.Texture = TempTex;
                                 }
                                 else
                                 {
@@ -67,12 +67,12 @@ namespace IxvaVan
                 return null;
             }
             //取得 QUest 的 POI 名稱.
-            string text = OwnerQuest.GetPOIName();
+            string poiName = OwnerQuest.GetPOIName();
             //foreach 取得 GameManager::Instance->World->ChunkCache->ChunkProvider->GetDynamicPrefabDecorator()->allPrefabs 其值為 PrefabInstances类型, 且以 PrefabInstance 名稱.
             foreach (PrefabInstance prefabInstance in GameManager.Instance.World.ChunkCache.ChunkProvider.GetDynamicPrefabDecorator().allPrefabs)
             {
                 //如果取得的 PrefabInstance->location->Name 是 QUest 的 POI 名稱； 讓函式返回 PrefabInstance->location->FullPathNoExtension 及 '.jpg'.
-                if (Localization.Get(prefabInstance.location.Name, false) == text)
+                if (Localization.Get(prefabInstance.location.Name, false) == poiName)
                 {
                     return prefabInstance.location.FullPathNoExtension + ".jpg";
                 }

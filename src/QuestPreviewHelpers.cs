@@ -37,15 +37,15 @@ namespace IxvaVan
             if (!string.IsNullOrEmpty(text))
             {
                 text = text.Replace("[DECEA3]", string.Empty).Replace("[-]", string.Empty).Replace("（", "(").Replace("）", ")");
-                string GetInsideReplace = GetRemoveInsideText(text, "<<|", "|>>");
-                if (GetInsideReplace.Contains("("))
+                string withoutLocation = GetRemoveInsideText(text, "<<|", "|>>");
+                if (withoutLocation.Contains("("))
                 {
-                    return GetInsideText(GetInsideReplace, "(", ")");
+                    return GetInsideText(withoutLocation, "(", ")");
                 }
                 else
                 {
-                    string yesFunction_01 = "\\d*\\W*\\d+\\s+\\w+\\s+\\w+";
-                    Match m = Regex.Match(GetInsideReplace, yesFunction_01);
+                    string distancePattern = "\\d*\\W*\\d+\\s+\\w+\\s+\\w+";
+                    Match m = Regex.Match(withoutLocation, distancePattern);
                     return m.Value.ToString();
                 }
             }
@@ -66,9 +66,9 @@ namespace IxvaVan
             if (!string.IsNullOrEmpty(text))
             {
                 text = text.Replace("[DECEA3]", string.Empty).Replace("[-]", string.Empty);
-                string GetInsideReplace = GetRemoveInsideText(text, "<<|", "|>>");
+                string withoutLocation = GetRemoveInsideText(text, "<<|", "|>>");
                 string xuiNightOnly = Localization.Get("xuiQuestNightOnly", false);
-                if (GetInsideReplace.Contains(xuiNightOnly))
+                if (withoutLocation.Contains(xuiNightOnly))
                 {
                     return xuiNightOnly;
                 }
@@ -84,15 +84,15 @@ namespace IxvaVan
             if (!string.IsNullOrEmpty(text))
             {
                 text = text.Replace("[DECEA3]", string.Empty).Replace("[-]", string.Empty).Replace("（", "[").Replace("）", "]").Replace("(", "[").Replace(")", "]");
-                string GetInsideReplace = GetRemoveInsideText(text, "<<|", "|>>");
-                string GetInsideReplace2 = GetRemoveInsideText(GetInsideReplace, "[", "]");
-                if (!string.IsNullOrEmpty(GetDistance(GetInsideReplace2)))
+                string withoutLocation = GetRemoveInsideText(text, "<<|", "|>>");
+                string withoutBrackets = GetRemoveInsideText(withoutLocation, "[", "]");
+                if (!string.IsNullOrEmpty(GetDistance(withoutBrackets)))
                 {
-                    return GetInsideReplace2.Replace(GetDistance(GetInsideReplace2), "").Trim();
+                    return withoutBrackets.Replace(GetDistance(withoutBrackets), "").Trim();
                 }
                 else
                 {
-                    return GetInsideReplace2.Trim();
+                    return withoutBrackets.Trim();
                 }
             }
             return "";
@@ -101,15 +101,14 @@ namespace IxvaVan
 
         public static void ComvertPrefabImage(string _prefabLocation)
         {
-            string text = _prefabLocation;
-            if (!string.IsNullOrEmpty(text))
+            if (!string.IsNullOrEmpty(_prefabLocation))
             {
-                string image = Path.GetFileName(text).Replace(".jpg", "")+".png";
+                string image = Path.GetFileName(_prefabLocation).Replace(".jpg", "")+".png";
                 if (!YE_FindDirectories.HasPrefab(image))
                 {
-                    if(File.Exists(text))
+                    if(File.Exists(_prefabLocation))
                     {
-                        using (Bitmap imagedef = new Bitmap(text))
+                        using (Bitmap imagedef = new Bitmap(_prefabLocation))
                         {
                             imagedef.Save(ModManager.GetModForAssembly(Assembly.GetExecutingAssembly()).Path + "/UIAtlases/PrefabImages/" + image, ImageFormat.Png);
                         }
@@ -119,10 +118,9 @@ namespace IxvaVan
         }
         public static bool HasPrefabImage(string _prefabLocation)
         {
-            string text = _prefabLocation;
-            if (!string.IsNullOrEmpty(text))
+            if (!string.IsNullOrEmpty(_prefabLocation))
             {
-                string image = text + ".png";
+                string image = _prefabLocation + ".png";
                 if (YE_FindDirectories.HasPrefab(image))
                 {
                     return true;
@@ -141,19 +139,17 @@ namespace IxvaVan
         public static string GetPrefabLocation(string name)
         {
             
-            int StartReplace = name.IndexOf("<<|");
-            int EndReplace = name.IndexOf("|>>");
+            int startIndex = name.IndexOf("<<|");
+            int endIndex = name.IndexOf("|>>");
 
-            if (StartReplace < 0 || EndReplace < 0)
+            if (startIndex < 0 || endIndex < 0)
             {
                 return "";
             }
 
             //取得詞頻
-            int times01 = EndReplace - StartReplace - ("<<|").Length;
-            string getNameKey = name.Substring(StartReplace + ("<<|").Length, times01);
-
-            return getNameKey;
+            int innerLength = endIndex - startIndex - ("<<|").Length;
+            return name.Substring(startIndex + ("<<|").Length, innerLength);
         }
         //Replace Text.
         public static string GetReplaceDialogText(string text)
@@ -164,26 +160,26 @@ namespace IxvaVan
             int i = 0;
             while (true)
             {
-                int replace01 = text.IndexOf("<<|");
-                int replace02 = text.IndexOf("|>>");
-                if (replace01 >= 0 && replace02 >= 0)
+                int startIndex = text.IndexOf("<<|");
+                int endIndex = text.IndexOf("|>>");
+                if (startIndex >= 0 && endIndex >= 0)
                 {
                     //取得替換名稱
-                    int times01 = replace02 - replace01 + ("|>>").Length;
-                    int times02 = replace02 - replace01 - ("<<|").Length;
-                    string getNameKey = text.Substring(replace01, times01);
-                    string replaceKey = text.Substring(replace01 + ("<<|").Length, times02);
+                    int markedLength = endIndex - startIndex + ("|>>").Length;
+                    int innerLength = endIndex - startIndex - ("<<|").Length;
+                    string markedText = text.Substring(startIndex, markedLength);
+                    string innerText = text.Substring(startIndex + ("<<|").Length, innerLength);
                     string replaceValue = "";
                     //--
-                    if (replaceKey == replaceValue)
+                    if (innerText == replaceValue)
                     {
                         return text;
                     }
                     //取代名稱
-                    text = text.Replace(getNameKey, replaceValue); //取代
+                    text = text.Replace(markedText, replaceValue); //取代
                     i += 1;
                 }
-                if (i >= 3 || replace01 < 0 || replace02 < 0) break;
+                if (i >= 3 || startIndex < 0 || endIndex < 0) break;
             }
             return text;
         }
@@ -292,75 +288,73 @@ namespace IxvaVan
             int i = 0;
             while (true)
             {
-                int replace01 = text.IndexOf(start);
-                int replace02 = text.IndexOf(ended, replace01 + 1);
-                if (replace01 >= 0 && replace02 >= 0)
+                int startIndex = text.IndexOf(start);
+                int endIndex = text.IndexOf(ended, startIndex + 1);
+                if (startIndex >= 0 && endIndex >= 0)
                 {
                     //取得替換名稱
-                    int times01 = replace02 - replace01 + (ended).Length;
-                    int times02 = replace02 - replace01 - (start).Length;
-                    string getNameKey = text.Substring(replace01, times01);
-                    string replaceKey = text.Substring(replace01 + (start).Length, times02);
+                    int markedLength = endIndex - startIndex + (ended).Length;
+                    int innerLength = endIndex - startIndex - (start).Length;
+                    string markedText = text.Substring(startIndex, markedLength);
+                    string innerText = text.Substring(startIndex + (start).Length, innerLength);
                     string replaceValue = "";
                     //--
-                    if (replaceKey == replaceValue)
+                    if (innerText == replaceValue)
                     {
                         return text;
                     }
                     //取代名稱
-                    text = text.Replace(getNameKey, replaceValue); //取代
+                    text = text.Replace(markedText, replaceValue); //取代
                     i += 1;
                 }
-                if (i >= 3 || replace01 < 0 || replace02 < 0) break;
+                if (i >= 3 || startIndex < 0 || endIndex < 0) break;
             }
             return text;
         }
         public static string GetInsideText(string name, string start, string ended)
         {
-            int StartReplace = name.IndexOf(start);
-            int EndReplace = name.IndexOf(ended, StartReplace + 1);
+            int startIndex = name.IndexOf(start);
+            int endIndex = name.IndexOf(ended, startIndex + 1);
 
-            if (StartReplace < 0 || EndReplace < 0)
+            if (startIndex < 0 || endIndex < 0)
             {
                 return "";
             }
 
             //取得詞頻
-            int times01 = EndReplace - StartReplace - (start).Length;
-            string getNameKey = name.Substring(StartReplace + (start).Length, times01);
-
-            return getNameKey;
+            int innerLength = endIndex - startIndex - (start).Length;
+            return name.Substring(startIndex + (start).Length, innerLength);
         }
         //===================================
         //Quest Biome.
 
         public static string GetBiomeQuest(BiomeDefinition _biomeDef)
         {
-            string Biiome = "";
+            string biomeName = "";
             if (_biomeDef != null)
             {
                 if (_biomeDef.m_sBiomeName == "burnt_forest")
                 {
-                    Biiome = "[965757]" + Localization.Get("biome_burnt_forest", false) + "[-]";
+                    biomeName = "[965757]" + Localization.Get("biome_burnt_forest", false) + "[-]";
                 }
                 else if (_biomeDef.m_sBiomeName == "desert")
                 {
-                    Biiome = "[FFC659]" + Localization.Get("biome_desert", false) + "[-]";
+                    biomeName = "[FFC659]" + Localization.Get("biome_desert", false) + "[-]";
                 }
                 else if (_biomeDef.m_sBiomeName == "pine_forest"|| _biomeDef.m_sBiomeName == "forest")
                 {
-                    Biiome = "[00FF7C]" + Localization.Get("biome_pine_forest", false) + "[-]";
+                    biomeName = "[00FF7C]" + Localization.Get("biome_pine_forest", false) + "[-]";
                 }
                 else if (_biomeDef.m_sBiomeName == "snow")
                 {
-                    Biiome = "[FFFFFF]" + Localization.Get("biome_snow", false) + "[-]";
+                    biomeName = "[FFFFFF]" + Localization.Get("biome_snow", false) + "[-]";
                 }
                 else if (_biomeDef.m_sBiomeName == "wasteland")
                 {
-                    Biiome = "[FFE4C9]" + Localization.Get("biome_wasteland", false) + "[-]";
+                    biomeName = "[FFE4C9]" + Localization.Get("biome_wasteland", false) + "[-]";
                 }
             }
-            return Biiome;
+            return biomeName;
         }
     }
 

@@ -4,7 +4,7 @@ namespace IxvaVan
 {
     class XUiC_GALMEVO_QuestTurnInEntry : XUiC_QuestTurnInEntry
 	{
-		private XUiV_Sprite background2;
+		private XUiV_Sprite hoverSprite;
 		public override void Init()
 		{
 			base.Init();
@@ -12,7 +12,7 @@ namespace IxvaVan
 			{
 				if (w != null)
 				{
-					background2 = w.ViewComponent as XUiV_Sprite;
+					hoverSprite = w.ViewComponent as XUiV_Sprite;
 				}
 			}
 		}
@@ -23,16 +23,16 @@ namespace IxvaVan
 		}
 		public void RefreshBackground()
 		{
-			if (background2 != null)
+			if (hoverSprite != null)
 				{
 					if (base.Selected)
 					{
 						Color selected_sprite_color = new Color32(140, 131, 100, 255);
-						background2.Color = YE_Attributes.ShowColorAttributes(this, "selected_sprite_color", selected_sprite_color);
+						hoverSprite.Color = YE_Attributes.ShowColorAttributes(this, "selected_sprite_color", selected_sprite_color);
 					}
 					else
 					{
-						background2.Color = new Color32(0, 0, 0, 0);
+						hoverSprite.Color = new Color32(0, 0, 0, 0);
 					}
 				}
 		}
@@ -40,24 +40,24 @@ namespace IxvaVan
 		public override void OnHovered(bool _isOver)
 		{
 			isHovered = _isOver;
-			if (background2 != null && Reward != null)
+			if (hoverSprite != null && Reward != null)
 			{
 				if (!base.Selected)
 				{
 					if (_isOver)
 					{
 						Color hover_sprite_color = new Color32(128, 128, 128, 255);
-						background2.Color = YE_Attributes.ShowColorAttributes(this, "hover_sprite_color", hover_sprite_color);
+						hoverSprite.Color = YE_Attributes.ShowColorAttributes(this, "hover_sprite_color", hover_sprite_color);
 					}
 					else
 					{
-						background2.Color = new Color32(0, 0, 0, 0);
+						hoverSprite.Color = new Color32(0, 0, 0, 0);
 					}
 				}
 			}
 			if (Reward == null)
 			{
-				background2.Color = new Color32(0, 0, 0, 0);
+				hoverSprite.Color = new Color32(0, 0, 0, 0);
 			}
 			base.OnHovered(_isOver);
 		}

@@ -17,23 +17,23 @@ namespace IxvaVan.PatchAddBinding
                     {
                         try
                         {
-                            String CheckName = __instance.challengeClass.Name;
-                            String ImageChallengPreview = YE_Attributes.ShowStringAttributes(__instance, "challenge_image_base_name", "CP_");
-                            Boolean HideMessageLogs = YE_Attributes.ShowBoolAttributes(__instance, "show_message_on_console", true);
+                            String challengeName = __instance.challengeClass.Name;
+                            String imageBaseName = YE_Attributes.ShowStringAttributes(__instance, "challenge_image_base_name", "CP_");
+                            Boolean showMessageLogs = YE_Attributes.ShowBoolAttributes(__instance, "show_message_on_console", true);
 
-                            if (YE_FindDirectories.ChallengeView(CheckName, ImageChallengPreview) != null)
-                                text = ImageChallengPreview + CheckName;
+                            if (YE_FindDirectories.ChallengeView(challengeName, imageBaseName) != null)
+                                text = imageBaseName + challengeName;
                             else
                             {
                                 text = "CP_NotFileExists";
-                                if (HideMessageLogs) UnityEngine.Debug.LogWarning(ImageChallengPreview + CheckName + ".png preview image not found");
+                                if (showMessageLogs) UnityEngine.Debug.LogWarning(imageBaseName + challengeName + ".png preview image not found");
                             }
 
                         }
-                        catch (Exception z)
+                        catch (Exception ex)
                         {
                             text = "CP_NotFileExistsCatch";
-                            UnityEngine.Debug.Log("Is showing the image of te Catch: "+z);
+                            UnityEngine.Debug.Log("Is showing the image of te Catch: "+ex);
                         }
                     }
 
@@ -45,9 +45,9 @@ namespace IxvaVan.PatchAddBinding
                     text = "false";
                     if (__instance.CurrentChallengeEntry != null)
                     {
-                        String CheckName = __instance.challengeClass.Name;
-                        String ImageChallengPreview = YE_Attributes.ShowStringAttributes(__instance, "challenge_image_base_name", "CP_");
-                        if (YE_FindDirectories.ChallengeView(CheckName, ImageChallengPreview) != null)
+                        String challengeName = __instance.challengeClass.Name;
+                        String imageBaseName = YE_Attributes.ShowStringAttributes(__instance, "challenge_image_base_name", "CP_");
+                        if (YE_FindDirectories.ChallengeView(challengeName, imageBaseName) != null)
                             text = "true";
                     }
 
@@ -59,9 +59,9 @@ namespace IxvaVan.PatchAddBinding
                     text = "false";
                     if (__instance.CurrentChallengeEntry != null)
                     {
-                        String CheckName = __instance.challengeClass.Name;
-                        String ImageChallengPreview = YE_Attributes.ShowStringAttributes(__instance, "challenge_image_base_name", "CP_");
-                        if (YE_FindDirectories.ChallengeView(CheckName, ImageChallengPreview) == null)
+                        String challengeName = __instance.challengeClass.Name;
+                        String imageBaseName = YE_Attributes.ShowStringAttributes(__instance, "challenge_image_base_name", "CP_");
+                        if (YE_FindDirectories.ChallengeView(challengeName, imageBaseName) == null)
                             text = "true";
                     }
 
@@ -73,10 +73,10 @@ namespace IxvaVan.PatchAddBinding
                     text = "";
                     if (__instance.CurrentChallengeEntry != null)
                     {
-                        String CheckName = __instance.challengeClass.Name;
-                        String ImageChallengPreview = YE_Attributes.ShowStringAttributes(__instance, "challenge_image_base_name", "CP_");
-                        if (YE_FindDirectories.ChallengeView(CheckName, ImageChallengPreview) == null)
-                            text = "[48FFF3]Required Image Name[-]: "+ImageChallengPreview + CheckName + ".png";
+                        String challengeName = __instance.challengeClass.Name;
+                        String imageBaseName = YE_Attributes.ShowStringAttributes(__instance, "challenge_image_base_name", "CP_");
+                        if (YE_FindDirectories.ChallengeView(challengeName, imageBaseName) == null)
+                            text = "[48FFF3]Required Image Name[-]: "+imageBaseName + challengeName + ".png";
                     }
 
                     value = text;
@@ -101,9 +101,9 @@ namespace IxvaVan.PatchAddBinding
                     text = YE_Attributes.ShowStringAttributes(__instance, "desc_height", "196");
                     if (__instance.CurrentChallengeEntry != null)
                     {
-                        int CheckHeight = YE_Attributes.ShowIntAttributes(__instance, "challenge_height", 40);
-                        int ObjCount = __instance.CurrentChallengeEntry.ObjectiveList.Count;
-                        text = (int.Parse(text) - (CheckHeight * ObjCount)).ToString();
+                        int objectiveHeight = YE_Attributes.ShowIntAttributes(__instance, "challenge_height", 40);
+                        int objectiveCount = __instance.CurrentChallengeEntry.ObjectiveList.Count;
+                        text = (int.Parse(text) - (objectiveHeight * objectiveCount)).ToString();
                     }
 
                     value = text;

@@ -15,7 +15,6 @@ internal class AddBinding_QuestEntry
     {
         if (bindingName != null)
         {
-            var flag = __instance.Quest != null;
             var str = string.Empty;
             if (bindingName == "hoverspriteone")
             {

@@ -66,7 +66,7 @@ internal class AddBinding_QuestTrackerObjectiveEntry
                                 if (__instance.CustomAttributes.ContainsKey("inprogress_hex_color"))
                                 {
                                     var color =
-                                        (Color32)StringParsers.ParseColor(
+                                        StringParsers.ParseColor(
                                             __instance.CustomAttributes["inprogress_hex_color"]);
                                     str = Utils.ColorToHex(color);
                                 }
@@ -80,7 +80,7 @@ internal class AddBinding_QuestTrackerObjectiveEntry
                                 if (__instance.CustomAttributes.ContainsKey("warning_hex_color"))
                                 {
                                     var color =
-                                        (Color32)StringParsers.ParseColor(
+                                        StringParsers.ParseColor(
                                             __instance.CustomAttributes["warning_hex_color"]);
                                     str = Utils.ColorToHex(color);
                                 }

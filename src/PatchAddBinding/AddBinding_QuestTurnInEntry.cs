@@ -113,8 +113,8 @@ internal class AddBinding_QuestTurnInEntry
                     str = "ui_sprite_empty";
                     if (__instance.Reward != null)
                     {
-                        var num = YourEndGlobalSettings.ModQualityValue(__instance.Item.itemValue.ItemClass);
-                        if (num >= 1) str = "QualitySprite_" + num;
+                        var modQuality = YourEndGlobalSettings.ModQualityValue(__instance.Item.itemValue.ItemClass);
+                        if (modQuality >= 1) str = "QualitySprite_" + modQuality;
                     }
 
                     value = str;
@@ -126,8 +126,8 @@ internal class AddBinding_QuestTurnInEntry
                     str = "";
                     if (__instance.Reward != null)
                     {
-                        var num = YourEndGlobalSettings.ModQualityValue(__instance.Item.itemValue.ItemClass);
-                        if (num >= 1) str = num.ToString();
+                        var modQuality = YourEndGlobalSettings.ModQualityValue(__instance.Item.itemValue.ItemClass);
+                        if (modQuality >= 1) str = modQuality.ToString();
                     }
 
                     value = str;
@@ -142,10 +142,10 @@ internal class AddBinding_QuestTurnInEntry
                         if (__instance.Item.itemValue.HasQuality ||
                             !__instance.Item.IsEmpty() && __instance.Item.itemValue.ItemClass.HasSubItems)
                         {
-                            var num = __instance.Item.itemValue.Quality <= 0
+                            var quality = __instance.Item.itemValue.Quality <= 0
                                 ? 0
                                 : __instance.Item.itemValue.Quality;
-                            if (num >= 1) str = "QualitySprite_" + num;
+                            if (quality >= 1) str = "QualitySprite_" + quality;
                         }
                         else
                         {

@@ -99,9 +99,9 @@ namespace IxvaVan.PatchAddBinding
                 {
                     if (hasData)
                     {
-                        string chance = "[7DDFE0]" + Localization.Get("xuiUnlockedBy") + "[-]: ";
+                        string label = "[7DDFE0]" + Localization.Get("xuiUnlockedBy") + "[-]: ";
 
-                        valueReturn = chance + __instance.UnlockData.GetName();
+                        valueReturn = label + __instance.UnlockData.GetName();
                     }
                     else
                     {
@@ -117,15 +117,15 @@ namespace IxvaVan.PatchAddBinding
                     if (hasData)
                     {
                         string level = __instance.UnlockData.GetLevel(__instance.xui.playerUI.entityPlayer, __instance.Recipe.GetOutputItemClass().Name);
-                        string level_name = __instance.UnlockData.GetName();
+                        string unlockName = __instance.UnlockData.GetName();
 
                         if (level != "--")
                         {
-                            valueReturn = level_name;
+                            valueReturn = unlockName;
                         }
                         else
                         {
-                            valueReturn = level_name.Length > 35 ? level_name.Substring(0, 35) + "..." : level_name;
+                            valueReturn = unlockName.Length > 35 ? unlockName.Substring(0, 35) + "..." : unlockName;
                         }                       
                     }
                     else
