@@ -10,17 +10,16 @@ namespace IxvaVan
 			LocalPlayerUI uiforPlayer = LocalPlayerUI.GetUIForPlayer(_localPlayer);
 			if (!(uiforPlayer == null) && !(uiforPlayer.xui == null) && uiforPlayer.windowManager.IsHUDEnabled())
 			{
-				string tip2 = tip + "_title";
-				string localizedtip = Localization.Get(tip2, false);
-				XUiC_TipWindow childByType = uiforPlayer.xui.FindWindowGroupByName("tipWindow").GetChildByType<XUiC_TipWindow>();
-				if (childByType.IsOpen)
+				string localizedtip = Localization.Get(tip + "_title", false);
+				XUiC_TipWindow tipWindow = uiforPlayer.xui.FindWindowGroupByName("tipWindow").GetChildByType<XUiC_TipWindow>();
+				if (tipWindow.IsOpen)
 				{
-					childByType.nextTip = tip;
+					tipWindow.nextTip = tip;
 					return;
 				}
-				childByType.TipText = Localization.Get(tip, false);
-				childByType.TipTitle = localizedtip;
-				childByType.CloseEvent = closeEvent;
+				tipWindow.TipText = Localization.Get(tip, false);
+				tipWindow.TipTitle = localizedtip;
+				tipWindow.CloseEvent = closeEvent;
 				uiforPlayer.windowManager.Open("tipWindow", true, false, true);
 				uiforPlayer.windowManager.CloseIfOpen("windowpaging");
 				uiforPlayer.windowManager.CloseIfOpen("toolbelt");

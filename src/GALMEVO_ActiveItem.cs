@@ -232,7 +232,7 @@ namespace IxvaVan
             // If no local player exists simply dont run this method.
             if (!localPlayer)
                 return;
-            Inventory inventory = ((EntityAlive)localPlayer).inventory;
+            Inventory inventory = localPlayer.inventory;
             ItemValue itemValue = inventory.GetItem(this.currentSlotIndex).itemValue;
             this.itemClass = itemValue.ItemClass;
 
@@ -247,12 +247,12 @@ namespace IxvaVan
                     base.xui.CollectedItemList.SetYOffset(46);
                 }
                 // Is Ranged Weapon
-                else if (weapon != null && !(weapon is ItemActionMelee) && itemClass.IsGun() && weapon != null && (int)EffectManager.GetValue(PassiveEffects.MagazineSize, inventory.holdingItemItemValue, 0.0f, (EntityAlive)localPlayer) > 0)
+                else if (weapon != null && !(weapon is ItemActionMelee) && itemClass.IsGun() && weapon != null && (int)EffectManager.GetValue(PassiveEffects.MagazineSize, inventory.holdingItemItemValue, 0.0f, localPlayer) > 0)
                 {
                     this.attackAction = weapon;
                     if (weapon.MagazineItemNames != null && weapon.MagazineItemNames.Length != 0)
                     {
-                        this.lastAmmoName = weapon.MagazineItemNames[(int)itemValue.SelectedAmmoTypeIndex];
+                        this.lastAmmoName = weapon.MagazineItemNames[itemValue.SelectedAmmoTypeIndex];
                         this.activeAmmoItemValue = ItemClass.GetItem(this.lastAmmoName);
                         this.itemClass = ItemClass.GetItemClass(this.lastAmmoName);
                     }
@@ -261,7 +261,7 @@ namespace IxvaVan
                 else
                 {
                     this.currentAmmoCount = 0;
-                    if (((Entity)localPlayer).AttachedToEntity is EntityVehicle)
+                    if (localPlayer.AttachedToEntity is EntityVehicle)
                         base.xui.CollectedItemList.SetYOffset(100);
                     else
                         base.xui.CollectedItemList.SetYOffset(0);
@@ -272,7 +272,7 @@ namespace IxvaVan
             else
             {
                 this.currentAmmoCount = 0;
-                if (((Entity)localPlayer).AttachedToEntity is EntityVehicle)
+                if (localPlayer.AttachedToEntity is EntityVehicle)
                     base.xui.CollectedItemList.SetYOffset(100);
                 else
                     base.xui.CollectedItemList.SetYOffset(0);

@@ -194,8 +194,8 @@ namespace IxvaVan
                     {
                         if (CurrentHelpEntry != null)
                         {
-                            int num = int.Parse(bindingName.Replace("itemname", "")) - 1;
-                            string itemName = HelpEntryGetter.GetItemName(CurrentHelpEntry.ItemIcons, num);
+                            int index = int.Parse(bindingName.Replace("itemname", "")) - 1;
+                            string itemName = HelpEntryGetter.GetItemName(CurrentHelpEntry.ItemIcons, index);
                             value = !Localization.Exists(itemName) ? "" : Localization.Get(itemName);
                         }
                         else
@@ -260,7 +260,7 @@ namespace IxvaVan
             if (this.entry != null)
                 this.CurrentHelpEntry = this.entry.Entry;
             else
-                this.CurrentHelpEntry = (HelpEntry)null;
+                this.CurrentHelpEntry = null;
         }
     }
 
@@ -274,7 +274,7 @@ namespace IxvaVan
         private List<XUiC_HelpEntry> entryList = new List<XUiC_HelpEntry>();
         public bool setFirstEntry = true;
         private XUiC_HelpEntry selectedEntry;
-        private List<HelpEntry> questList = new List<HelpEntry>();
+        private List<HelpEntry> helpEntries = new List<HelpEntry>();
         private XUiC_Paging pager;
 
         public int Page
@@ -325,14 +325,13 @@ namespace IxvaVan
         public override void Init()
         {
             base.Init();
-            XUiC_HelpEntryWindowGroup childByType = (XUiC_HelpEntryWindowGroup)this.WindowGroup.Controller;
-            var children = this.children;
-            foreach(var child in children)
+            XUiC_HelpEntryWindowGroup ownerWindowGroup = (XUiC_HelpEntryWindowGroup)this.WindowGroup.Controller;
+            foreach(var child in this.children)
             {
                 if (child is XUiC_HelpEntry entry)
                 {
                     entry.Owner = this;
-                    entry.HelpUIHandler = childByType;
+                    entry.HelpUIHandler = ownerWindowGroup;
                     entry.OnScroll += OnScrollEntry;
                     entryList.Add(entry);
                 }
@@ -350,15 +349,15 @@ namespace IxvaVan
                 return;
             for (int index = 0; index < this.entryList.Count; ++index)
             {
-                int num = index + this.entryList.Count * this.page;
+                int entryIndex = index + this.entryList.Count * this.page;
                 XUiC_HelpEntry xuiCHelpEntry = this.entryList[index];
                 if (xuiCHelpEntry != null)
                 {
                     xuiCHelpEntry.OnPress -= this.OnPressEntry;
                     xuiCHelpEntry.Selected = false;
-                    if (num < this.questList.Count)
+                    if (entryIndex < this.helpEntries.Count)
                     {
-                        xuiCHelpEntry.Entry = this.questList[num];
+                        xuiCHelpEntry.Entry = this.helpEntries[entryIndex];
                         xuiCHelpEntry.OnPress += this.OnPressEntry;
                         xuiCHelpEntry.ViewComponent.SoundPlayOnClick = true;
                     }
@@ -370,13 +369,13 @@ namespace IxvaVan
                 }
             }
 
-            this.pager?.SetLastPageByElementsAndPageLength(this.questList.Count, this.entryList.Count);
+            this.pager?.SetLastPageByElementsAndPageLength(this.helpEntries.Count, this.entryList.Count);
             if (this.setFirstEntry)
             {
                 this.SetFirstEntry();
                 this.setFirstEntry = false;
             }
-            base.xui.calloutWindow.SetCalloutsEnabled(XUiC_GamepadCalloutWindow.CalloutType.MenuPaging, this.entryList.Count < this.questList.Count);
+            base.xui.calloutWindow.SetCalloutsEnabled(XUiC_GamepadCalloutWindow.CalloutType.MenuPaging, this.entryList.Count < this.helpEntries.Count);
             this.isDirty = false;
         }
 
@@ -390,7 +389,7 @@ namespace IxvaVan
 
         private void OnScrollEntry(XUiController _sender, float _delta)
         {
-            if ((double)_delta > 0.0)
+            if (_delta > 0.0)
                 this.pager?.PageDown();
             else
                 this.pager?.PageUp();
@@ -399,7 +398,7 @@ namespace IxvaVan
         public void SetHelpEntryList(List<HelpEntry> newHelpEntryList)
         {
             this.Page = 0;
-            this.questList = newHelpEntryList;
+            this.helpEntries = newHelpEntryList;
             this.setFirstEntry = true;
             this.isDirty = true;
         }
@@ -415,7 +414,7 @@ namespace IxvaVan
         public override void OnClose()
         {
             base.OnClose();
-            this.SelectedEntry = (XUiC_HelpEntry)null;
+            this.SelectedEntry = null;
             base.xui.calloutWindow.DisableCallouts(XUiC_GamepadCalloutWindow.CalloutType.MenuPaging);
         }
     }

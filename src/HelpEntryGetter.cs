@@ -37,8 +37,7 @@ namespace IxvaVan
 
 					else
 					{
-						var Texts = Localization.Get(title, false);
-						return Texts = YE_HelpWindowSeparartor.GetReplaceKeyNames(Texts, hexcolor).Replace("(", "(" + hexcolor).Replace(")", "[-])").Replace("<<|", "").Replace("|>>", "").Replace("<", hexcolor).Replace(">", "[-]");
+						return YE_HelpWindowSeparartor.GetReplaceKeyNames(Localization.Get(title, false), hexcolor).Replace("(", "(" + hexcolor).Replace(")", "[-])").Replace("<<|", "").Replace("|>>", "").Replace("<", hexcolor).Replace(">", "[-]");
 					}
 				}
 				
@@ -49,8 +48,7 @@ namespace IxvaVan
 
 					else
                     {
-						var Texts = Localization.Get(title, false);
-						return Texts = YE_HelpWindowSeparartor.GetReplaceKeyNames(Texts).Replace("<<|", "").Replace("|>>", "");
+						return YE_HelpWindowSeparartor.GetReplaceKeyNames(Localization.Get(title, false)).Replace("<<|", "").Replace("|>>", "");
 					}
 				}
 			}
@@ -64,8 +62,7 @@ namespace IxvaVan
 
 					else
 					{
-						var Texts = Localization.Get(description, false);
-						return Texts = YE_HelpWindowSeparartor.GetReplaceKeyNames(Texts, hexcolor).Replace("(", "(" + hexcolor).Replace(")", "[-])").Replace("<<|", "").Replace("|>>", "").Replace("<", hexcolor).Replace(">", "[-]");
+						return YE_HelpWindowSeparartor.GetReplaceKeyNames(Localization.Get(description, false), hexcolor).Replace("(", "(" + hexcolor).Replace(")", "[-])").Replace("<<|", "").Replace("|>>", "").Replace("<", hexcolor).Replace(">", "[-]");
 					}
 				}
                 else
@@ -75,8 +72,7 @@ namespace IxvaVan
 
 					else
                     {
-						var Texts = Localization.Get(description, false);
-						return Texts = YE_HelpWindowSeparartor.GetReplaceKeyNames(Texts).Replace("<<|", "").Replace("|>>", "");
+						return YE_HelpWindowSeparartor.GetReplaceKeyNames(Localization.Get(description, false)).Replace("<<|", "").Replace("|>>", "");
 					}
 				}
 
@@ -153,8 +149,7 @@ namespace IxvaVan
 		{
 			if (string.IsNullOrEmpty(entryicon))
 			{
-				var entryIcon = YE_Attributes.ShowStringAttributes(xUiController, "entry_icon", "ui_game_symbol_pen");
-				return entryIcon;
+				return YE_Attributes.ShowStringAttributes(xUiController, "entry_icon", "ui_game_symbol_pen");
 			}
 			else
 			{
@@ -240,55 +235,55 @@ namespace IxvaVan
 			{
 				return;
 			}
-			XDocument _xmlfile = XDocument.Load(window_file);
+			XDocument xmlDocument = XDocument.Load(window_file);
 			journals.Clear();
-			IEnumerable<XElement> elements1 = _xmlfile.Root.Elements("journal").Elements("tip");
-			foreach (XElement element1 in elements1)
+			IEnumerable<XElement> tipElements = xmlDocument.Root.Elements("journal").Elements("tip");
+			foreach (XElement tipElement in tipElements)
 			{
-				if (element1.HasAttribute("title"))
+				if (tipElement.HasAttribute("title"))
 				{
 					journals.Add(new HelpEntry
 					{
-						Title = element1.GetAttribute("title"),
-						ID = element1.GetAttribute("title"),
-						Image = element1.HasAttribute("image") ? element1.GetAttribute("image") : "",
-						ItemIcons = element1.HasAttribute("itemicons") ? element1.GetAttribute("itemicons") : "",
-						Description = element1.HasAttribute("description") ? element1.GetAttribute("description") : "",
-						EntryIcon = element1.HasAttribute("icon") ? element1.GetAttribute("icon") : "",
+						Title = tipElement.GetAttribute("title"),
+						ID = tipElement.GetAttribute("title"),
+						Image = tipElement.HasAttribute("image") ? tipElement.GetAttribute("image") : "",
+						ItemIcons = tipElement.HasAttribute("itemicons") ? tipElement.GetAttribute("itemicons") : "",
+						Description = tipElement.HasAttribute("description") ? tipElement.GetAttribute("description") : "",
+						EntryIcon = tipElement.HasAttribute("icon") ? tipElement.GetAttribute("icon") : "",
 					});
 					continue;
 				}
                 else
                 {
-					if (element1.HasAttribute("name"))
+					if (tipElement.HasAttribute("name"))
 					{
 						string myimage = "";
 						string myitemicons = "";
 						string mydesc = "";
-						foreach (var element2 in element1.Elements())
+						foreach (var childElement in tipElement.Elements())
 						{
-							if (element2.Name == "image")
+							if (childElement.Name == "image")
 							{
-								myimage = element2.HasAttribute("image") ? element2.GetAttribute("image") : "";
+								myimage = childElement.HasAttribute("image") ? childElement.GetAttribute("image") : "";
 							}
-							if (element2.Name == "itemicon")
+							if (childElement.Name == "itemicon")
 							{
-								myitemicons = element2.HasAttribute("icons") ? element2.GetAttribute("icons") : "";
+								myitemicons = childElement.HasAttribute("icons") ? childElement.GetAttribute("icons") : "";
 							}
-							if (element2.Name == "description")
+							if (childElement.Name == "description")
 							{
-								mydesc = element2.HasAttribute("description") ? element2.GetAttribute("description") : "";
+								mydesc = childElement.HasAttribute("description") ? childElement.GetAttribute("description") : "";
 							}
 						}
 
 						journals.Add(new HelpEntry
 						{
-							Title = element1.GetAttribute("name"),
-							ID = element1.GetAttribute("name"),
+							Title = tipElement.GetAttribute("name"),
+							ID = tipElement.GetAttribute("name"),
 							Image = myimage,
 							ItemIcons = myitemicons,
 							Description = mydesc,
-							EntryIcon = element1.HasAttribute("icon") ? element1.GetAttribute("icon") : "",
+							EntryIcon = tipElement.HasAttribute("icon") ? tipElement.GetAttribute("icon") : "",
 						});
 
 					}

@@ -8,89 +8,89 @@ namespace IxvaVan
     {
         public static string GetReplaceKeyColor(string text)
         {
-            int i1 = 0;
+            int replaceCount = 0;
             while (true)
             {
-                int replace01 = text.IndexOf("[");
-                int replace02 = text.IndexOf("]", replace01 + 1);
-                if (replace01 >= 0 && replace02 >= 0)
+                int startIndex = text.IndexOf("[");
+                int endIndex = text.IndexOf("]", startIndex + 1);
+                if (startIndex >= 0 && endIndex >= 0)
                 {
                     //取得替換名稱
-                    int y1 = replace02 - replace01 + ("]").Length;
-                    int y2 = replace02 - replace01 - ("[").Length;
-                    string getNameKey = text.Substring(replace01, y1);
-                    string replaceKey = text.Substring(replace01 + ("[").Length, y2);
+                    int markedLength = endIndex - startIndex + ("]").Length;
+                    int innerLength = endIndex - startIndex - ("[").Length;
+                    string markedText = text.Substring(startIndex, markedLength);
+                    string innerText = text.Substring(startIndex + ("[").Length, innerLength);
                     string replaceColor = "";
                     //--
-                    if (replaceKey == replaceColor)
+                    if (innerText == replaceColor)
                     {
                         Console.WriteLine("Failed: Replace Colors");
                         return text;
                     }
                     //取代名稱
-                    text = text.Replace(getNameKey, replaceColor); //取代
-                    i1 += 1;
+                    text = text.Replace(markedText, replaceColor); //取代
+                    replaceCount += 1;
                 }
-                if (i1 >= 50 || replace01 < 0 || replace02 < 0) break;
+                if (replaceCount >= 50 || startIndex < 0 || endIndex < 0) break;
             }
             return text;
         }
         public static string GetReplaceKeyNames(string text, string texHexColor)
         {
-            int i1 = 0;
+            int replaceCount = 0;
             while (true)
             {
-                int replace01 = text.IndexOf("<<|");
-                int replace02 = text.IndexOf("|>>", replace01 + 1);
-                if (replace01 >= 0 && replace02 >= 0)
+                int startIndex = text.IndexOf("<<|");
+                int endIndex = text.IndexOf("|>>", startIndex + 1);
+                if (startIndex >= 0 && endIndex >= 0)
                 {
                     //取得替換名稱
-                    int y1 = replace02 - replace01 + ("|>>").Length;
-                    int y2 = replace02 - replace01 - ("<<|").Length;
-                    string getNameKey = text.Substring(replace01, y1);
-                    string replaceKey = text.Substring(replace01 + ("<<|").Length, y2);
-                    string replaceName = Localization.Get(replaceKey, false);
+                    int markedLength = endIndex - startIndex + ("|>>").Length;
+                    int innerLength = endIndex - startIndex - ("<<|").Length;
+                    string markedText = text.Substring(startIndex, markedLength);
+                    string innerText = text.Substring(startIndex + ("<<|").Length, innerLength);
+                    string replaceName = Localization.Get(innerText, false);
                     //--
-                    if (replaceKey == replaceName)
+                    if (innerText == replaceName)
                     {
                         UnityEngine.Debug.LogWarning("Failed to replace: The name does not exist in Localization.txt");
                         return text;
                     }
                     //取代名稱
-                    text = text.Replace(getNameKey, texHexColor + replaceName + "[-]"); //取代
-                    i1 += 1;
+                    text = text.Replace(markedText, texHexColor + replaceName + "[-]"); //取代
+                    replaceCount += 1;
                 }
-                if (i1 >= 40 || replace01 < 0 || replace02 < 0) break;
+                if (replaceCount >= 40 || startIndex < 0 || endIndex < 0) break;
             }
             return text;
         }
 
         public static string GetReplaceKeyNames(string text)
         {
-            int i1 = 0;
+            int replaceCount = 0;
             while (true)
             {
-                int replace01 = text.IndexOf("<<|");
-                int replace02 = text.IndexOf("|>>", replace01 + 1);
-                if (replace01 >= 0 && replace02 >= 0)
+                int startIndex = text.IndexOf("<<|");
+                int endIndex = text.IndexOf("|>>", startIndex + 1);
+                if (startIndex >= 0 && endIndex >= 0)
                 {
                     //取得替換名稱
-                    int y1 = replace02 - replace01 + ("|>>").Length;
-                    int y2 = replace02 - replace01 - ("<<|").Length;
-                    string getNameKey = text.Substring(replace01, y1);
-                    string replaceKey = text.Substring(replace01 + ("<<|").Length, y2);
-                    string replaceName = Localization.Get(replaceKey, false);
+                    int markedLength = endIndex - startIndex + ("|>>").Length;
+                    int innerLength = endIndex - startIndex - ("<<|").Length;
+                    string markedText = text.Substring(startIndex, markedLength);
+                    string innerText = text.Substring(startIndex + ("<<|").Length, innerLength);
+                    string replaceName = Localization.Get(innerText, false);
                     //--
-                    if (replaceKey == replaceName)
+                    if (innerText == replaceName)
                     {
-                        UnityEngine.Debug.LogWarning("Failed to replace: '"+ replaceKey +"' The name does not exist in Localization.txt");
+                        UnityEngine.Debug.LogWarning("Failed to replace: '"+ innerText +"' The name does not exist in Localization.txt");
                         return text;
                     }
                     //取代名稱
-                    text = text.Replace(getNameKey, replaceName); //取代
-                    i1 += 1;
+                    text = text.Replace(markedText, replaceName); //取代
+                    replaceCount += 1;
                 }
-                if (i1 >= 40 || replace01 < 0 || replace02 < 0) break;
+                if (replaceCount >= 40 || startIndex < 0 || endIndex < 0) break;
             }
             return text;
         }
@@ -98,13 +98,13 @@ namespace IxvaVan
         private static string GetBaseSeparator(string iconSeparator)
         {
             string fixGetIconSeparator = string.Empty;
-            string[] iconSeparator_ = iconSeparator.Split(',');
-            if(iconSeparator_.Length >= 1)
+            string[] iconEntries = iconSeparator.Split(',');
+            if(iconEntries.Length >= 1)
             {
-                for(int i = 0; i<iconSeparator_.Length; i++)
+                for(int i = 0; i<iconEntries.Length; i++)
                 {
-                    fixGetIconSeparator += iconSeparator_[i].Contains("-") ? iconSeparator_[i] : iconSeparator_[i] + "-0";
-                    if (iconSeparator_.Length > 1 && i < iconSeparator_.Length - 1)
+                    fixGetIconSeparator += iconEntries[i].Contains("-") ? iconEntries[i] : iconEntries[i] + "-0";
+                    if (iconEntries.Length > 1 && i < iconEntries.Length - 1)
                     {
                         fixGetIconSeparator += ",";
                     }

@@ -43,8 +43,7 @@ namespace IxvaVan
 			this.CurrentFileVersion = _br.ReadByte();
 			if (this.CurrentFileVersion == 2)
 			{
-				byte b = _br.ReadByte();
-				this.ID = ((PlayerJournal.JournalTipEntry)b).ToStringCached<PlayerJournal.JournalTipEntry>();
+				this.ID = ((PlayerJournal.JournalTipEntry)_br.ReadByte()).ToStringCached<PlayerJournal.JournalTipEntry>();
 			}
 			else
 			{

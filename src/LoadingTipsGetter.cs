@@ -53,8 +53,7 @@ namespace IxvaVan
 		{
 			if (string.IsNullOrEmpty(entryicon))
 			{
-				var entryIcon = YE_Attributes.ShowStringAttributes(xUiController, "entry_icon", "ui_game_symbol_pen");
-				return entryIcon;
+				return YE_Attributes.ShowStringAttributes(xUiController, "entry_icon", "ui_game_symbol_pen");
 			}
 			else
 			{

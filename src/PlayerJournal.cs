@@ -60,8 +60,8 @@ namespace IxvaVan
 		{
 			List.Clear();
 			_br.ReadByte();
-			int num = _br.ReadInt16();
-			for (int i = 0; i < num; i++)
+			int count = _br.ReadInt16();
+			for (int i = 0; i < count; i++)
 			{
 				JournalEntry journalEntry = JournalEntry.CreateNewEntry((JournalEntry.JournalEntryTypes)_br.ReadByte());
 				journalEntry.Read(_br);
@@ -71,7 +71,7 @@ namespace IxvaVan
 
 		public void Write(BinaryWriter _bw)
 		{
-			_bw.Write((byte)1);
+			_bw.Write((byte)cCurrentSaveVersion);
 			int count = List.Count; 
 			_bw.Write((ushort)count);
 			for (int i = 0; i < count; i++)

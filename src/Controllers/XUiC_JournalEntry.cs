@@ -47,54 +47,52 @@ namespace IxvaVan.Controllers
 
         public override bool GetBindingValue(ref string value, string bindingName)
         {
-            bool flag = this.entry != null;
-            string text = bindingName;
-            string a;
-            if ((a = text) != null)
+            bool hasEntry = this.entry != null;
+            if (bindingName != null)
             {
-                if (a == "entrytitle")
+                if (bindingName == "entrytitle")
                 {
-                    value = (flag ? this.entry.Title : "");
+                    value = (hasEntry ? this.entry.Title : "");
                     return true;
                 }
-                if (a == "entrydescription")
+                if (bindingName == "entrydescription")
                 {
-                    value = (flag ? this.entry.Description : "");
+                    value = (hasEntry ? this.entry.Description : "");
                     return true;
                 }
-                if (a == "entryicon")
+                if (bindingName == "entryicon")
                 {
                     value = "";
-                    if (flag)
+                    if (hasEntry)
                     {
                         value = "ui_game_symbol_pen";
                     }
                     return true;
                 }
-                if (a == "iconcolor")
+                if (bindingName == "iconcolor")
                 {
                     value = "255,255,255,255";
-                    if (flag)
+                    if (hasEntry)
                     {
                         value = (this.entry.IsRead ? this.enabledColor : this.unreadColor);
                     }
                     return true;
                 }
-                if (a == "textstatecolor")
+                if (bindingName == "textstatecolor")
                 {
                     value = "255,255,255,255";
-                    if (flag)
+                    if (hasEntry)
                     {
                         value = (this.entry.IsRead ? this.disabledColor : this.enabledColor);
                     }
                     return true;
                 }
-                if (a == "rowstatecolor")
+                if (bindingName == "rowstatecolor")
                 {
                     value = (this.Selected ? "255,255,255,255" : (this.IsHovered ? this.hoverColor : this.rowColor));
                     return true;
                 }
-                if (a == "rowstatesprite")
+                if (bindingName == "rowstatesprite")
                 {
                     value = (this.Selected ? "ui_game_select_row" : "menu_empty");
                     return true;
@@ -139,31 +137,29 @@ namespace IxvaVan.Controllers
 
         public override bool ParseAttribute(string name, string value, XUiController _parent)
         {
-            string text = name;
-            string a;
-            if ((a = text) != null)
+            if (name != null)
             {
-                if (a == "enabled_color")
+                if (name == "enabled_color")
                 {
                     this.enabledColor = value;
                     return true;
                 }
-                if (a == "disabled_color")
+                if (name == "disabled_color")
                 {
                     this.disabledColor = value;
                     return true;
                 }
-                if (a == "row_color")
+                if (name == "row_color")
                 {
                     this.rowColor = value;
                     return true;
                 }
-                if (a == "hover_color")
+                if (name == "hover_color")
                 {
                     this.hoverColor = value;
                     return true;
                 }
-                if (a == "unread_color")
+                if (name == "unread_color")
                 {
                     this.unreadColor = value;
                     return true;

@@ -37,26 +37,24 @@ namespace IxvaVan.Controllers
 
         public override bool GetBindingValue(ref string value, string bindingName)
         {
-            string text = bindingName;
-            string a;
-            if ((a = text) != null)
+            if (bindingName != null)
             {
-                if (a == "entrytitle")
+                if (bindingName == "entrytitle")
                 {
                     value = ((this.currentJournalEntry != null) ? this.currentJournalEntry.Title : "");
                     return true;
                 }
-                if (a == "entrydescription")
+                if (bindingName == "entrydescription")
                 {
                     value = ((this.currentJournalEntry != null) ? this.currentJournalEntry.Description : "");
                     return true;
                 }
-                if (a == "showempty")
+                if (bindingName == "showempty")
                 {
                     value = ((this.currentJournalEntry == null).ToString());
                     return true;
                 }
-                if (a == "timestamp")
+                if (bindingName == "timestamp")
                 {
                     value = "";
                     if (this.currentJournalEntry != null && this.currentJournalEntry.TimeStamp > 0UL)

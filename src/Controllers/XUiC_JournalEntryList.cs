@@ -52,15 +52,15 @@ namespace IxvaVan.Controllers
             this.SelectedEntry = null;
             for (int i = 0; i < this.entryList.Count; i++)
             {
-                int num = i + this.entryList.Count * this.page;
+                int entryIndex = i + this.entryList.Count * this.page;
                 XUiC_JournalEntry xuiC_JournalEntry = this.entryList[i];
                 if (xuiC_JournalEntry != null)
                 {
                     xuiC_JournalEntry.OnPress -= this.OnPressEntry;
                     xuiC_JournalEntry.Selected = false;
-                    if (num < this.questList.Count)
+                    if (entryIndex < this.journalEntries.Count)
                     {
-                        xuiC_JournalEntry.Entry = this.questList[num];
+                        xuiC_JournalEntry.Entry = this.journalEntries[entryIndex];
                         xuiC_JournalEntry.OnPress += this.OnPressEntry;
                         xuiC_JournalEntry.ViewComponent.SoundPlayOnClick = true;
                     }
@@ -73,14 +73,14 @@ namespace IxvaVan.Controllers
             }
             if (this.pager != null)
             {
-                this.pager.SetLastPageByElementsAndPageLength(this.questList.Count, this.entryList.Count);
+                this.pager.SetLastPageByElementsAndPageLength(this.journalEntries.Count, this.entryList.Count);
             }
             if (this.setFirstEntry)
             {
                 this.SetFirstEntry();
                 this.setFirstEntry = false;
             }
-            base.xui.calloutWindow.SetCalloutsEnabled(XUiC_GamepadCalloutWindow.CalloutType.QuestLog, this.entryList.Count < this.questList.Count);
+            base.xui.calloutWindow.SetCalloutsEnabled(XUiC_GamepadCalloutWindow.CalloutType.QuestLog, this.entryList.Count < this.journalEntries.Count);
             this.isDirty = false;
         }
 
@@ -98,22 +98,20 @@ namespace IxvaVan.Controllers
         {
             if (_delta > 0f)
             {
-                XUiC_Paging xuiC_Paging = this.pager;
-                if (xuiC_Paging == null)
+                if (this.pager == null)
                 {
                     return;
                 }
-                xuiC_Paging.PageDown();
+                this.pager.PageDown();
                 return;
             }
             else
             {
-                XUiC_Paging xuiC_Paging2 = this.pager;
-                if (xuiC_Paging2 == null)
+                if (this.pager == null)
                 {
                     return;
                 }
-                xuiC_Paging2.PageUp();
+                this.pager.PageUp();
                 return;
             }
         }
@@ -121,7 +119,7 @@ namespace IxvaVan.Controllers
         public void SetJournalEntryList(List<JournalEntry> newJournalEntryList)
         {
             this.Page = 0;
-            this.questList = newJournalEntryList;
+            this.journalEntries = newJournalEntryList;
             this.setFirstEntry = true;
             this.isDirty = true;
         }
@@ -154,7 +152,7 @@ namespace IxvaVan.Controllers
 
         private XUiC_JournalEntry selectedEntry;
 
-        private List<JournalEntry> questList = new List<JournalEntry>();
+        private List<JournalEntry> journalEntries = new List<JournalEntry>();
 
         public XUiC_JournalEntryListWindow JournalEntryListWindow;
 
@@ -172,12 +170,11 @@ namespace IxvaVan.Controllers
                 {
                     this.page = value;
                     this.isDirty = true;
-                    XUiC_Paging xuiC_Paging = this.pager;
-                    if (xuiC_Paging == null)
+                    if (this.pager == null)
                     {
                         return;
                     }
-                    xuiC_Paging.SetPage(this.page);
+                    this.pager.SetPage(this.page);
                 }
             }
         }

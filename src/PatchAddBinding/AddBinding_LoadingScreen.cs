@@ -24,110 +24,98 @@ namespace IxvaVan.PatchAddBinding
         {
             if (_bindingName != null)
             {
-                string text = string.Empty;
-
                 if (_bindingName == "tipsimage")
                 {
-                    text = __instance.currentTipIndex < 0 ? "" : LoadingTipsGetter.GetImage(__instance, loadingTips[__instance.currentTipIndex].Image, XUiC_LoadingScreen.tips[__instance.currentTipIndex], true);
-                    _value = text;
+                    _value = __instance.currentTipIndex < 0 ? "" : LoadingTipsGetter.GetImage(__instance, loadingTips[__instance.currentTipIndex].Image, XUiC_LoadingScreen.tips[__instance.currentTipIndex], true);
                     __result = true;
                 }
 
                 if (_bindingName == "showpreview")
                 {
-                    text = __instance.currentTipIndex < 0 ? "false" : LoadingTipsGetter.ShowImage(__instance, XUiC_LoadingScreen.tips[__instance.currentTipIndex], loadingTips[__instance.currentTipIndex].Image).ToString();
-                    _value = text;
+                    _value = __instance.currentTipIndex < 0 ? "false" : LoadingTipsGetter.ShowImage(__instance, XUiC_LoadingScreen.tips[__instance.currentTipIndex], loadingTips[__instance.currentTipIndex].Image).ToString();
                     __result = true;
                 }
 
                 if (_bindingName == "!showpreview")
                 {
-                    text = __instance.currentTipIndex < 0 ? "false" : (!LoadingTipsGetter.ShowImage(__instance, XUiC_LoadingScreen.tips[__instance.currentTipIndex], loadingTips[__instance.currentTipIndex].Image)).ToString();
-                    _value = text;
+                    _value = __instance.currentTipIndex < 0 ? "false" : (!LoadingTipsGetter.ShowImage(__instance, XUiC_LoadingScreen.tips[__instance.currentTipIndex], loadingTips[__instance.currentTipIndex].Image)).ToString();
                     __result = true;
                 }
 
                 if (_bindingName == "titlekeyname")
                 {
-                    text = __instance.currentTipIndex < 0 ? "" : !LoadingTipsGetter.ShowImage(__instance, XUiC_LoadingScreen.tips[__instance.currentTipIndex], loadingTips[__instance.currentTipIndex].Image) ? "[48FFF3]Required Image Name[-]: LTP_" + XUiC_LoadingScreen.tips[__instance.currentTipIndex] + ".png" : "";
-                    _value = text;
+                    _value = __instance.currentTipIndex < 0 ? "" : !LoadingTipsGetter.ShowImage(__instance, XUiC_LoadingScreen.tips[__instance.currentTipIndex], loadingTips[__instance.currentTipIndex].Image) ? "[48FFF3]Required Image Name[-]: LTP_" + XUiC_LoadingScreen.tips[__instance.currentTipIndex] + ".png" : "";
                     __result = true;
                 }
 
                 if (_bindingName == "description")
                 {
-                    text = __instance.currentTipIndex < 0 ? "" : LoadingTipsGetter.GetDescription(__instance, XUiC_LoadingScreen.tips[__instance.currentTipIndex], loadingTips[__instance.currentTipIndex].Description);
-                    _value = text;
+                    _value = __instance.currentTipIndex < 0 ? "" : LoadingTipsGetter.GetDescription(__instance, XUiC_LoadingScreen.tips[__instance.currentTipIndex], loadingTips[__instance.currentTipIndex].Description);
                     __result = true;
                 }
 
                 if (_bindingName.StartsWith("itemname"))
                 {
                     if (__instance.currentTipIndex < 0)
-                        text = "";
+                        _value = "";
                     else
                     {
                         int index = int.Parse(_bindingName.Replace("itemname", "")) - 1;
-                        text = LoadingTipsGetter.GetItemName(loadingTips[__instance.currentTipIndex].Icons, index);
+                        _value = LoadingTipsGetter.GetItemName(loadingTips[__instance.currentTipIndex].Icons, index);
                     }
 
-                    _value = text;
                     __result = true;
                 }
 
                 if (_bindingName.StartsWith("typeicon"))
                 {
                     if (__instance.currentTipIndex < 0)
-                        text = "";
+                        _value = "";
                     else
                     {
                         int index = int.Parse(_bindingName.Replace("typeicon", "")) - 1;
-                        text = LoadingTipsGetter.GetTypeIcons(loadingTips[__instance.currentTipIndex].Icons, index);
+                        _value = LoadingTipsGetter.GetTypeIcons(loadingTips[__instance.currentTipIndex].Icons, index);
                     }
 
-                    _value = text;
                     __result = true;
                 }
 
                 if (_bindingName.StartsWith("icon"))
                 {
                     if (__instance.currentTipIndex < 0)
-                        text = "";
+                        _value = "";
                     else
                     {
                         int index = int.Parse(_bindingName.Replace("icon", "")) - 1;
-                        text = LoadingTipsGetter.GetIcons(__instance, loadingTips[__instance.currentTipIndex].Icons, index, loadingTips[__instance.currentTipIndex].Image, loadingTips[__instance.currentTipIndex].Title);
+                        _value = LoadingTipsGetter.GetIcons(__instance, loadingTips[__instance.currentTipIndex].Icons, index, loadingTips[__instance.currentTipIndex].Image, loadingTips[__instance.currentTipIndex].Title);
                     }
 
-                    _value = text;
                     __result = true;
                 }
 
                 if (_bindingName.StartsWith("hasicon"))
                 {
                     if (__instance.currentTipIndex < 0)
-                        text = "false";
+                        _value = "false";
                     else
                     {
                         int index = int.Parse(_bindingName.Replace("hasicon", "")) - 1;
-                        text = string.IsNullOrEmpty(LoadingTipsGetter.GetIcons(__instance, loadingTips[__instance.currentTipIndex].Icons, index, loadingTips[__instance.currentTipIndex].Image, loadingTips[__instance.currentTipIndex].Title)) ? "false" : "true";
+                        _value = string.IsNullOrEmpty(LoadingTipsGetter.GetIcons(__instance, loadingTips[__instance.currentTipIndex].Icons, index, loadingTips[__instance.currentTipIndex].Image, loadingTips[__instance.currentTipIndex].Title)) ? "false" : "true";
                     }
 
-                    _value = text;
                     __result = true;
                 }
 
                 if (_bindingName.StartsWith("bgcolor"))
                 {
                     if (__instance.currentTipIndex < 0)
-                        text = "0,0,0,0";
+                        _value = "0,0,0,0";
                     else
                     {
                         int index = int.Parse(_bindingName.Replace("bgcolor", "")) - 1;
-                        text = LoadingTipsGetter.GetIconsBackgroundColor(loadingTips[__instance.currentTipIndex].Icons, index, __instance);
+                        _value = LoadingTipsGetter.GetIconsBackgroundColor(loadingTips[__instance.currentTipIndex].Icons, index, __instance);
                     }
 
-                    _value = text;
                     __result = true;
                 }
             }
