@@ -10,12 +10,12 @@ namespace IxvaVan
         {
             base.Init();
 
-            XUiController childById = base.Parent.GetChildById("hoverSpriteOne");
+            XUiController hoverSpriteChild = base.Parent.GetChildById("hoverSpriteOne");
 
-            if (childById != null)
+            if (hoverSpriteChild != null)
             {            
                 this.hasSprite = YE_Attributes.ShowBoolAttributes(this, "hover_with_sprite");
-                this.spriteBackground = (childById.ViewComponent as XUiV_Sprite);
+                this.spriteBackground = (hoverSpriteChild.ViewComponent as XUiV_Sprite);
                 this.spriteBackground.Color = YE_Attributes.ShowColorAttributes(this, "background_sprite_color", this.backgroundColor);
 
                 if (this.hasSprite)
@@ -25,10 +25,10 @@ namespace IxvaVan
             }
 
             //Hide category
-            XUiController childById03 = base.Parent.GetChildById("categoryRect");
-            if (childById03 != null)
+            XUiController categoryRectChild = base.Parent.GetChildById("categoryRect");
+            if (categoryRectChild != null)
             {
-                this.categoryRect = (childById03.ViewComponent as XUiV_Rect);
+                this.categoryRect = (categoryRectChild.ViewComponent as XUiV_Rect);
             }
         }
 

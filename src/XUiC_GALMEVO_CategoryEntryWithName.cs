@@ -11,15 +11,15 @@ internal class XUiC_GALMEVO_CategoryEntryWithName : XUiC_CategoryEntry
 	public override void Init()
 	{
 		base.Init();
-		XUiController view = base.Parent.GetChildById("categoryWithName");
-		if (view != null)
+		XUiController categoryRectChild = base.Parent.GetChildById("categoryWithName");
+		if (categoryRectChild != null)
 		{
-			categoryRect = view.ViewComponent as XUiV_Rect;
+			categoryRect = categoryRectChild.ViewComponent as XUiV_Rect;
 		}
-		XUiController view2 = base.Parent.GetChildById("categoryLabel");
-		if (view2 != null)
+		XUiController categoryLabelChild = base.Parent.GetChildById("categoryLabel");
+		if (categoryLabelChild != null)
 		{
-			categoryLabel = view2.ViewComponent as XUiV_Label;
+			categoryLabel = categoryLabelChild.ViewComponent as XUiV_Label;
 		}
 	}
 

@@ -5,7 +5,7 @@ namespace IxvaVan
     class XUiC_GALMEVO_IngredientEntry : XUiC_IngredientEntry
     {
         #region IngredientEntry
-        private Recipe HasRecipe
+        private Recipe ParentRecipe
         {
             get { return ((XUiC_IngredientList)this.Parent).Recipe; }
         }
@@ -20,66 +20,65 @@ namespace IxvaVan
 
         public override bool GetBindingValue(ref string value, string bindingName)
         {
-            bool flagv = this.Ingredient != null;
-            string bindingName2 = bindingName;
-            if (bindingName2 != null)
+            bool hasIngredient = this.Ingredient != null;
+            if (bindingName != null)
             {
-                if (bindingName2 == "itemicon")
+                if (bindingName == "itemicon")
                 {
-                    value = (flagv ?
-                        (!this.HasRecipe.IsUnlocked(this.xui.playerUI.entityPlayer) ?
+                    value = (hasIngredient ?
+                        (!this.ParentRecipe.IsUnlocked(this.xui.playerUI.entityPlayer) ?
                         "ui_game_symbol_ingredient_unknown" :
                         this.Ingredient.itemValue.ItemClass.GetIconName()) :
                     "");
                     return true;
                 }
-                if (bindingName2 == "itemname")
+                if (bindingName == "itemname")
                 {
-                    bool flag2 = flagv && this.HasRecipe != null;
-                    value = ((flag2) ?
-                        (!this.HasRecipe.IsUnlocked(this.xui.playerUI.entityPlayer) ?
+                    bool isshow = hasIngredient && this.ParentRecipe != null;
+                    value = ((isshow) ?
+                        (!this.ParentRecipe.IsUnlocked(this.xui.playerUI.entityPlayer) ?
                         "" :
                         this.NewItemNameText(this.Ingredient.itemValue.ItemClass.MadeOfMaterial.ForgeCategory)) :
                     "");
                     return true;
                 }
-                if (bindingName2 == "cthashaveneedcount")
+                if (bindingName == "cthashaveneedcount")
                 {
-                    bool isshow = flagv && this.HasRecipe != null;
+                    bool isshow = hasIngredient && this.ParentRecipe != null;
                     value = ((isshow) ?
-                        (!this.HasRecipe.IsUnlocked(this.xui.playerUI.entityPlayer) ?
+                        (!this.ParentRecipe.IsUnlocked(this.xui.playerUI.entityPlayer) ?
                         Localization.Get("xuiMaterialUnknown", false) :
                         this.NewShowCountText(this.Ingredient.itemValue.ItemClass.MadeOfMaterial.ForgeCategory)) :
                     "");
                     return true;
                 }
 
-                if (bindingName2 == "locked")
+                if (bindingName == "locked")
                 {
                     value = "false";
-                    if ((flagv ? this.HasRecipe != null : false))
+                    if ((hasIngredient ? this.ParentRecipe != null : false))
                     {
-                        value = (!this.HasRecipe.IsUnlocked(this.xui.playerUI.entityPlayer)).ToString();
+                        value = (!this.ParentRecipe.IsUnlocked(this.xui.playerUI.entityPlayer)).ToString();
                     }
                     return true;
                 }
 
-                if (bindingName2 == "unlocked")
+                if (bindingName == "unlocked")
                 {
                     value = "true";
-                    if ((flagv ? this.HasRecipe != null : false))
+                    if ((hasIngredient ? this.ParentRecipe != null : false))
                     {
-                        value = this.HasRecipe.IsUnlocked(this.xui.playerUI.entityPlayer).ToString();
+                        value = this.ParentRecipe.IsUnlocked(this.xui.playerUI.entityPlayer).ToString();
                     }
                     return true;
                 }
 
-                if (bindingName2 == "ctenoughtextcolor")
+                if (bindingName == "ctenoughtextcolor")
                 {
                     value = "0,0,0,0";
-                    if ((flagv ? this.HasRecipe != null : false))
+                    if ((hasIngredient ? this.ParentRecipe != null : false))
                     {
-                        value = (!this.HasRecipe.IsUnlocked(this.xui.playerUI.entityPlayer)) ?
+                        value = (!this.ParentRecipe.IsUnlocked(this.xui.playerUI.entityPlayer)) ?
                             "0,0,0,0" : this.NewCountColorCV(this.Ingredient.itemValue.ItemClass.MadeOfMaterial.ForgeCategory);
                     }
                     return true;
@@ -90,7 +89,7 @@ namespace IxvaVan
 
         private string NewItemNameText(string forgeCategory)
         {
-            bool materialBased = this.HasRecipe.materialBasedRecipe;
+            bool materialBased = this.ParentRecipe.materialBasedRecipe;
             string materialName = "";
             if (materialBased)
             {

@@ -9,18 +9,18 @@ namespace IxvaVan
 		public override void Init()
 		{
 			base.Init();
-			var w = GetChildById("hoverSpriteOne");
+			var hoverSpriteChild = GetChildById("hoverSpriteOne");
 			{
-				if (w != null)
+				if (hoverSpriteChild != null)
 				{
-					background2 = w.ViewComponent as XUiV_Sprite;
+					background2 = hoverSpriteChild.ViewComponent as XUiV_Sprite;
 				}
 			}
-			var q = GetChildById("background");
+			var backgroundChild = GetChildById("background");
 			{
-				if (q != null)
+				if (backgroundChild != null)
 				{
-					background = q.ViewComponent as XUiV_Sprite;
+					background = backgroundChild.ViewComponent as XUiV_Sprite;
 				}
 			}
 		}
@@ -50,10 +50,10 @@ namespace IxvaVan
 				}
 				else
 				{
-					Color original_selected_color = new Color32(64, 64, 64, 255);
-					string original_selected_sprite = "menu_empty";
-					background.Color = YE_Attributes.ShowColorAttributes(this, "original_nonselected_color", original_selected_color);
-					background.SpriteName = YE_Attributes.ShowStringAttributes(this, "original_nonselected_sprite", original_selected_sprite);
+					Color original_nonselected_color = new Color32(64, 64, 64, 255);
+					string original_nonselected_sprite = "menu_empty";
+					background.Color = YE_Attributes.ShowColorAttributes(this, "original_nonselected_color", original_nonselected_color);
+					background.SpriteName = YE_Attributes.ShowStringAttributes(this, "original_nonselected_sprite", original_nonselected_sprite);
 				}
 			}
 		}

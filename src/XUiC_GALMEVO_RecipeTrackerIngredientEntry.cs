@@ -5,16 +5,16 @@ namespace IxvaVan
 {
     internal class XUiC_GALMEVO_RecipeTrackerIngredientEntry : XUiC_RecipeTrackerIngredientEntry
     {
-        private Recipe HasRecipe => ((XUiC_RecipeTrackerIngredientsList)base.Parent).Recipe;
+        private Recipe ParentRecipe => ((XUiC_RecipeTrackerIngredientsList)base.Parent).Recipe;
         public override bool GetBindingValue(ref string value, string bindingName)
         {
-            bool flag = base.Ingredient != null;
+            bool hasIngredient = base.Ingredient != null;
             switch (bindingName)
             {
                 case "itemname":
-                    if (flag)
+                    if (hasIngredient)
                     {
-                        if (!HasRecipe.IsUnlocked(base.xui.playerUI.entityPlayer))
+                        if (!ParentRecipe.IsUnlocked(base.xui.playerUI.entityPlayer))
                         {
                             value = "";
                         }
@@ -29,9 +29,9 @@ namespace IxvaVan
                     }
                     return true;
                 case "itemicon":
-                    if (flag)
+                    if (hasIngredient)
                     {
-                        if (!HasRecipe.IsUnlocked(base.xui.playerUI.entityPlayer))
+                        if (!ParentRecipe.IsUnlocked(base.xui.playerUI.entityPlayer))
                         {
                             value = "ui_game_symbol_ingredient_unknown";
                         }
@@ -47,25 +47,25 @@ namespace IxvaVan
                     return true;
                 case "unlocked":
                     value = "true";
-                    if (flag && HasRecipe != null)
+                    if (hasIngredient && ParentRecipe != null)
                     {
-                        value = HasRecipe.IsUnlocked(base.xui.playerUI.entityPlayer).ToString();
+                        value = ParentRecipe.IsUnlocked(base.xui.playerUI.entityPlayer).ToString();
                     }
                     return true;
                 case "cthashaveneedcount":
-                    if (flag)
+                    if (hasIngredient)
                     {
-                        if (!HasRecipe.IsUnlocked(base.xui.playerUI.entityPlayer))
+                        if (!ParentRecipe.IsUnlocked(base.xui.playerUI.entityPlayer))
                         {
                             value = "";
                         }
                         else
                         {
-                            int val = base.xui.PlayerInventory.GetItemCount(base.Ingredient.itemValue);
-                            int num = base.Ingredient.count * base.Owner.Count;
-                            string text2 = string.Format("\n" + Localization.Get("xuiYouNeed", false), num.ToString());
-                            string text3 = string.Format(", " + Localization.Get("xuiYouHave", false), val.ToString());
-                            value = text2 + text3;
+                            int haveCount = base.xui.PlayerInventory.GetItemCount(base.Ingredient.itemValue);
+                            int needCount = base.Ingredient.count * base.Owner.Count;
+                            string needText = string.Format("\n" + Localization.Get("xuiYouNeed", false), needCount.ToString());
+                            string haveText = string.Format(", " + Localization.Get("xuiYouHave", false), haveCount.ToString());
+                            value = needText + haveText;
                         }
                     }
                     else
@@ -75,23 +75,23 @@ namespace IxvaVan
                     return true;
                 case "locked":
                     value = "false";
-                    if (flag && HasRecipe != null)
+                    if (hasIngredient && ParentRecipe != null)
                     {
-                        value = (!HasRecipe.IsUnlocked(base.xui.playerUI.entityPlayer)).ToString();
+                        value = (!ParentRecipe.IsUnlocked(base.xui.playerUI.entityPlayer)).ToString();
                     }
                     return true;
                 case "itemcount":
-                    if (flag)
+                    if (hasIngredient)
                     {
-                        if (!HasRecipe.IsUnlocked(base.xui.playerUI.entityPlayer))
+                        if (!ParentRecipe.IsUnlocked(base.xui.playerUI.entityPlayer))
                         {
                             value = "";
                         }
                         else
                         {
-                            int num2 = base.xui.PlayerInventory.GetItemCount(base.Ingredient.itemValue);
-                            int count = base.Ingredient.count * base.Owner.Count;
-                            value = countFormatter.Format(num2, count);
+                            int haveCount = base.xui.PlayerInventory.GetItemCount(base.Ingredient.itemValue);
+                            int needCount = base.Ingredient.count * base.Owner.Count;
+                            value = countFormatter.Format(haveCount, needCount);
                         }
                     }
                     else
@@ -100,18 +100,18 @@ namespace IxvaVan
                     }
                     return true;
                 case "ctonlyrecipecount":
-                    if (flag)
+                    if (hasIngredient)
                     {
-                        if (!HasRecipe.IsUnlocked(base.xui.playerUI.entityPlayer))
+                        if (!ParentRecipe.IsUnlocked(base.xui.playerUI.entityPlayer))
                         {
                             value = "";
                         }
                         else
                         {
-                            int num3 = base.xui.PlayerInventory.GetItemCount(base.Ingredient.itemValue);
-                            if (num3 >= base.Ingredient.count * base.Owner.Count)
+                            int haveCount = base.xui.PlayerInventory.GetItemCount(base.Ingredient.itemValue);
+                            if (haveCount >= base.Ingredient.count * base.Owner.Count)
                             {
-                                value = YourEndGlobalSettings.GetTrackerCount(this, num3, base.Ingredient.count, base.Owner.Count);
+                                value = YourEndGlobalSettings.GetTrackerCount(this, haveCount, base.Ingredient.count, base.Owner.Count);
                             }
                             else
                             {
@@ -125,19 +125,19 @@ namespace IxvaVan
                     }
                     return true;
                 case "ctonlyhovercount":
-                    if (flag)
+                    if (hasIngredient)
                     {
-                        if (!HasRecipe.IsUnlocked(base.xui.playerUI.entityPlayer))
+                        if (!ParentRecipe.IsUnlocked(base.xui.playerUI.entityPlayer))
                         {
                             value = "";
                         }
                         else
                         {
-                            int num4 = base.xui.PlayerInventory.GetItemCount(base.Ingredient.itemValue);
-                            if (num4 >= base.Ingredient.count * base.Owner.Count)
+                            int haveCount = base.xui.PlayerInventory.GetItemCount(base.Ingredient.itemValue);
+                            if (haveCount >= base.Ingredient.count * base.Owner.Count)
                             {
-                                string arg = YourEndGlobalSettings.GetTrackerCount(this, num4, base.Ingredient.count, base.Owner.Count);
-                                value = string.Format("\n" + Localization.Get("xuiReachfor", false), arg);
+                                string resultCount = YourEndGlobalSettings.GetTrackerCount(this, haveCount, base.Ingredient.count, base.Owner.Count);
+                                value = string.Format("\n" + Localization.Get("xuiReachfor", false), resultCount);
                             }
                             else
                             {

@@ -7,28 +7,28 @@ namespace IxvaVan
     {
         public static int GetUnlockedBy(ItemClass itemClass)
         {
-            int selectCount = 0;
-            RecipeUnlockData[] array = (!itemClass.IsBlock()) ? itemClass.UnlockedBy : itemClass.GetBlock().UnlockedBy;
-            if (array != null)
+            int lastUnlockIndex = 0;
+            RecipeUnlockData[] unlockedBy = (!itemClass.IsBlock()) ? itemClass.UnlockedBy : itemClass.GetBlock().UnlockedBy;
+            if (unlockedBy != null)
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    if (i < array.Length)
+                    if (i < unlockedBy.Length)
                     {
-                        if (array[i].GetName().Length > 0)
+                        if (unlockedBy[i].GetName().Length > 0)
                         {
-                            selectCount = i;
+                            lastUnlockIndex = i;
                         }
                     }
                 }
             }
-            return selectCount;
+            return lastUnlockIndex;
         }
 
         public static string ShowUnlockedPos(XUiController xUiController, Recipe recipe)
         {
-            string sUnlockedPos = YE_Attributes.ShowStringAttributes(xUiController, "unlock_default_pos", "0,0");
-            int sIntHeight = YE_Attributes.ShowIntAttributes(xUiController, "unlock_height", 28);
+            string unlockedPos = YE_Attributes.ShowStringAttributes(xUiController, "unlock_default_pos", "0,0");
+            int unlockHeight = YE_Attributes.ShowIntAttributes(xUiController, "unlock_height", 28);
             if (recipe != null)
             {
                 if (!XUiM_Recipes.GetRecipeIsUnlocked(xUiController.xui, recipe))
@@ -37,13 +37,13 @@ namespace IxvaVan
                     if (ic != null)
                     {
                         int unlockCount = GetUnlockedBy(ic);
-                        int multi = sIntHeight * unlockCount + sIntHeight;
-                        sUnlockedPos = $"0,-{multi}";
+                        int offset = unlockHeight * unlockCount + unlockHeight;
+                        unlockedPos = $"0,-{offset}";
                     }
                 }
 
             }
-            return sUnlockedPos;
+            return unlockedPos;
         }
 
         public static int ShowDescriptionHeight(XUiController xUiController, Recipe recipe, ItemDisplayEntry itemDisplayEntry)

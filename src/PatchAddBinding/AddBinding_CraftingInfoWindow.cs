@@ -239,7 +239,7 @@ namespace IxvaVan.PatchAddBinding
 							ItemValue itemValue = new ItemValue(___recipe.itemValueType, false);
 							if (itemValue.ItemClass.Actions[0] is ItemActionRanged rangedAction && rangedAction.MagazineItemNames != null && rangedAction.MagazineItemNames.Length != 0)
 							{
-								ItemClass ammoClass = ItemClass.GetItemClass(rangedAction.MagazineItemNames[(int)itemValue.SelectedAmmoTypeIndex], false);
+								ItemClass ammoClass = ItemClass.GetItemClass(rangedAction.MagazineItemNames[itemValue.SelectedAmmoTypeIndex], false);
 								text = string.Format("{0}: {1}", Localization.Get("xuiAmmoName", false), Localization.Get(ammoClass.GetItemName(), false));
 							}
 						}
@@ -520,7 +520,7 @@ namespace IxvaVan.PatchAddBinding
 							ItemValue itemValue = new ItemValue(___recipe.itemValueType, false);
 							if (itemValue.ItemClass.Actions[0] is ItemActionRanged rangedAction && rangedAction.MagazineItemNames != null && rangedAction.MagazineItemNames.Length != 0)
 							{
-								ItemClass ammoClass = ItemClass.GetItemClass(rangedAction.MagazineItemNames[(int)itemValue.SelectedAmmoTypeIndex], false);
+								ItemClass ammoClass = ItemClass.GetItemClass(rangedAction.MagazineItemNames[itemValue.SelectedAmmoTypeIndex], false);
 								string ammoName = Localization.Get(ammoClass.GetLocalizedItemName(), false);
 								int maxChars = YE_Attributes.ShowIntAttributes(__instance, "stat_max_char", 20);
 								if (ammoName.Length > maxChars)
@@ -547,7 +547,7 @@ namespace IxvaVan.PatchAddBinding
 							ItemValue itemValue = new ItemValue(___recipe.itemValueType, false);
 							if (itemValue.ItemClass.Actions[0] is ItemActionRanged rangedAction && rangedAction.MagazineItemNames != null && rangedAction.MagazineItemNames.Length != 0)
 							{
-								ItemClass ammoClass = ItemClass.GetItemClass(rangedAction.MagazineItemNames[(int)itemValue.SelectedAmmoTypeIndex], false);
+								ItemClass ammoClass = ItemClass.GetItemClass(rangedAction.MagazineItemNames[itemValue.SelectedAmmoTypeIndex], false);
 								text = Localization.Get(ammoClass.GetItemName(), false);
 							}
 						}

@@ -22,7 +22,7 @@ namespace IxvaVan.PatchAddBinding
                     if (__instance.Recipe != null)
                     {
                         
-                        ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                        ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
 
                         text = Localization.Get(__instance.Recipe.GetName(), false);
 
@@ -87,7 +87,7 @@ namespace IxvaVan.PatchAddBinding
                                 {
                                     if ((__instance.Recipe.GetOutputItemClass().ShowQualityBar) && (YE_Attributes.ShowBoolAttributes(__instance, "tooltip_quality_item", true)))
                                     {
-                                        if (forId != null)
+                                        if (itemClass != null)
                                         {
                                             int quality = __instance.Recipe.GetCraftingTier(__instance.xui.playerUI.entityPlayer);
                                             if (quality == 1)
@@ -125,7 +125,7 @@ namespace IxvaVan.PatchAddBinding
                                 {
                                     if ((__instance.Recipe.GetOutputItemClass().ShowQualityBar) && (YE_Attributes.ShowBoolAttributes(__instance, "tooltip_quality_item", true)))
                                     {
-                                        if (forId != null)
+                                        if (itemClass != null)
                                         {
                                             int quality = __instance.Recipe.GetCraftingTier(__instance.xui.playerUI.entityPlayer);
                                             if (quality == 1)
@@ -163,7 +163,7 @@ namespace IxvaVan.PatchAddBinding
                         }
                         if (YE_Attributes.ShowBoolAttributes(__instance, "tooltip_unlearned_name"))
                         {
-                            if (forId != null)
+                            if (itemClass != null)
                             {
                                 if (XUiM_Recipes.GetRecipeIsUnlockable(__instance.xui, __instance.Recipe) && (!XUiM_Recipes.GetRecipeIsUnlocked(__instance.xui, __instance.Recipe)))
                                 {
@@ -195,8 +195,8 @@ namespace IxvaVan.PatchAddBinding
                 {
                     if (__instance.Recipe != null)
                     {
-                        ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                        if (forId != null)
+                        ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                        if (itemClass != null)
                         {
                             if (XUiM_Recipes.GetRecipeIsUnlockable(__instance.xui, __instance.Recipe) && (!XUiM_Recipes.GetRecipeIsUnlocked(__instance.xui, __instance.Recipe)))
                             {
@@ -240,8 +240,8 @@ namespace IxvaVan.PatchAddBinding
                     {
                         if (__instance.Recipe.GetOutputItemClass().ShowQualityBar)
                         {
-                            ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                            if (forId != null)
+                            ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                            if (itemClass != null)
                             {
                                 int quality = __instance.Recipe.GetCraftingTier(__instance.xui.playerUI.entityPlayer);
                                 if (quality >= 1)
@@ -288,10 +288,10 @@ namespace IxvaVan.PatchAddBinding
                     Color32 color = Color.white;
                     if (__instance.Recipe != null)
                     {
-                        ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                        if (forId != null)
+                        ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                        if (itemClass != null)
                         {
-                            color = forId.GetIconTint(null);
+                            color = itemClass.GetIconTint(null);
                         }
                     }
                     text = ___recipeicontintcolorFormatter.Format(color);
@@ -347,12 +347,12 @@ namespace IxvaVan.PatchAddBinding
                     text = "ui_sprite_empty";
                     if(__instance.Recipe != null)
                     {
-                        ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                        if (forId != null)
+                        ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                        if (itemClass != null)
                         {
-                            if (forId.Unlocks != "")
+                            if (itemClass.Unlocks != "")
                             {
-                                if (!XUiM_ItemStack.CheckKnown(__instance.xui.playerUI.entityPlayer, forId, null))
+                                if (!XUiM_ItemStack.CheckKnown(__instance.xui.playerUI.entityPlayer, itemClass, null))
                                 {
                                     text = YE_Attributes.ShowStringAttributes(__instance, "lock_background_sprite", "ui_game_sprite_Book_lock");
                                 }
@@ -371,11 +371,11 @@ namespace IxvaVan.PatchAddBinding
                 {
                     if (__instance.Recipe != null)
                     {
-                        ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                        if (forId is ItemClassModifier)
+                        ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                        if (itemClass is ItemClassModifier)
                         {
                             text = "ui_game_symbol_assemble";
-                            ItemClassModifier itemModifier = forId as ItemClassModifier;
+                            ItemClassModifier itemModifier = itemClass as ItemClassModifier;
                             if (itemModifier.HasAnyTags(ItemClassModifier.CosmeticModTypes))
                             {
                                 text = "ui_game_symbol_paint_bucket";
@@ -403,8 +403,8 @@ namespace IxvaVan.PatchAddBinding
                     text = "0,0,0,0";
                     if (__instance.Recipe != null)
                     {
-                        ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                        text = YourEndGlobalSettings.ModQualityProperties(forId);
+                        ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                        text = YourEndGlobalSettings.ModQualityProperties(itemClass);
                     }
                     value = text;
                     __result = true;
@@ -414,8 +414,8 @@ namespace IxvaVan.PatchAddBinding
                     text = "ui_sprite_empty";
                     if (__instance.Recipe != null)
                     {
-                        ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                        int quality = YourEndGlobalSettings.ModQualityValue(forId);
+                        ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                        int quality = YourEndGlobalSettings.ModQualityValue(itemClass);
                         if (quality >= 1)
                         {
                             text = "QualitySprite_" + quality.ToString();
@@ -429,8 +429,8 @@ namespace IxvaVan.PatchAddBinding
                     text = "";
                     if (__instance.Recipe != null)
                     {
-                        ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                        int quality = YourEndGlobalSettings.ModQualityValue(forId);
+                        ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                        int quality = YourEndGlobalSettings.ModQualityValue(itemClass);
                         if (quality >= 1)
                         {
                             text = quality.ToString();
@@ -446,8 +446,8 @@ namespace IxvaVan.PatchAddBinding
                     {
                         if (__instance.Recipe.GetOutputItemClass().ShowQualityBar)
                         {
-                            ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                            if (forId != null)
+                            ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                            if (itemClass != null)
                             {
                                 Color32 color = Color.white;
                                 int quality = __instance.Recipe.GetCraftingTier(__instance.xui.playerUI.entityPlayer);
@@ -474,8 +474,8 @@ namespace IxvaVan.PatchAddBinding
                     {
                         if (__instance.Recipe.GetOutputItemClass().ShowQualityBar)
                         {
-                            ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                            if (forId != null)
+                            ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                            if (itemClass != null)
                             {
                                 text = __instance.Recipe.GetCraftingTier(__instance.xui.playerUI.entityPlayer).ToString();
                             }
@@ -492,8 +492,8 @@ namespace IxvaVan.PatchAddBinding
                     {
                         if (__instance.Recipe.GetOutputItemClass().ShowQualityBar)
                         {
-                            ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                            if (forId != null)
+                            ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                            if (itemClass != null)
                             {
                                 int quality = __instance.Recipe.GetCraftingTier(__instance.xui.playerUI.entityPlayer);
                                 text = "QualitySprite_" + quality.ToString();
@@ -513,8 +513,8 @@ namespace IxvaVan.PatchAddBinding
                         {
                             if ((!XUiM_Recipes.GetRecipeIsUnlockable(__instance.xui, __instance.Recipe)) || XUiM_Recipes.GetRecipeIsUnlocked(__instance.xui, __instance.Recipe))
                             {
-                                ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                                if (forId != null)
+                                ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                                if (itemClass != null)
                                 {
                                     int quality = __instance.Recipe.GetCraftingTier(__instance.xui.playerUI.entityPlayer);
                                     if (quality >= 1)
@@ -536,8 +536,8 @@ namespace IxvaVan.PatchAddBinding
                     {
                         if (__instance.HasIngredients)
                         {
-                            ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                            if (forId != null && __instance.Selected)
+                            ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                            if (itemClass != null && __instance.Selected)
                             {
                                 text = __instance.RecipeList.CraftCount.MaxCount.ToString();
                             }
@@ -555,8 +555,8 @@ namespace IxvaVan.PatchAddBinding
                         {
                             if ((!XUiM_Recipes.GetRecipeIsUnlockable(__instance.xui, __instance.Recipe)) || XUiM_Recipes.GetRecipeIsUnlocked(__instance.xui, __instance.Recipe))
                             {
-                                ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                                if (forId != null)
+                                ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                                if (itemClass != null)
                                 {
                                     ItemStack itemStack = new ItemStack(new ItemValue(__instance.Recipe.itemValueType, false), __instance.RecipeList.CraftCount.Count);
                                     int quality = __instance.Recipe.GetCraftingTier(__instance.xui.playerUI.entityPlayer);
@@ -584,8 +584,8 @@ namespace IxvaVan.PatchAddBinding
                         {
                             if ((!XUiM_Recipes.GetRecipeIsUnlockable(__instance.xui, __instance.Recipe)) || XUiM_Recipes.GetRecipeIsUnlocked(__instance.xui, __instance.Recipe))
                             {
-                                ItemClass forId = ItemClass.GetForId(__instance.Recipe.itemValueType);
-                                if (forId != null)
+                                ItemClass itemClass = ItemClass.GetForId(__instance.Recipe.itemValueType);
+                                if (itemClass != null)
                                 {
                                     ItemStack itemStack = new ItemStack(new ItemValue(__instance.Recipe.itemValueType, false), __instance.RecipeList.CraftCount.Count);
                                     int quality = __instance.Recipe.GetCraftingTier(__instance.xui.playerUI.entityPlayer);

@@ -14,11 +14,11 @@ namespace IxvaVan.PatchAddBinding
             {
                 if (bindingName != null)
                 {
-                    bool flag = __instance.Ingredient != null;
+                    bool hasIngredient = __instance.Ingredient != null;
                     string text = string.Empty;
                     if (bindingName == "onlyspritecolor")
                     {
-                        if (flag)
+                        if (hasIngredient)
                         {
                             if (___currentCount >= __instance.Ingredient.count * __instance.Owner.Count)
                             {
@@ -38,13 +38,13 @@ namespace IxvaVan.PatchAddBinding
                     }
                     if (bindingName == "hashaveneedcount")
                     {
-                        if (flag)
+                        if (hasIngredient)
                         {
-                            int count = __instance.xui.PlayerInventory.GetItemCount(__instance.Ingredient.itemValue);
+                            int haveCount = __instance.xui.PlayerInventory.GetItemCount(__instance.Ingredient.itemValue);
                             int needCount = __instance.Ingredient.count * __instance.Owner.Count;
-                            string text2 = string.Format("\n" + Localization.Get("xuiYouNeed", false), needCount.ToString());
-                            string text3 = string.Format(", " + Localization.Get("xuiYouHave", false), count.ToString());
-                            text = text2 + text3;
+                            string needText = string.Format("\n" + Localization.Get("xuiYouNeed", false), needCount.ToString());
+                            string haveText = string.Format(", " + Localization.Get("xuiYouHave", false), haveCount.ToString());
+                            text = needText + haveText;
                         }
                         else
                         {
@@ -55,7 +55,7 @@ namespace IxvaVan.PatchAddBinding
                     }
                     if (bindingName == "onlyspritecheckcolor")
                     {
-                        if (flag)
+                        if (hasIngredient)
                         {
                             if (___currentCount >= __instance.Ingredient.count * __instance.Owner.Count)
                             {
@@ -75,7 +75,7 @@ namespace IxvaVan.PatchAddBinding
                     }
                     if (bindingName == "onlyspritecheck")
                     {
-                        if (flag)
+                        if (hasIngredient)
                         {
                             if (___currentCount >= __instance.Ingredient.count * __instance.Owner.Count)
                             {
@@ -95,7 +95,7 @@ namespace IxvaVan.PatchAddBinding
                     }
                     if (bindingName == "onlyrecipecount")
                     {
-                        if (flag)
+                        if (hasIngredient)
                         {
                             if (___currentCount >= __instance.Ingredient.count * __instance.Owner.Count)
                             {
@@ -115,7 +115,7 @@ namespace IxvaVan.PatchAddBinding
                     }
                     if (bindingName == "onlyhovercount")
                     {
-                        if (flag)
+                        if (hasIngredient)
                         {
                             if (___currentCount >= __instance.Ingredient.count * __instance.Owner.Count)
                             {

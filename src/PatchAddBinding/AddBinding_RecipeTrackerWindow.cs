@@ -49,8 +49,8 @@ namespace IxvaVan.PatchAddBinding
                     {
                         if (__instance.CurrentRecipe != null)
                         {
-                            ItemClass forId = ItemClass.GetForId(__instance.CurrentRecipe.itemValueType);
-                            if (forId != null)
+                            ItemClass itemClass = ItemClass.GetForId(__instance.CurrentRecipe.itemValueType);
+                            if (itemClass != null)
                             {
                                 if (__instance.CurrentRecipe.craftingArea != null)
                                 {
@@ -164,7 +164,7 @@ namespace IxvaVan.PatchAddBinding
 
                     if (bindingName == "hasqualitypos")
                     {
-                        string text2 = "132,-48";
+                        text = "132,-48";
 
                         if (__instance.CurrentRecipe != null)
                         {
@@ -174,12 +174,11 @@ namespace IxvaVan.PatchAddBinding
                                 quality = __instance.CurrentRecipe.craftingTier;
                                 if (quality > 0)
                                 {
-                                    text2 = "145,-48";
+                                    text = "145,-48";
                                 }
                             }
                         }
 
-                        text = text2;
                         value = text;
                         __result = true;
                     }
@@ -188,10 +187,10 @@ namespace IxvaVan.PatchAddBinding
                         text = "0,0,0,0";
                         if (__instance.CurrentRecipe != null)
                         {
-                            ItemClass forId = ItemClass.GetForId(__instance.CurrentRecipe.itemValueType);
-                            if (forId != null)
+                            ItemClass itemClass = ItemClass.GetForId(__instance.CurrentRecipe.itemValueType);
+                            if (itemClass != null)
                             {
-                                text = YourEndGlobalSettings.ModQualityProperties(forId);
+                                text = YourEndGlobalSettings.ModQualityProperties(itemClass);
                             }
                         }
                         value = text;
@@ -202,10 +201,10 @@ namespace IxvaVan.PatchAddBinding
                         text = "ui_sprite_empty";
                         if (__instance.CurrentRecipe != null)
                         {
-                            ItemClass forId = ItemClass.GetForId(__instance.CurrentRecipe.itemValueType);
-                            if (forId != null)
+                            ItemClass itemClass = ItemClass.GetForId(__instance.CurrentRecipe.itemValueType);
+                            if (itemClass != null)
                             {
-                                int quality = YourEndGlobalSettings.ModQualityValue(forId);
+                                int quality = YourEndGlobalSettings.ModQualityValue(itemClass);
                                 if (quality >= 1)
                                 {
                                     text = "QualitySprite_" + quality.ToString();
@@ -220,10 +219,10 @@ namespace IxvaVan.PatchAddBinding
                         text = "";
                         if (__instance.CurrentRecipe != null)
                         {
-                            ItemClass forId = ItemClass.GetForId(__instance.CurrentRecipe.itemValueType);
-                            if (forId != null)
+                            ItemClass itemClass = ItemClass.GetForId(__instance.CurrentRecipe.itemValueType);
+                            if (itemClass != null)
                             {
-                                int quality = YourEndGlobalSettings.ModQualityValue(forId);
+                                int quality = YourEndGlobalSettings.ModQualityValue(itemClass);
                                 if (quality >= 1)
                                 {
                                     text = quality.ToString();
