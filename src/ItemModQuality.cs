@@ -14,11 +14,11 @@ namespace IxvaVan
                 if (itemClass.Properties.Values.ContainsKey("ModQuality"))
                 {
                     string getItemQualityNumber = itemClass.Properties.Values["ModQuality"];
-                    for (int qo = 1; qo <= ModQualityMax; qo++)
+                    for (int tier = 1; tier <= ModQualityMax; tier++)
                     {
-                        if (getItemQualityNumber == "T" + qo.ToString())
+                        if (getItemQualityNumber == "T" + tier.ToString())
                         {
-                            values = qo;
+                            values = tier;
                         }
                     }
                 }
@@ -34,12 +34,12 @@ namespace IxvaVan
                 if (itemClass.Properties.Values.ContainsKey("ModQuality"))
                 {
                     string getItemQualityNumber = itemClass.Properties.Values["ModQuality"];
-                    for (int qo = 1; qo <= ModQualityMax; qo++)
+                    for (int tier = 1; tier <= ModQualityMax; tier++)
                     {
                         Color32 color = Color.white;
-                        if (getItemQualityNumber == "T" + qo.ToString())
+                        if (getItemQualityNumber == "T" + tier.ToString())
                         {
-                            color = QualityInfo.GetTierColor(qo);
+                            color = QualityInfo.GetTierColor(tier);
                             values = durabilitycolorFormatter.Format(color);
                         }
                     }

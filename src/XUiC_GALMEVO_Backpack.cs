@@ -32,7 +32,7 @@ namespace IxvaVan
                 this.OpenLockedSlots();
                 if (this.containerSControls != null && this.cbx != null)
                 {
-                    this.cbx.Value = (long)this.saveLockedSlots;
+                    this.cbx.Value = this.saveLockedSlots;
                 }
             }
         }
@@ -40,18 +40,18 @@ namespace IxvaVan
         #endregion
 
         #region Base locked
-        private void LockedSlotsEventAction(XUiController sender, long value, long Value2)
+        private void LockedSlotsEventAction(XUiController sender, long oldValue, long newValue)
         {
             for (int i = 0; i < this.itemControllers.Length; i++)
             {
-                XUiC_GALMEVO_ItemStack XUiC_GALMEVO_ItemStack = this.itemControllers[i] as XUiC_GALMEVO_ItemStack;
-                if (XUiC_GALMEVO_ItemStack != null)
+                XUiC_GALMEVO_ItemStack itemStack = this.itemControllers[i] as XUiC_GALMEVO_ItemStack;
+                if (itemStack != null)
                 {
-                    XUiC_GALMEVO_ItemStack.UserLockedSlot = (long)i < Value2;
+                    itemStack.UserLockedSlot = i < newValue;
                 }
             }
-            this.entityPlayerLocal.SetCVar("$varXCoreLockedSlots", (float)Value2);
-            this.saveLockedSlots = (int)Value2;
+            this.entityPlayerLocal.SetCVar("$varXCoreLockedSlots", newValue);
+            this.saveLockedSlots = (int)newValue;
             this.backpackWindow.UpdateLockedSlots(this.containerSControls);
         }
 

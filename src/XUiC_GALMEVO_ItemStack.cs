@@ -6,16 +6,16 @@ namespace IxvaVan
     {
         #region Override
 
-        private XUiV_Sprite background2;
+        private XUiV_Sprite lockSprite;
 
         public override void Init()
         {
             base.Init();
 
-            XUiController childById2 = base.GetChildById("lockSpriteOne");
-            if (childById2 != null)
+            XUiController childById = base.GetChildById("lockSpriteOne");
+            if (childById != null)
             {
-                this.background2 = (childById2.ViewComponent as XUiV_Sprite);
+                this.lockSprite = (childById.ViewComponent as XUiV_Sprite);
             }
         }
 
@@ -27,15 +27,15 @@ namespace IxvaVan
 
         protected virtual void LockColor()
         {
-            if (this.background2 != null)
+            if (this.lockSprite != null)
             {
                 if (this.userLockedSlot)
                 {
-                    this.background2.Color = YE_Attributes.ShowColorAttributes(this, "locked_sprite_color", new Color32(0xFF, 0x00, 0x00, 0xFF));
+                    this.lockSprite.Color = YE_Attributes.ShowColorAttributes(this, "locked_sprite_color", new Color32(0xFF, 0x00, 0x00, 0xFF));
                 }
                 else
                 {
-                    this.background2.Color = new Color32(0x00, 0x00, 0x00, 0x00);
+                    this.lockSprite.Color = new Color32(0x00, 0x00, 0x00, 0x00);
                 }
             }
         }

@@ -4,7 +4,7 @@ namespace IxvaVan
 {
     internal class XUiC_GALMEVO_VehiclePartStack : XUiC_VehiclePartStack
     {
-        private XUiV_Sprite background2;
+        private XUiV_Sprite hoverSprite;
 
         public override void Init()
         {
@@ -12,38 +12,38 @@ namespace IxvaVan
             XUiController childById = GetChildById("hoverSpriteOne");
             if (childById != null)
             {
-                background2 = (childById.ViewComponent as XUiV_Sprite);
+                hoverSprite = (childById.ViewComponent as XUiV_Sprite);
             }
         }
 
         public override void SelectedChanged(bool isSelected)
         {
-            if (background2 != null)
+            if (hoverSprite != null)
             {
                 if (isSelected)
                 {
-                    Color color = new Color32((byte)140, (byte)131, (byte)100, byte.MaxValue);
-                    background2.Color = YE_Attributes.ShowColorAttributes(this, "selected_sprite_color", color);
+                    Color color = new Color32(140, 131, 100, byte.MaxValue);
+                    hoverSprite.Color = YE_Attributes.ShowColorAttributes(this, "selected_sprite_color", color);
                 }
                 else
                 {
-                    background2.Color = new Color32((byte)0, (byte)0, (byte)0, (byte)0);
+                    hoverSprite.Color = new Color32(0, 0, 0, 0);
                 }
             }
         }
         public override void OnHovered(bool _isOver)
         {
             base.OnHovered(_isOver);
-            if (background2 != null && !base.Selected)
+            if (hoverSprite != null && !base.Selected)
             {
                 if (_isOver)
                 {
-                    Color color = new Color32((byte)128, (byte)128, (byte)128, byte.MaxValue);
-                    background2.Color = YE_Attributes.ShowColorAttributes(this, "hover_sprite_color", color);
+                    Color color = new Color32(128, 128, 128, byte.MaxValue);
+                    hoverSprite.Color = YE_Attributes.ShowColorAttributes(this, "hover_sprite_color", color);
                 }
                 else
                 {
-                    background2.Color = new Color32((byte)0, (byte)0, (byte)0, (byte)0);
+                    hoverSprite.Color = new Color32(0, 0, 0, 0);
                 }
             }
         }

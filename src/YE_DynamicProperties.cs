@@ -149,25 +149,25 @@ namespace IxvaVan
 			var values = "0";
 			if (dynamicProperties.Values.ContainsKey("ModSlotCount"))
 			{
-				var modqualitynnn = string.Empty;
-				var modqualityV1 = dynamicProperties.Values["ModSlotCount"];
+				var propertyParam1 = string.Empty;
+				var propertyValue = dynamicProperties.Values["ModSlotCount"];
 				if (dynamicProperties.Params1.ContainsKey("ModSlotCount"))
 				{
-					modqualitynnn = dynamicProperties.Params1["ModSlotCount"];
+					propertyParam1 = dynamicProperties.Params1["ModSlotCount"];
 				}
 
-				if (modqualityV1.Contains(",") && modqualitynnn.Contains(","))
+				if (propertyValue.Contains(",") && propertyParam1.Contains(","))
 				{
-					var modqualityV1s = modqualityV1.Split(',');
-					var modqualityV1nnns = modqualitynnn.Split(',');
-					if (modqualityV1s.Length != 0)
+					var qualities = propertyValue.Split(',');
+					var slotCounts = propertyParam1.Split(',');
+					if (qualities.Length != 0)
 					{
 						var q = (quality != 0) ? quality - 1 : 0; //(0, 1, 2, 3, 4, 5)
-						if (q < modqualityV1s.Length && q < modqualityV1nnns.Length)
+						if (q < qualities.Length && q < slotCounts.Length)
 						{
-							if (int.Parse(modqualityV1s[q]) == quality)
+							if (int.Parse(qualities[q]) == quality)
 							{
-								values = modqualityV1nnns[q];
+								values = slotCounts[q];
 							}
 						}
 					}
@@ -175,7 +175,7 @@ namespace IxvaVan
 				}
 				else
 				{
-					values = modqualityV1;
+					values = propertyValue;
 				}
 			}
 			
@@ -205,11 +205,11 @@ namespace IxvaVan
 		public static int PropertiesModQualityValue(DynamicProperties dynamicProperties)
 		{
 			var values = 0;
-			var maxQualityModss = 6;
+			var maxModQuality = 6;
 			if (dynamicProperties.Values.ContainsKey("ModQuality"))
 			{
 				var properties = dynamicProperties.Values["ModQuality"];
-				for (var i = 1; i <= maxQualityModss; i++)
+				for (var i = 1; i <= maxModQuality; i++)
 				{
 					if (properties == $"T{i}")
 					{
@@ -223,7 +223,7 @@ namespace IxvaVan
 		public static float PropertiesItemStatsExtended(XUiController xUiController,DynamicProperties dynamicProperties, string property, int itemQuality)
 		{
 			var values = 0f;		
-			var MaxCalls = YE_Attributes.ShowIntAttributes(xUiController, "stat_max_quality", 6);
+			var maxQuality = YE_Attributes.ShowIntAttributes(xUiController, "stat_max_quality", 6);
 			if (dynamicProperties.Values.ContainsKey(property))
 			{
 				var properties = dynamicProperties.Values[property];
@@ -234,8 +234,8 @@ namespace IxvaVan
 						var extProperties = properties.Split(',');
 						float minLvl1 = float.Parse(extProperties[0]);
 						float maxLvl6 = float.Parse(extProperties[1]);
-						float Lvl6Callc = maxLvl6 - minLvl1;
-						float QualityCalc = Lvl6Callc / (MaxCalls - 1);
+						float statRange = maxLvl6 - minLvl1;
+						float QualityCalc = statRange / (maxQuality - 1);
 						float Lvl1to6 = QualityCalc * (itemQuality - 1) + minLvl1;
 						values = Mathf.Floor(Lvl1to6);
 					}

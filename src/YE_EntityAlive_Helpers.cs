@@ -47,7 +47,7 @@ namespace IxvaVan
 				var extValues = properties.Split('|');
 				for (int i = 0; i < extValues.Length; i++)
 				{
-					Color32 colorsValues = (Color32)StringParsers.ParseColor32(extValues[i]);
+					Color32 colorsValues = StringParsers.ParseColor32(extValues[i]);
 					values += Utils.ColorToHex(colorsValues);
 					if (extValues.Length > 1 && i < extValues.Length - 1)
 					{

@@ -381,13 +381,13 @@ namespace IxvaVan
         }
 
         //GetTrackerCount
-        public static string GetTrackerCount(XUiController xUi, int name0, int name1, int name2)
+        public static string GetTrackerCount(XUiController xUi, int currentCount, int ingredientCount, int craftCount)
         {
             string name = string.Empty;
             int values = YE_Attributes.ShowIntAttributes(xUi, "reach_for_value", 10000);
             for (int i = 1; i <= values; i++)
             {
-                if (!(name0 < (name1 * name2 * i)))
+                if (!(currentCount < (ingredientCount * craftCount * i)))
                 {
                     name = i.ToString();
                     if (i >= values)
@@ -458,7 +458,7 @@ namespace IxvaVan
         public static string GetGroupName(XUiController xUi, ItemClass itemClass)
         {
             string Groupname = string.Empty;
-            bool value = YE_Attributes.ShowBoolAttributes(xUi, "group_localization");
+            bool groupLocalization = YE_Attributes.ShowBoolAttributes(xUi, "group_localization");
             if (itemClass != null)
             {
                 var GroupNames = itemClass.IsBlock() ? itemClass.GetBlock().GroupNames : itemClass.Groups;
@@ -472,7 +472,7 @@ namespace IxvaVan
 
                     if (!string.IsNullOrEmpty(GroupNames[i]))
                     {
-                        Groupname += !value ? GroupNames[i] : YE_Localization.GroupName(GroupNames[i]);
+                        Groupname += !groupLocalization ? GroupNames[i] : YE_Localization.GroupName(GroupNames[i]);
                     }
 
                     if (GroupNames.Length > 1 && i < GroupNames.Length - 1)
@@ -511,11 +511,11 @@ namespace IxvaVan
                 {
                     if (recipe.craftingToolType > 0)
                     {
-                        ItemClass itemClass2 = ItemClass.list[recipe.craftingToolType];
-                        if (itemClass2 != null)
+                        ItemClass toolItemClass = ItemClass.list[recipe.craftingToolType];
+                        if (toolItemClass != null)
                         {
                             string format = Localization.Get("xuiToolRequired");
-                            text = string.Format(format, itemClass2.GetLocalizedItemName());
+                            text = string.Format(format, toolItemClass.GetLocalizedItemName());
                         }
                     }
                 }
@@ -545,8 +545,8 @@ namespace IxvaVan
             string CheckColor = YE_Attributes.ShowStringAttributes(xui, "outside_sprite_color", "255,210,0,255");
             if (recipe != null && child != null && recipeList.SelectedEntry != null && recipeList.SelectedEntry.Recipe != null && recipeList.SelectedEntry.Recipe.craftingToolType != 0)
             {
-                ItemClass itemClass2 = ItemClass.GetForId(recipeList.SelectedEntry.Recipe.craftingToolType);
-                if (itemClass2 != null)
+                ItemClass toolItemClass = ItemClass.GetForId(recipeList.SelectedEntry.Recipe.craftingToolType);
+                if (toolItemClass != null)
                 {
                     if (child.HasRequirement(recipeList.SelectedEntry.Recipe))
                     {
@@ -568,8 +568,8 @@ namespace IxvaVan
             string CheckSprite = YE_Attributes.ShowStringAttributes(xui, "outside_sprite", string.Empty);
             if (recipe != null && child != null && recipeList.SelectedEntry != null && recipeList.SelectedEntry.Recipe != null && recipeList.SelectedEntry.Recipe.craftingToolType != 0)
             {
-                ItemClass itemClass2 = ItemClass.GetForId(recipeList.SelectedEntry.Recipe.craftingToolType);
-                if (itemClass2 != null)
+                ItemClass toolItemClass = ItemClass.GetForId(recipeList.SelectedEntry.Recipe.craftingToolType);
+                if (toolItemClass != null)
                 {
                     if (child.HasRequirement(recipeList.SelectedEntry.Recipe))
                     {
@@ -649,10 +649,10 @@ namespace IxvaVan
 
         public static string GetPrefabName(Quest OwnerQuest)
         {
-            string str;
-            if (OwnerQuest.DataVariables.TryGetValue("POIName", out str))
+            string poiName;
+            if (OwnerQuest.DataVariables.TryGetValue("POIName", out poiName))
             {
-                return str;
+                return poiName;
             }
             if (!SingletonMonoBehaviour<ConnectionManager>.Instance.IsServer)
             {
@@ -687,10 +687,10 @@ namespace IxvaVan
             string EmptySlotIcon = string.Empty;
             if (itemStack != null)
             {
-                ItemValue[] array = itemStack.itemValue.Modifications;
-                if (array != null && array.Length > i)
+                ItemValue[] modifications = itemStack.itemValue.Modifications;
+                if (modifications != null && modifications.Length > i)
                 {
-                    if (array[i] != null && !array[i].IsEmpty())
+                    if (modifications[i] != null && !modifications[i].IsEmpty())
                     {
                         EmptySlotIcon = YE_Attributes.ShowStringAttributes(xUiController, "mod_slot_background", "menu_empty");
                     }

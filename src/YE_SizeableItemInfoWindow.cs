@@ -47,8 +47,8 @@ namespace IxvaVan
             bool bStatMaterial = YE_Attributes.ShowBoolAttributes(xUiController, "stat_material");
             bool bStatAmmo = YE_Attributes.ShowBoolAttributes(xUiController, "stat_ammo");
             bool bStatCrafted = YE_Attributes.ShowBoolAttributes(xUiController, "stat_crafted");
-            bool bStatItemType = YE_Attributes.ShowBoolAttributes(xUiController, "stat_group_type");
-            bool bStatGroupType = YE_Attributes.ShowBoolAttributes(xUiController, "stat_item_type");
+            bool bStatGroupType = YE_Attributes.ShowBoolAttributes(xUiController, "stat_group_type");
+            bool bStatItemType = YE_Attributes.ShowBoolAttributes(xUiController, "stat_item_type");
             bool bMoreStats = YE_Attributes.ShowBoolAttributes(xUiController, "more_stats", false);
 
             if (itemClass != null)
@@ -86,11 +86,11 @@ namespace IxvaVan
                 {
                     desc_base_height -= stat_height;
                 }
-                if (YE_StatsBool_Visible.HasItemType(itemClass) && bStatItemType)
+                if (YE_StatsBool_Visible.HasItemType(itemClass) && bStatGroupType)
                 {
                     desc_base_height -= stat_height;
                 }
-                if (YE_StatsBool_Visible.HasPropertyItemType(itemClass) && bStatGroupType)
+                if (YE_StatsBool_Visible.HasPropertyItemType(itemClass) && bStatItemType)
                 {
                     desc_base_height -= stat_height;
                 }

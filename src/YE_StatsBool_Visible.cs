@@ -413,8 +413,7 @@ namespace IxvaVan
             bool bHasFoundIn = false;
             if (itemClass != null)
             {
-                string itemName = itemname;
-                if (YE_ItemOthersReturn.GetDescriptionNew(itemName) != null)
+                if (YE_ItemOthersReturn.GetDescriptionNew(itemname) != null)
                 {
                     bHasFoundIn = true;
                 }
@@ -450,8 +449,7 @@ namespace IxvaVan
             bool bHasUseTools = false;
             if (itemClass != null)
             {
-                string itemName = itemname;
-                if (YE_ItemOthersReturn.GetUsedTools(itemName) != null)
+                if (YE_ItemOthersReturn.GetUsedTools(itemname) != null)
                 {
                     bHasUseTools = true;
                 }

@@ -19,13 +19,13 @@ namespace IxvaVan
             if (itemClass != null)
             {
                 MoreDisplayStats = new List<DisplayStatsText>();
-                List<string> listpProperties = new List<string>();
+                List<string> statProperties = new List<string>();
                 itemClass.Properties.Values.Dict.Keys.ToList().ForEach(delegate (string p)
                 {
-                    if (p.StartsWith("stat_")) listpProperties.Add(p);
+                    if (p.StartsWith("stat_")) statProperties.Add(p);
                 });
 
-                foreach (string stats in listpProperties)
+                foreach (string stats in statProperties)
                 {
                     if (itemClass.Properties.Contains(stats))
                     {
@@ -44,12 +44,12 @@ namespace IxvaVan
         {
             if (itemClass != null)
             {
-                List<string> listpProperties = new List<string>();
+                List<string> statProperties = new List<string>();
                 itemClass.Properties.Values.Dict.Keys.ToList().ForEach(delegate (string p)
                 {
-                    if (p.StartsWith("stat_")) listpProperties.Add(p);
+                    if (p.StartsWith("stat_")) statProperties.Add(p);
                 });
-                if (listpProperties.Count > 0)
+                if (statProperties.Count > 0)
                 {
                     return true;
                 }

@@ -739,9 +739,9 @@ namespace IxvaVan
                 ItemClass itemClass = ItemClass.GetForId(recipe.craftingToolType);
                 if (itemClass != null)
                 {
-                    string text2 = itemClass.IsBlock() ? Block.list[itemClass.Id].GetLocalizedBlockName() : itemClass.GetLocalizedItemName();
-                    string text3 = Localization.Get("xuiToolRequired", false);
-                    text = string.Format(text3, text2);
+                    string toolName = itemClass.IsBlock() ? Block.list[itemClass.Id].GetLocalizedBlockName() : itemClass.GetLocalizedItemName();
+                    string format = Localization.Get("xuiToolRequired", false);
+                    text = string.Format(format, toolName);
                 }
             }
             return text;
@@ -833,13 +833,13 @@ namespace IxvaVan
             string text = string.Empty;
             if (recipe != null)
             {
-                ItemClass forId = ItemClass.GetForId(recipe.itemValueType);
-                if (forId != null)
+                ItemClass itemClass = ItemClass.GetForId(recipe.itemValueType);
+                if (itemClass != null)
                 {
-                    int num = YE_ItemModQuality.ModQualityValue(forId);
-                    if (num >= 1)
+                    int modQuality = YE_ItemModQuality.ModQualityValue(itemClass);
+                    if (modQuality >= 1)
                     {
-                        text = Localization.Get("QualityOrder_" + num, false);
+                        text = Localization.Get("QualityOrder_" + modQuality, false);
                     }
                 }
             }
@@ -851,10 +851,10 @@ namespace IxvaVan
             string text = string.Empty;
             if (itemStack != null && !itemStack.IsEmpty())
             {
-                int num = YE_ItemModQuality.ModQualityValue(itemClass);
-                if (num >= 1)
+                int modQuality = YE_ItemModQuality.ModQualityValue(itemClass);
+                if (modQuality >= 1)
                 {
-                    text = Localization.Get("QualityOrder_" + num, false);
+                    text = Localization.Get("QualityOrder_" + modQuality, false);
                 }
             }
             return text;
@@ -882,10 +882,10 @@ namespace IxvaVan
             }
             if (itemClass.Unlocks != "")
             {
-                ItemClass itemClass2 = ItemClass.GetItemClass(itemClass.Unlocks, false);
-                if (itemClass2 != null)
+                ItemClass itemClassUnlock = ItemClass.GetItemClass(itemClass.Unlocks, false);
+                if (itemClassUnlock != null)
                 {
-                  text = text + "\n\n" + Localization.Get(itemClass2.DescriptionKey, false);
+                  text = text + "\n\n" + Localization.Get(itemClassUnlock.DescriptionKey, false);
                 }
             }
 
@@ -902,8 +902,8 @@ namespace IxvaVan
                     string key = Block.list[itemClass.Id].DescriptionKey;
                     if (Localization.Exists(key, false))
                     {
-                        string text2 = string.Format("[18FF9B]{0}[-]\n[00DEFF]{1}[-]: ", Localization.Get("xuiHoverCouncil", false), Localization.Get("xuiItemDescription", false));
-                        text = text2 + Localization.Get(key, false).Replace("\n\n\n", "\n\n").Replace("\n\n", "\n");
+                        string heading = string.Format("[18FF9B]{0}[-]\n[00DEFF]{1}[-]: ", Localization.Get("xuiHoverCouncil", false), Localization.Get("xuiItemDescription", false));
+                        text = heading + Localization.Get(key, false).Replace("\n\n\n", "\n\n").Replace("\n\n", "\n");
                     }
                 }
                 else
@@ -911,15 +911,15 @@ namespace IxvaVan
                     string descriptionKey = itemClass.DescriptionKey;
                     if (Localization.Exists(descriptionKey, false))
                     {
-                        string text3 = string.Format("[18FF9B]{0}[-]\n[00DEFF]{1}[-]: ", Localization.Get("xuiHoverCouncil", false), Localization.Get("xuiItemDescription", false));
-                        text = text3 + Localization.Get(descriptionKey, false).Replace("\n\n\n", "\n\n").Replace("\n\n", "\n");
+                        string heading = string.Format("[18FF9B]{0}[-]\n[00DEFF]{1}[-]: ", Localization.Get("xuiHoverCouncil", false), Localization.Get("xuiItemDescription", false));
+                        text = heading + Localization.Get(descriptionKey, false).Replace("\n\n\n", "\n\n").Replace("\n\n", "\n");
                     }
                     if (itemClass.Unlocks != "")
                     {
-                        ItemClass itemClass2 = ItemClass.GetItemClass(itemClass.Unlocks, false);
-                        if (itemClass2 != null)
+                        ItemClass itemClassUnlock = ItemClass.GetItemClass(itemClass.Unlocks, false);
+                        if (itemClassUnlock != null)
                         {
-                            text = text + "\n\n" + Localization.Get(itemClass2.DescriptionKey, false);
+                            text = text + "\n\n" + Localization.Get(itemClassUnlock.DescriptionKey, false);
                         }
                     }
                 }
@@ -932,10 +932,10 @@ namespace IxvaVan
             string text = string.Empty;
             if (recipe != null)
             {
-                ItemClass forId = ItemClass.GetForId(recipe.itemValueType);
-                if (forId != null)
+                ItemClass itemClass = ItemClass.GetForId(recipe.itemValueType);
+                if (itemClass != null)
                 {
-                    if (forId.IsBlock())
+                    if (itemClass.IsBlock())
                     {
                         string key = Block.list[recipe.itemValueType].DescriptionKey;
                         if (Localization.Exists(key, false))
@@ -945,7 +945,7 @@ namespace IxvaVan
                     }
                     else
                     {
-                        string itemDescriptionKey = forId.GetItemDescriptionKey();
+                        string itemDescriptionKey = itemClass.GetItemDescriptionKey();
                         if (Localization.Exists(itemDescriptionKey, false))
                         {
                             text = Localization.Get(itemDescriptionKey, false).Replace("\n\n\n", "\n\n").Replace("\n\n", "\n");
@@ -961,25 +961,25 @@ namespace IxvaVan
             string text = string.Empty;
             if (recipe != null)
             {
-                ItemClass forId = ItemClass.GetForId(recipe.itemValueType);
-                if (forId != null)
+                ItemClass itemClass = ItemClass.GetForId(recipe.itemValueType);
+                if (itemClass != null)
                 {
-                    if (forId.IsBlock())
+                    if (itemClass.IsBlock())
                     {
                         string key = Block.list[recipe.itemValueType].DescriptionKey;
                         if (Localization.Exists(key, false))
                         {
-                            string text2 = string.Format("[18FF9B]{0}[-]\n[00DEFF]{1}[-]: ", Localization.Get("xuiHoverCouncil", false), Localization.Get("xuiItemDescription", false));
-                            text = text2 + Localization.Get(key, false).Replace("\n\n\n", "\n\n").Replace("\n\n", "\n");
+                            string heading = string.Format("[18FF9B]{0}[-]\n[00DEFF]{1}[-]: ", Localization.Get("xuiHoverCouncil", false), Localization.Get("xuiItemDescription", false));
+                            text = heading + Localization.Get(key, false).Replace("\n\n\n", "\n\n").Replace("\n\n", "\n");
                         }
                     }
                     else
                     {
-                        string itemDescriptionKey = forId.GetItemDescriptionKey();
+                        string itemDescriptionKey = itemClass.GetItemDescriptionKey();
                         if (Localization.Exists(itemDescriptionKey, false))
                         {
-                            string text3 = string.Format("[18FF9B]{0}[-]\n[00DEFF]{1}[-]: ", Localization.Get("xuiHoverCouncil", false), Localization.Get("xuiItemDescription", false));
-                            text = text3 + Localization.Get(itemDescriptionKey, false).Replace("\n\n\n", "\n\n").Replace("\n\n", "\n");
+                            string heading = string.Format("[18FF9B]{0}[-]\n[00DEFF]{1}[-]: ", Localization.Get("xuiHoverCouncil", false), Localization.Get("xuiItemDescription", false));
+                            text = heading + Localization.Get(itemDescriptionKey, false).Replace("\n\n\n", "\n\n").Replace("\n\n", "\n");
                         }
                     }
                 }
@@ -992,8 +992,7 @@ namespace IxvaVan
             string text = string.Empty;
             if (itemClass != null)
             {
-                string itemname2 = itemname;
-                string descriptionNew = YE_ItemOthersReturn.GetDescriptionNew(itemname2);
+                string descriptionNew = YE_ItemOthersReturn.GetDescriptionNew(itemname);
                 if (!string.IsNullOrEmpty(descriptionNew))
                 {
                     text = descriptionNew;
@@ -1024,8 +1023,7 @@ namespace IxvaVan
             string text = string.Empty;
             if (itemClass != null)
             {
-                string itemname2 = itemname;
-                string usedTools = YE_ItemOthersReturn.GetUsedTools(itemname2);
+                string usedTools = YE_ItemOthersReturn.GetUsedTools(itemname);
                 if (!string.IsNullOrEmpty(usedTools))
                 {
                     text = usedTools;
@@ -1043,9 +1041,9 @@ namespace IxvaVan
                 int fuelValue = ItemClass.GetFuelValue(itemValue);
                 if (fuelValue > 0)
                 {
-                    float num = fuelValue * itemStack.count;
-                    string text2 = string.Format("{0}:{1}", ((int)(num / 60f)).ToString("00"), ((int)(num % 60f)).ToString("00"));
-                    text = text2 + YE_Localization.IsTimeSecondsName;
+                    float burnTime = fuelValue * itemStack.count;
+                    string time = string.Format("{0}:{1}", ((int)(burnTime / 60f)).ToString("00"), ((int)(burnTime % 60f)).ToString("00"));
+                    text = time + YE_Localization.IsTimeSecondsName;
                 }
             }
             return text;
@@ -1080,15 +1078,15 @@ namespace IxvaVan
                 return text;
             }
 
-            List<string> list = new List<string>();
-            foreach (Recipe item in XUiM_Recipes.GetRecipes())
+            List<string> craftingAreas = new List<string>();
+            foreach (Recipe recipe in XUiM_Recipes.GetRecipes())
             {
-                if (item.craftingArea != null && item.itemValueType == itemStack.itemValue.type && !item.craftingArea.EqualsCaseInsensitive("assembly") && !item.wildcardForgeCategory && !list.Contains(item.craftingArea))
+                if (recipe.craftingArea != null && recipe.itemValueType == itemStack.itemValue.type && !recipe.craftingArea.EqualsCaseInsensitive("assembly") && !recipe.wildcardForgeCategory && !craftingAreas.Contains(recipe.craftingArea))
                 {
-                    list.Add(item.craftingArea);
+                    craftingAreas.Add(recipe.craftingArea);
                 }
             }
-            text = ShowCraftingArea(list);
+            text = ShowCraftingArea(craftingAreas);
             return text;
         }
 
@@ -1119,8 +1117,8 @@ namespace IxvaVan
             string text = string.Empty;
             if (recipe != null)
             {
-                ItemClass forId = ItemClass.GetForId(recipe.itemValueType);
-                if (forId != null && recipe.craftingArea != null)
+                ItemClass itemClass = ItemClass.GetForId(recipe.itemValueType);
+                if (itemClass != null && recipe.craftingArea != null)
                 {
                     if (recipe.craftingArea.Length > 0)
                     {
@@ -1167,8 +1165,8 @@ namespace IxvaVan
             string text = string.Empty;
             if (recipe != null)
             {
-                ItemClass forId = ItemClass.GetForId(recipe.itemValueType);
-                if (forId.Actions.Length != 0)
+                ItemClass itemClass = ItemClass.GetForId(recipe.itemValueType);
+                if (itemClass.Actions.Length != 0)
                 {
                     ItemValue itemValue = new ItemValue(recipe.itemValueType, false);
                     ItemActionRanged itemActionRanged = itemValue.ItemClass.Actions[0] as ItemActionRanged;
@@ -1176,8 +1174,8 @@ namespace IxvaVan
                     {
                         if (itemActionRanged.MagazineItemNames != null && itemActionRanged.MagazineItemNames.Length != 0)
                         {
-                            ItemClass itemClass = ItemClass.GetItemClass(itemActionRanged.MagazineItemNames[(int)itemValue.SelectedAmmoTypeIndex], false);
-                            text = Localization.Get(itemClass.GetItemName(), false);
+                            ItemClass ammoClass = ItemClass.GetItemClass(itemActionRanged.MagazineItemNames[itemValue.SelectedAmmoTypeIndex], false);
+                            text = Localization.Get(ammoClass.GetItemName(), false);
                         }
                     }
                     else
@@ -1185,8 +1183,8 @@ namespace IxvaVan
                         ItemActionLauncher itemActionLauncher = itemValue.ItemClass.Actions[0] as ItemActionLauncher;
                         if (itemActionLauncher != null && itemActionLauncher.MagazineItemNames != null && itemActionLauncher.MagazineItemNames.Length != 0)
                         {
-                            ItemClass itemClass = ItemClass.GetItemClass(itemActionLauncher.MagazineItemNames[(int)itemValue.SelectedAmmoTypeIndex], false);
-                            text = Localization.Get(itemClass.GetItemName(), false);
+                            ItemClass ammoClass = ItemClass.GetItemClass(itemActionLauncher.MagazineItemNames[itemValue.SelectedAmmoTypeIndex], false);
+                            text = Localization.Get(ammoClass.GetItemName(), false);
                         }
                     }
                 }
@@ -1204,8 +1202,8 @@ namespace IxvaVan
                 {
                     if (itemActionRanged.MagazineItemNames != null && itemActionRanged.MagazineItemNames.Length != 0)
                     {
-                        ItemClass itemClass2 = ItemClass.GetItemClass(itemActionRanged.MagazineItemNames[(int)itemStack.itemValue.SelectedAmmoTypeIndex], false);
-                        text = Localization.Get(itemClass2.GetLocalizedItemName(), false);
+                        ItemClass ammoClass = ItemClass.GetItemClass(itemActionRanged.MagazineItemNames[itemStack.itemValue.SelectedAmmoTypeIndex], false);
+                        text = Localization.Get(ammoClass.GetLocalizedItemName(), false);
                     }
                 }
                 else
@@ -1213,8 +1211,8 @@ namespace IxvaVan
                     ItemActionLauncher itemActionLauncher = itemClass.Actions[0] as ItemActionLauncher;
                     if (itemActionLauncher != null && itemActionLauncher.MagazineItemNames != null && itemActionLauncher.MagazineItemNames.Length != 0)
                     {
-                        ItemClass itemClass2 = ItemClass.GetItemClass(itemActionLauncher.MagazineItemNames[(int)itemStack.itemValue.SelectedAmmoTypeIndex], false);
-                        text = Localization.Get(itemClass2.GetLocalizedItemName(), false);
+                        ItemClass ammoClass = ItemClass.GetItemClass(itemActionLauncher.MagazineItemNames[itemStack.itemValue.SelectedAmmoTypeIndex], false);
+                        text = Localization.Get(ammoClass.GetLocalizedItemName(), false);
                     }
                 }
             }

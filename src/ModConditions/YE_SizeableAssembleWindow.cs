@@ -18,33 +18,33 @@ namespace IxvaVan.ModConditions
 
             if (itemStack != null)
             {
-                int stats_height = YE_Attributes.ShowIntAttributes(xUiController, "stat_height", 36);
+                int stat_height = YE_Attributes.ShowIntAttributes(xUiController, "stat_height", 36);
                 int statsCount = YourEndGlobalSettings.StatsCount(itemDisplayEntry);
-                int statsHeight = stats_height * statsCount;
+                int statsHeight = stat_height * statsCount;
 
                 if (YE_StatsBool_Visible.HasRepairTools(itemStack.itemValue.ItemClass) && stat_repair)
                 {
-                    statsHeight += stats_height;
+                    statsHeight += stat_height;
                 }
                 if (YE_StatsBool_Visible.HasMaterial(xUiController, itemStack.itemValue.ItemClass) && stat_material)
                 {
-                    statsHeight += stats_height;
+                    statsHeight += stat_height;
                 }
                 if (YE_StatsBool_Visible.HasAmmo(itemStack.itemValue.ItemClass) && stat_ammo)
                 {
-                    statsHeight += stats_height;
+                    statsHeight += stat_height;
                 }
                 if (YE_StatsBool_Visible.HasCrafted(itemStack) && stat_crafted)
                 {
-                    statsHeight += stats_height;
+                    statsHeight += stat_height;
                 }
                 if (YE_StatsBool_Visible.HasItemType(itemStack.itemValue.ItemClass) && stat_group_type)
                 {
-                    statsHeight += stats_height;
+                    statsHeight += stat_height;
                 }
                 if (YE_StatsBool_Visible.HasPropertyItemType(itemStack.itemValue.ItemClass) && stat_item_type)
                 {
-                    statsHeight += stats_height;
+                    statsHeight += stat_height;
                 }
 
                 value = string.Format("0,-{0}", statsHeight);

@@ -14,13 +14,13 @@ namespace IxvaVan.PatchAddBinding
             if (bindingName != null)
             {
                 string toReturn = string.Empty;
-                bool toReturnBool = !__instance.ItemStack.IsEmpty();
+                bool hasItem = !__instance.ItemStack.IsEmpty();
                 if (bindingName.StartsWith("itemstat") && !bindingName.Contains("icon") && !bindingName.Contains("title") && !bindingName.Contains("-") && bindingName.Length > 8 && bindingName.Length < 11)
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
-                        int num = int.Parse(bindingName.Replace("itemstat", "")) - 1;
-                        toReturn = YE_Method_ReplaceStatColor.StatColor(__instance, YourEndGlobalSettings.GetStatValue(__instance, ___itemDisplayEntry, num));
+                        int index = int.Parse(bindingName.Replace("itemstat", "")) - 1;
+                        toReturn = YE_Method_ReplaceStatColor.StatColor(__instance, YourEndGlobalSettings.GetStatValue(__instance, ___itemDisplayEntry, index));
                     }
                     value = toReturn;
                     __result = true;
@@ -28,10 +28,10 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName.StartsWith("itemstattitle") && !bindingName.Contains("-"))
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
-                        int num = int.Parse(bindingName.Replace("itemstattitle", "")) - 1;
-                        toReturn = YourEndGlobalSettings.GetStatTitle(__instance, ___itemDisplayEntry, num);
+                        int index = int.Parse(bindingName.Replace("itemstattitle", "")) - 1;
+                        toReturn = YourEndGlobalSettings.GetStatTitle(__instance, ___itemDisplayEntry, index);
                     }
                     value = toReturn;
                     __result = true;
@@ -39,10 +39,10 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName.StartsWith("itemstaticon") && !bindingName.Contains("name") && !bindingName.Contains("-") && !bindingName.Contains("title") && bindingName.Length > 12 && bindingName.Length < 15)
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
-                        int num = int.Parse(bindingName.Replace("itemstaticon", "")) - 1;
-                        toReturn = YourEndGlobalSettings.GetStatIcon(___itemDisplayEntry, num);
+                        int index = int.Parse(bindingName.Replace("itemstaticon", "")) - 1;
+                        toReturn = YourEndGlobalSettings.GetStatIcon(___itemDisplayEntry, index);
                     }
                     value = toReturn;
                     __result = true;
@@ -50,10 +50,10 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName.StartsWith("itemstaticonname") && !bindingName.Contains("-") && !bindingName.Contains("title") && bindingName.Length > 16 && bindingName.Length < 19)
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
-                        int num = int.Parse(bindingName.Replace("itemstaticonname", "")) - 1;
-                        toReturn = YourEndGlobalSettings.GetStatName(___itemDisplayEntry, num);
+                        int index = int.Parse(bindingName.Replace("itemstaticonname", "")) - 1;
+                        toReturn = YourEndGlobalSettings.GetStatName(___itemDisplayEntry, index);
                     }
                     value = toReturn;
                     __result = true;
@@ -62,10 +62,10 @@ namespace IxvaVan.PatchAddBinding
                 if (bindingName.StartsWith("hasitemstat") && !bindingName.Contains("-") && bindingName.Length > 11 && bindingName.Length < 14)
                 {
                     toReturn = "false";
-                    if (toReturnBool)
+                    if (hasItem)
                     {
-                        int num2 = int.Parse(bindingName.Replace("hasitemstat", "")) - 1;
-                        if (YourEndGlobalSettings.StatsCount(___itemDisplayEntry) > num2)
+                        int index = int.Parse(bindingName.Replace("hasitemstat", "")) - 1;
+                        if (YourEndGlobalSettings.StatsCount(___itemDisplayEntry) > index)
                         {
                             toReturn = "true";
                         }
@@ -76,7 +76,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "backgroundheight")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         toReturn = YE_SizeableAssembleWindow.ShowDescriptionHeight(__instance, __instance.ItemStack, ___itemDisplayEntry).ToString();
                     }
@@ -86,7 +86,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "cornerpos")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         toReturn = string.Format($"-{YE_SizeableAssembleWindow.ShowDescriptionHeight(__instance, __instance.ItemStack, ___itemDisplayEntry) - 4}");
                     }
@@ -96,7 +96,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "hasstatspos")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         toReturn = YE_SizeableAssembleWindow.ShowStatsPos(__instance, __instance.ItemStack, ___itemDisplayEntry);
                     }
@@ -129,7 +129,7 @@ namespace IxvaVan.PatchAddBinding
                 if (bindingName == "hascraftingAreaName")
                 {
                     toReturn = "false";
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         toReturn = YE_StatsBool_Visible.HasCrafted(__instance.ItemStack).ToString();
                     }
@@ -140,7 +140,7 @@ namespace IxvaVan.PatchAddBinding
                 if (bindingName == "hasammoName")
                 {
                     toReturn = "false";
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         toReturn = YE_StatsBool_Visible.HasAmmo(__instance.ItemStack.itemValue.ItemClass).ToString();
                     }
@@ -151,7 +151,7 @@ namespace IxvaVan.PatchAddBinding
                 if (bindingName == "hasgroupTypeName")
                 {
                     toReturn = "false";
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         toReturn = YE_StatsBool_Visible.HasItemType(__instance.ItemStack.itemValue.ItemClass).ToString();
                     }
@@ -162,7 +162,7 @@ namespace IxvaVan.PatchAddBinding
                 if (bindingName == "hasitemTypeName")
                 {
                     toReturn = "false";
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         toReturn = YE_StatsBool_Visible.HasPropertyItemType(__instance.ItemStack.itemValue.ItemClass).ToString();
                     }
@@ -172,7 +172,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "onlymaterial")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         if (__instance.ItemStack != null && !__instance.ItemStack.IsEmpty() && __instance.ItemStack.itemValue != null)
                         {
@@ -180,14 +180,14 @@ namespace IxvaVan.PatchAddBinding
                             if (!string.IsNullOrEmpty(onlyMaterial))
                             {
                                 int cutStats_Max_Char = YE_Attributes.ShowIntAttributes(__instance, "stat_max_char", 20);
-                                string repair = Localization.Get(onlyMaterial);
-                                if (repair.Length > cutStats_Max_Char)
+                                string material = Localization.Get(onlyMaterial);
+                                if (material.Length > cutStats_Max_Char)
                                 {
-                                    toReturn = repair.Substring(0, cutStats_Max_Char) + "...";
+                                    toReturn = material.Substring(0, cutStats_Max_Char) + "...";
                                 }
                                 else
                                 {
-                                    toReturn = repair;
+                                    toReturn = material;
                                 }
                             }
                         }
@@ -199,7 +199,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "tooltiponlymaterial")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         if (__instance.ItemStack != null && !__instance.ItemStack.IsEmpty() && __instance.ItemStack.itemValue != null)
                         {
@@ -217,7 +217,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "onlyrepair")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         if (__instance.ItemStack != null && !__instance.ItemStack.IsEmpty())
                         {
@@ -244,7 +244,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "tooltiponlyrepair")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         if (__instance.ItemStack != null && !__instance.ItemStack.IsEmpty())
                         {
@@ -262,7 +262,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "onlycraftingArea")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         if (__instance.ItemStack != null && !__instance.ItemStack.IsEmpty() && __instance.ItemStack.itemValue != null)
                         {
@@ -293,7 +293,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "tooltiponlycraftingArea")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         if (__instance.ItemStack != null && !__instance.ItemStack.IsEmpty() && __instance.ItemStack.itemValue != null)
                         {
@@ -315,7 +315,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "onlyammo")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         if (__instance.ItemStack.itemValue.ItemClass != null)
                         {
@@ -324,7 +324,7 @@ namespace IxvaVan.PatchAddBinding
                             {
                                 if (firingAction.MagazineItemNames != null && firingAction.MagazineItemNames.Length != 0)
                                 {
-                                    ItemClass itemClass = ItemClass.GetItemClass(firingAction.MagazineItemNames[(int)__instance.ItemStack.itemValue.SelectedAmmoTypeIndex], false);
+                                    ItemClass itemClass = ItemClass.GetItemClass(firingAction.MagazineItemNames[__instance.ItemStack.itemValue.SelectedAmmoTypeIndex], false);
                                     string onlyAmmo = Localization.Get(itemClass.GetLocalizedItemName());
 
                                     int cutStats_Max_Char = YE_Attributes.ShowIntAttributes(__instance, "stat_max_char", 20);
@@ -340,13 +340,13 @@ namespace IxvaVan.PatchAddBinding
                             }
                             else
                             {
-                                ItemActionLauncher firingAction2 = __instance.ItemStack.itemValue.ItemClass.Actions[0] as ItemActionLauncher;
+                                ItemActionLauncher launcherAction = __instance.ItemStack.itemValue.ItemClass.Actions[0] as ItemActionLauncher;
 
-                                if (firingAction2 != null)
+                                if (launcherAction != null)
                                 {
-                                    if (firingAction2.MagazineItemNames != null && firingAction2.MagazineItemNames.Length != 0)
+                                    if (launcherAction.MagazineItemNames != null && launcherAction.MagazineItemNames.Length != 0)
                                     {
-                                        ItemClass itemClass = ItemClass.GetItemClass(firingAction2.MagazineItemNames[(int)__instance.ItemStack.itemValue.SelectedAmmoTypeIndex], false);
+                                        ItemClass itemClass = ItemClass.GetItemClass(launcherAction.MagazineItemNames[__instance.ItemStack.itemValue.SelectedAmmoTypeIndex], false);
                                         string onlyAmmo = Localization.Get(itemClass.GetLocalizedItemName());
 
                                         int cutStats_Max_Char = YE_Attributes.ShowIntAttributes(__instance, "stat_max_char", 20);
@@ -370,7 +370,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "tooltiponlyammo")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         if (__instance.ItemStack.itemValue.ItemClass != null)
                         {
@@ -379,19 +379,19 @@ namespace IxvaVan.PatchAddBinding
                             {
                                 if (firingAction.MagazineItemNames != null && firingAction.MagazineItemNames.Length != 0)
                                 {
-                                    ItemClass itemClass = ItemClass.GetItemClass(firingAction.MagazineItemNames[(int)__instance.ItemStack.itemValue.SelectedAmmoTypeIndex], false);
+                                    ItemClass itemClass = ItemClass.GetItemClass(firingAction.MagazineItemNames[__instance.ItemStack.itemValue.SelectedAmmoTypeIndex], false);
                                     toReturn = Localization.Get(itemClass.GetLocalizedItemName());
                                 }
                             }
                             else
                             {
-                                ItemActionLauncher firingAction2 = __instance.ItemStack.itemValue.ItemClass.Actions[0] as ItemActionLauncher;
+                                ItemActionLauncher launcherAction = __instance.ItemStack.itemValue.ItemClass.Actions[0] as ItemActionLauncher;
 
-                                if (firingAction2 != null)
+                                if (launcherAction != null)
                                 {
-                                    if (firingAction2.MagazineItemNames != null && firingAction2.MagazineItemNames.Length != 0)
+                                    if (launcherAction.MagazineItemNames != null && launcherAction.MagazineItemNames.Length != 0)
                                     {
-                                        ItemClass itemClass = ItemClass.GetItemClass(firingAction2.MagazineItemNames[(int)__instance.ItemStack.itemValue.SelectedAmmoTypeIndex], false);
+                                        ItemClass itemClass = ItemClass.GetItemClass(launcherAction.MagazineItemNames[__instance.ItemStack.itemValue.SelectedAmmoTypeIndex], false);
                                         toReturn = Localization.Get(itemClass.GetLocalizedItemName());
                                     }
                                 }
@@ -405,7 +405,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "onlyGroupTypeName")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         if (__instance.ItemStack != null && !__instance.ItemStack.IsEmpty())
                         {
@@ -431,7 +431,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "tooltiponlyGroupTypeName")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         if (__instance.ItemStack != null && !__instance.ItemStack.IsEmpty())
                         {
@@ -449,7 +449,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "onlyType")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         if (__instance.ItemStack.itemValue.ItemClass != null)
                         {
@@ -475,7 +475,7 @@ namespace IxvaVan.PatchAddBinding
 
                 if (bindingName == "tooltiponlyType")
                 {
-                    if (toReturnBool)
+                    if (hasItem)
                     {
                         if (__instance.ItemStack.itemValue.ItemClass != null)
                         {

@@ -1,6 +1,5 @@
 using HarmonyLib;
 using UnityEngine;
-using IxvaVan.PatchAddBinding;
 
 namespace IxvaVan.PatchAddBinding;
 

@@ -71,8 +71,8 @@ internal class AddBinding_ItemStack
                 str = "ui_sprite_empty";
                 if (__instance.ItemStack.itemValue.ItemClass != null && !__instance.ItemStack.IsEmpty())
                 {
-                    var num = YourEndGlobalSettings.ModQualityValue(__instance.ItemStack.itemValue.ItemClass);
-                    if (num >= 1) str = "QualitySprite_" + num;
+                    var modQuality = YourEndGlobalSettings.ModQualityValue(__instance.ItemStack.itemValue.ItemClass);
+                    if (modQuality >= 1) str = "QualitySprite_" + modQuality;
                 }
 
                 _value = str;
@@ -84,8 +84,8 @@ internal class AddBinding_ItemStack
                 str = "";
                 if (__instance.ItemStack.itemValue.ItemClass != null && !__instance.ItemStack.IsEmpty())
                 {
-                    var num = YourEndGlobalSettings.ModQualityValue(__instance.ItemStack.itemValue.ItemClass);
-                    if (num >= 1) str = num.ToString();
+                    var modQuality = YourEndGlobalSettings.ModQualityValue(__instance.ItemStack.itemValue.ItemClass);
+                    if (modQuality >= 1) str = modQuality.ToString();
                 }
 
                 _value = str;
@@ -103,9 +103,9 @@ internal class AddBinding_ItemStack
 
             if (_bindingName == "toolbeltkeycount")
             {
-                var num = YE_Attributes.ShowIntAttributes(__instance, "max_toolbelt_count", 10);
-                var flag = YE_Attributes.ShowBoolAttributes(__instance, "show_slot_number", true);
-                if (__instance.SlotNumber + 1 <= num && flag)
+                var maxToolbeltCount = YE_Attributes.ShowIntAttributes(__instance, "max_toolbelt_count", 10);
+                var showSlotNumber = YE_Attributes.ShowBoolAttributes(__instance, "show_slot_number", true);
+                if (__instance.SlotNumber + 1 <= maxToolbeltCount && showSlotNumber)
                 {
                     if (__instance.SlotNumber + 1 > 10)
                         str = "SHIFT + " + (__instance.SlotNumber + 1 - 10);

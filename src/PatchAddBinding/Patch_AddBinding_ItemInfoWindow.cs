@@ -14,7 +14,7 @@ namespace IxvaVan.PatchAddBinding
         [HarmonyPostfix]
         private static void Postfix(XUiC_ItemInfoWindow __instance, ref bool __result, ref string value, ref string bindingName, ref ItemClass ___itemClass, ref ItemStack ___itemStack, ref CachedStringFormatterInt ___durabilitytextFormatter, ref ItemDisplayEntry ___itemDisplayEntry)
         {
-            string empty = string.Empty;
+            string toReturn = string.Empty;
             switch (bindingName)
             {
                 case "newitemdescription":
@@ -26,17 +26,17 @@ namespace IxvaVan.PatchAddBinding
                     __result = true;
                     return;
                 case "hasshapebackground":
-                    empty = "false";
+                    toReturn = "false";
                     if (___itemClass != null)
                     {
                         string itemName = ___itemClass.GetItemName();
                         string textureBackground = YE_ItemOthersReturn.GetTextureBackground(itemName, "Center");
                         if (!string.IsNullOrEmpty(textureBackground))
                         {
-                            empty = "true";
+                            toReturn = "true";
                         }
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "tooltipitemdescription":
@@ -54,41 +54,41 @@ namespace IxvaVan.PatchAddBinding
                 case "containerSizeName":
                     if (___itemClass != null && YE_StatsBool_Visible.HasContainerSize(___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowContainerSize(___itemClass)))
                     {
-                        empty = string.Format("{0}: {1}", Localization.Get("xuiContainerSizeName"), YE_TextForDescriptions.ShowContainerSize(___itemClass));
+                        toReturn = string.Format("{0}: {1}", Localization.Get("xuiContainerSizeName"), YE_TextForDescriptions.ShowContainerSize(___itemClass));
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "tooltiponlyrepair":
                     if (___itemClass != null && YE_StatsBool_Visible.HasRepairTools(___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowRepairTools(___itemClass)))
                     {
-                        empty = Localization.Get(YE_TextForDescriptions.ShowRepairTools(___itemClass));
+                        toReturn = Localization.Get(YE_TextForDescriptions.ShowRepairTools(___itemClass));
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "onlycontainersize":
                     if (___itemClass != null && YE_StatsBool_Visible.HasContainerSize(___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowContainerSize(___itemClass)))
                     {
-                        empty = YE_TextForDescriptions.ShowContainerSize(___itemClass);
+                        toReturn = YE_TextForDescriptions.ShowContainerSize(___itemClass);
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "onlyGroupTypeName":
                     if (___itemClass != null && YE_StatsBool_Visible.HasItemType(___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowItemType(___itemClass, ___itemStack.itemValue)))
                     {
-                        empty = YE_TextForDescriptions.LimitCharacter(__instance, YE_TextForDescriptions.ShowItemType(___itemClass, ___itemStack.itemValue));
+                        toReturn = YE_TextForDescriptions.LimitCharacter(__instance, YE_TextForDescriptions.ShowItemType(___itemClass, ___itemStack.itemValue));
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "isFoundIn":
                     if (YE_StatsBool_Visible.HasIsFoundIn(___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowIsFoundIn(___itemClass)))
                     {
-                        empty = YE_TextForDescriptions.ShowIsFoundIn(___itemClass);
+                        toReturn = YE_TextForDescriptions.ShowIsFoundIn(___itemClass);
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "itemcount":
@@ -96,14 +96,14 @@ namespace IxvaVan.PatchAddBinding
                     {
                         if (___itemStack.itemValue.ItemClass.Stacknumber == 1 || ___itemStack.itemValue.HasQuality || ___itemStack.itemValue.HasModSlots || ___itemStack.itemValue.IsMod || ___itemStack.itemValue.MaxUseTimes > 0)
                         {
-                            empty = string.Empty;
+                            toReturn = string.Empty;
                         }
                         else
                         {
-                            empty = ___durabilitytextFormatter.Format(___itemStack.count);
+                            toReturn = ___durabilitytextFormatter.Format(___itemStack.count);
                         }
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "hasmodpos":
@@ -113,42 +113,42 @@ namespace IxvaVan.PatchAddBinding
                 case "isAllAmmoName":
                     if (___itemClass != null)
                     {
-                        empty = ShowAllAmmoName(___itemClass);
+                        toReturn = ShowAllAmmoName(___itemClass);
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "fuelValueName":
                     if (___itemClass != null && YE_StatsBool_Visible.HasFuelValue(___itemClass, ___itemStack))
                     {
-                        empty = string.Format("{0}: {1}", Localization.Get("xuiFuelValue"), YE_TextForDescriptions.ShowFuelValue(___itemClass, ___itemStack));
+                        toReturn = string.Format("{0}: {1}", Localization.Get("xuiFuelValue"), YE_TextForDescriptions.ShowFuelValue(___itemClass, ___itemStack));
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "qualitysprite":
                     if (___itemStack != null && ___itemStack.itemValue.Quality > 0)
                     {
-                        empty = "QualitySprite_" + ___itemStack.itemValue.Quality;
+                        toReturn = "QualitySprite_" + ___itemStack.itemValue.Quality;
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "hasrepairName":
-                    empty = "false";
+                    toReturn = "false";
                     if (___itemStack != null && !___itemStack.IsEmpty())
                     {
-                        empty = YE_StatsBool_Visible.HasRepairTools(___itemClass).ToString();
+                        toReturn = YE_StatsBool_Visible.HasRepairTools(___itemClass).ToString();
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "onlyfuelValue":
                     if (___itemClass != null && YE_StatsBool_Visible.HasFuelValue(___itemClass, ___itemStack))
                     {
-                        empty = YE_TextForDescriptions.ShowFuelValue(___itemClass, ___itemStack);
+                        toReturn = YE_TextForDescriptions.ShowFuelValue(___itemClass, ___itemStack);
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "itemTypeName":
@@ -157,22 +157,22 @@ namespace IxvaVan.PatchAddBinding
                         string itemType = YourEndGlobalSettings.GetItemType(___itemClass);
                         if (!string.IsNullOrEmpty(itemType))
                         {
-                            empty = string.Format("{0}: {1}", Localization.Get("xuiItemType"), itemType);
+                            toReturn = string.Format("{0}: {1}", Localization.Get("xuiItemType"), itemType);
                         }
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "materialName":
                     if (___itemStack != null && !___itemStack.IsEmpty() && ___itemStack.itemValue != null)
                     {
-                        string text2 = YourEndGlobalSettings.ShowMaterial(___itemClass);
-                        if (!string.IsNullOrEmpty(text2))
+                        string material = YourEndGlobalSettings.ShowMaterial(___itemClass);
+                        if (!string.IsNullOrEmpty(material))
                         {
-                            empty = string.Format("{0}: {1}", Localization.Get("xuiMaterialName"), Localization.Get(text2));
+                            toReturn = string.Format("{0}: {1}", Localization.Get("xuiMaterialName"), Localization.Get(material));
                         }
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "descriptionheight":
@@ -186,83 +186,83 @@ namespace IxvaVan.PatchAddBinding
                 case "onlymaterial":
                     if (___itemClass != null && YE_StatsBool_Visible.HasMaterial(__instance, ___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowMaterial(___itemClass)))
                     {
-                        empty = YE_TextForDescriptions.LimitCharacter(__instance, YE_TextForDescriptions.ShowMaterial(___itemClass));
+                        toReturn = YE_TextForDescriptions.LimitCharacter(__instance, YE_TextForDescriptions.ShowMaterial(___itemClass));
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "unlockedByName":
                     if (___itemClass != null)
                     {
-                        empty = YourEndGlobalSettings.GetUnlockedByName(___itemClass);
+                        toReturn = YourEndGlobalSettings.GetUnlockedByName(___itemClass);
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "modqualitytext":
                     {
-                        empty = "";
+                        toReturn = "";
                         if (___itemClass == null)
                         {
-                            value = empty;
+                            value = toReturn;
                             __result = true;
                             return;
                         }
-                        int num = YourEndGlobalSettings.ModQualityValue(___itemClass);
-                        if (num >= 1)
+                        int modQuality = YourEndGlobalSettings.ModQualityValue(___itemClass);
+                        if (modQuality >= 1)
                         {
-                            empty = num.ToString();
+                            toReturn = modQuality.ToString();
                         }
-                        value = empty;
+                        value = toReturn;
                         __result = true;
                         return;
                     }
                 case "repairName":
                     if (___itemStack != null && !___itemStack.IsEmpty())
                     {
-                        string text3 = YourEndGlobalSettings.ShowRepairTools(___itemClass);
-                        if (!string.IsNullOrEmpty(text3))
+                        string repairTool = YourEndGlobalSettings.ShowRepairTools(___itemClass);
+                        if (!string.IsNullOrEmpty(repairTool))
                         {
-                            empty = string.Format("{0}: {1}", Localization.Get("xuiRepairName"), Localization.Get(text3));
+                            toReturn = string.Format("{0}: {1}", Localization.Get("xuiRepairName"), Localization.Get(repairTool));
                         }
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "groupsName":
                     if (___itemClass != null)
                     {
-                        empty = YourEndGlobalSettings.GetGroupName(__instance, ___itemClass);
+                        toReturn = YourEndGlobalSettings.GetGroupName(__instance, ___itemClass);
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "typeName":
                     if (___itemStack != null && !___itemStack.IsEmpty())
                     {
-                        string text4 = YourEndGlobalSettings.ShowItemType(___itemClass, ___itemStack.itemValue);
-                        if (!string.IsNullOrEmpty(text4))
+                        string typeName = YourEndGlobalSettings.ShowItemType(___itemClass, ___itemStack.itemValue);
+                        if (!string.IsNullOrEmpty(typeName))
                         {
-                            empty = string.Format("{0}: {1}", Localization.Get("xuiTypeName"), text4);
+                            toReturn = string.Format("{0}: {1}", Localization.Get("xuiTypeName"), typeName);
                         }
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "ammoName":
                     if (___itemClass != null && YE_StatsBool_Visible.HasAmmo(___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowItemAmmo(___itemClass, ___itemStack)))
                     {
-                        empty = string.Format("{0}: {1}", Localization.Get("xuiAmmoName"), YE_TextForDescriptions.ShowItemAmmo(___itemClass, ___itemStack));
+                        toReturn = string.Format("{0}: {1}", Localization.Get("xuiAmmoName"), YE_TextForDescriptions.ShowItemAmmo(___itemClass, ___itemStack));
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "onlyType":
                     if (___itemClass != null && YE_StatsBool_Visible.HasPropertyItemType(___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowPropertyItemType(___itemClass)))
                     {
-                        empty = YE_TextForDescriptions.LimitCharacter(__instance, YE_TextForDescriptions.ShowPropertyItemType(___itemClass));
+                        toReturn = YE_TextForDescriptions.LimitCharacter(__instance, YE_TextForDescriptions.ShowPropertyItemType(___itemClass));
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "groupsIcon":
@@ -270,37 +270,37 @@ namespace IxvaVan.PatchAddBinding
                     __result = true;
                     return;
                 case "itemunlock":
-                    empty = "false";
+                    toReturn = "false";
                     if (___itemClass != null && ___itemClass.Unlocks != "" && XUiM_ItemStack.CheckKnown(__instance.xui.playerUI.entityPlayer, ___itemStack.itemValue.ItemClass, ___itemStack.itemValue))
                     {
-                        empty = "true";
+                        toReturn = "true";
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "itemlock":
-                    empty = "false";
+                    toReturn = "false";
                     if (___itemClass != null && ___itemClass.Unlocks != "" && !XUiM_ItemStack.CheckKnown(__instance.xui.playerUI.entityPlayer, ___itemStack.itemValue.ItemClass, ___itemStack.itemValue))
                     {
-                        empty = "true";
+                        toReturn = "true";
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "onlyrepair":
                     if (___itemClass != null && YE_StatsBool_Visible.HasRepairTools(___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowRepairTools(___itemClass)))
                     {
-                        empty = YE_TextForDescriptions.LimitCharacter(__instance, Localization.Get(YE_TextForDescriptions.ShowRepairTools(___itemClass)));
+                        toReturn = YE_TextForDescriptions.LimitCharacter(__instance, Localization.Get(YE_TextForDescriptions.ShowRepairTools(___itemClass)));
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "onlyammo":
                     if (___itemClass != null && YE_StatsBool_Visible.HasAmmo(___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowItemAmmo(___itemClass, ___itemStack)))
                     {
-                        empty = YE_TextForDescriptions.LimitCharacter(__instance, YE_TextForDescriptions.ShowItemAmmo(___itemClass, ___itemStack));
+                        toReturn = YE_TextForDescriptions.LimitCharacter(__instance, YE_TextForDescriptions.ShowItemAmmo(___itemClass, ___itemStack));
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "modslot1":
@@ -338,43 +338,43 @@ namespace IxvaVan.PatchAddBinding
                 case "craftingAreaName":
                     if (___itemClass != null && YE_StatsBool_Visible.HasCrafted(___itemStack) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowCraftingArea(___itemStack)))
                     {
-                        empty = string.Format("{0}: {1}", Localization.Get("xuiAreaName"), YE_TextForDescriptions.ShowCraftingArea(___itemStack));
+                        toReturn = string.Format("{0}: {1}", Localization.Get("xuiAreaName"), YE_TextForDescriptions.ShowCraftingArea(___itemStack));
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "modqualitysprite":
                     {
-                        empty = "ui_sprite_empty";
+                        toReturn = "ui_sprite_empty";
                         if (___itemClass == null)
                         {
-                            value = empty;
+                            value = toReturn;
                             __result = true;
                             return;
                         }
-                        int num2 = YourEndGlobalSettings.ModQualityValue(___itemClass);
-                        if (num2 >= 1)
+                        int modQuality = YourEndGlobalSettings.ModQualityValue(___itemClass);
+                        if (modQuality >= 1)
                         {
-                            empty = "QualitySprite_" + num2;
+                            toReturn = "QualitySprite_" + modQuality;
                         }
-                        value = empty;
+                        value = toReturn;
                         __result = true;
                         return;
                     }
                 case "hasqualitysprite":
-                    empty = "false";
+                    toReturn = "false";
                     if (___itemClass != null && !___itemStack.IsEmpty())
                     {
                         if (___itemClass.ShowQualityBar)
                         {
-                            empty = "true";
+                            toReturn = "true";
                         }
                         if (YourEndGlobalSettings.ModQualityValue(___itemClass) >= 1)
                         {
-                            empty = "true";
+                            toReturn = "true";
                         }
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "hasfuelValueName":
@@ -388,27 +388,27 @@ namespace IxvaVan.PatchAddBinding
                 case "onlycraftingArea":
                     if (___itemClass != null && YE_StatsBool_Visible.HasCrafted(___itemStack) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowCraftingArea(___itemStack)))
                     {
-                        empty = YE_TextForDescriptions.LimitCharacter(__instance, YE_TextForDescriptions.ShowCraftingArea(___itemStack));
+                        toReturn = YE_TextForDescriptions.LimitCharacter(__instance, YE_TextForDescriptions.ShowCraftingArea(___itemStack));
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "modqualitycolor":
-                    empty = "0,0,0,0";
+                    toReturn = "0,0,0,0";
                     if (___itemClass != null)
                     {
-                        empty = YourEndGlobalSettings.ModQualityProperties(___itemClass);
+                        toReturn = YourEndGlobalSettings.ModQualityProperties(___itemClass);
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "hasmaterialName":
-                    empty = "false";
+                    toReturn = "false";
                     if (___itemStack != null && !___itemStack.IsEmpty() && ___itemStack.itemValue != null)
                     {
-                        empty = YE_StatsBool_Visible.HasMaterial(__instance, ___itemClass).ToString();
+                        toReturn = YE_StatsBool_Visible.HasMaterial(__instance, ___itemClass).ToString();
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "hasitemTypeName":
@@ -418,17 +418,17 @@ namespace IxvaVan.PatchAddBinding
                 case "tooltiponlyammo":
                     if (___itemClass != null && YE_StatsBool_Visible.HasAmmo(___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowItemAmmo(___itemClass, ___itemStack)))
                     {
-                        empty = YE_TextForDescriptions.ShowItemAmmo(___itemClass, ___itemStack);
+                        toReturn = YE_TextForDescriptions.ShowItemAmmo(___itemClass, ___itemStack);
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "tooltiponlyType":
                     if (___itemClass != null && YE_StatsBool_Visible.HasPropertyItemType(___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowPropertyItemType(___itemClass)))
                     {
-                        empty = YE_TextForDescriptions.ShowPropertyItemType(___itemClass);
+                        toReturn = YE_TextForDescriptions.ShowPropertyItemType(___itemClass);
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "modcosmeticslot":
@@ -440,17 +440,17 @@ namespace IxvaVan.PatchAddBinding
                     __result = true;
                     return;
                 case "shapebackground":
-                    empty = "ui_sprite_empty";
+                    toReturn = "ui_sprite_empty";
                     if (___itemClass != null)
                     {
-                        string itemName2 = ___itemClass.GetItemName();
-                        string textureBackground2 = YE_ItemOthersReturn.GetTextureBackground(itemName2, "Center");
-                        if (!string.IsNullOrEmpty(textureBackground2))
+                        string itemName = ___itemClass.GetItemName();
+                        string textureBackground = YE_ItemOthersReturn.GetTextureBackground(itemName, "Center");
+                        if (!string.IsNullOrEmpty(textureBackground))
                         {
-                            empty = textureBackground2;
+                            toReturn = textureBackground;
                         }
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "hascraftingAreaName":
@@ -460,9 +460,9 @@ namespace IxvaVan.PatchAddBinding
                 case "tooltiponlymaterial":
                     if (___itemClass != null && YE_StatsBool_Visible.HasMaterial(__instance, ___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowMaterial(___itemClass)))
                     {
-                        empty = YE_TextForDescriptions.ShowMaterial(___itemClass);
+                        toReturn = YE_TextForDescriptions.ShowMaterial(___itemClass);
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "hasammoName":
@@ -508,27 +508,27 @@ namespace IxvaVan.PatchAddBinding
                 case "tooltiponlycraftingArea":
                     if (___itemClass != null && YE_StatsBool_Visible.HasCrafted(___itemStack) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowCraftingArea(___itemStack)))
                     {
-                        empty = YE_TextForDescriptions.ShowCraftingArea(___itemStack);
+                        toReturn = YE_TextForDescriptions.ShowCraftingArea(___itemStack);
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "tooltiponlyGroupTypeName":
                     if (___itemClass != null && YE_StatsBool_Visible.HasItemType(___itemClass) && !string.IsNullOrEmpty(YE_TextForDescriptions.ShowItemType(___itemClass, ___itemStack.itemValue)))
                     {
-                        empty = YE_TextForDescriptions.ShowItemType(___itemClass, ___itemStack.itemValue);
+                        toReturn = YE_TextForDescriptions.ShowItemType(___itemClass, ___itemStack.itemValue);
                     }
-                    value = empty;
+                    value = toReturn;
                     __result = true;
                     return;
                 case "descriptiontextheight":
                     {
-                        int num3 = YE_SizeableItemInfoWindow.ShowDescriptionHeight(__instance, ___itemStack, ___itemClass, ___itemDisplayEntry) - 10;
-                        if (num3 < 0)
+                        int descriptionHeight = YE_SizeableItemInfoWindow.ShowDescriptionHeight(__instance, ___itemStack, ___itemClass, ___itemDisplayEntry) - 10;
+                        if (descriptionHeight < 0)
                         {
-                            num3 = 0;
+                            descriptionHeight = 0;
                         }
-                        value = num3.ToString();
+                        value = descriptionHeight.ToString();
                         __result = true;
                         return;
                     }
@@ -542,114 +542,114 @@ namespace IxvaVan.PatchAddBinding
                 if (___itemClass != null)
                 {
                     int index = int.Parse(bindingName.Replace("itemstat", "")) - 1;
-                    empty = YE_Method_ReplaceStatColor.StatColor(__instance, YourEndGlobalSettings.GetStatValue(__instance, ___itemDisplayEntry, ___itemStack, index));
+                    toReturn = YE_Method_ReplaceStatColor.StatColor(__instance, YourEndGlobalSettings.GetStatValue(__instance, ___itemDisplayEntry, ___itemStack, index));
                 }
-                value = empty;
+                value = toReturn;
                 __result = true;
             }
             else if (bindingName.StartsWith("itemstattitle") && !bindingName.Contains("-"))
             {
                 if (___itemClass != null)
                 {
-                    int num4 = int.Parse(bindingName.Replace("itemstattitle", "")) - 1;
-                    empty = YourEndGlobalSettings.GetStatTitle(__instance, ___itemDisplayEntry, num4);
+                    int index = int.Parse(bindingName.Replace("itemstattitle", "")) - 1;
+                    toReturn = YourEndGlobalSettings.GetStatTitle(__instance, ___itemDisplayEntry, index);
                 }
-                value = empty;
+                value = toReturn;
                 __result = true;
             }
             else if (bindingName.StartsWith("itemstaticon") && !bindingName.Contains("name") && !bindingName.Contains("-") && !bindingName.Contains("title") && bindingName.Length > 12 && bindingName.Length < 15)
             {
                 if (___itemClass != null)
                 {
-                    int num5 = int.Parse(bindingName.Replace("itemstaticon", "")) - 1;
-                    empty = YourEndGlobalSettings.GetStatIcon(___itemDisplayEntry, num5);
+                    int index = int.Parse(bindingName.Replace("itemstaticon", "")) - 1;
+                    toReturn = YourEndGlobalSettings.GetStatIcon(___itemDisplayEntry, index);
                 }
-                value = empty;
+                value = toReturn;
                 __result = true;
             }
             else if (bindingName.StartsWith("itemstaticonname") && !bindingName.Contains("-") && !bindingName.Contains("title") && bindingName.Length > 16 && bindingName.Length < 19)
             {
                 if (___itemClass != null)
                 {
-                    int num6 = int.Parse(bindingName.Replace("itemstaticonname", "")) - 1;
-                    empty = YourEndGlobalSettings.GetStatName(___itemDisplayEntry, num6);
+                    int index = int.Parse(bindingName.Replace("itemstaticonname", "")) - 1;
+                    toReturn = YourEndGlobalSettings.GetStatName(___itemDisplayEntry, index);
                 }
-                value = empty;
+                value = toReturn;
                 __result = true;
             }
             else if (bindingName.StartsWith("hasitemstat") && !bindingName.Contains("-") && bindingName.Length > 11 && bindingName.Length < 14)
             {
-                empty = "false";
+                toReturn = "false";
                 if (___itemClass != null)
                 {
-                    int num7 = int.Parse(bindingName.Replace("hasitemstat", "")) - 1;
-                    if (YourEndGlobalSettings.StatsCount(___itemDisplayEntry) > num7)
+                    int index = int.Parse(bindingName.Replace("hasitemstat", "")) - 1;
+                    if (YourEndGlobalSettings.StatsCount(___itemDisplayEntry) > index)
                     {
-                        empty = "true";
+                        toReturn = "true";
                     }
                 }
-                value = empty;
+                value = toReturn;
                 __result = true;
             }
             else if (bindingName.StartsWith("xstattitle") && bindingName.Contains("-"))
             {
-                empty = string.Empty;
+                toReturn = string.Empty;
                 if (___itemClass != null)
                 {
                     YE_Stats_Property.SetMoreStats_Text(___itemClass);
                     List<YE_Stats_Property.DisplayStatsText> moreDisplayStats = YE_Stats_Property.MoreDisplayStats;
-                    int num8 = int.Parse(bindingName.Replace("xstattitle-", "")) - 1;
-                    if (!string.IsNullOrEmpty(YE_Stats_Property.GetStatTextTitle(moreDisplayStats, num8)))
+                    int index = int.Parse(bindingName.Replace("xstattitle-", "")) - 1;
+                    if (!string.IsNullOrEmpty(YE_Stats_Property.GetStatTextTitle(moreDisplayStats, index)))
                     {
-                        empty = YE_Stats_Property.GetStatTextTitle(moreDisplayStats, num8);
+                        toReturn = YE_Stats_Property.GetStatTextTitle(moreDisplayStats, index);
                     }
                 }
-                value = empty;
+                value = toReturn;
                 __result = true;
             }
             else if (bindingName.StartsWith("xstatvalue") && bindingName.Contains("-"))
             {
-                empty = string.Empty;
+                toReturn = string.Empty;
                 if (___itemClass != null)
                 {
                     YE_Stats_Property.SetMoreStats_Text(___itemClass);
-                    List<YE_Stats_Property.DisplayStatsText> moreDisplayStats2 = YE_Stats_Property.MoreDisplayStats;
-                    int num9 = int.Parse(bindingName.Replace("xstatvalue-", "")) - 1;
-                    if (!string.IsNullOrEmpty(YE_Stats_Property.GetStatTextValue(moreDisplayStats2, num9)))
+                    List<YE_Stats_Property.DisplayStatsText> moreDisplayStats = YE_Stats_Property.MoreDisplayStats;
+                    int index = int.Parse(bindingName.Replace("xstatvalue-", "")) - 1;
+                    if (!string.IsNullOrEmpty(YE_Stats_Property.GetStatTextValue(moreDisplayStats, index)))
                     {
-                        empty = YE_Stats_Property.GetStatTextValue(moreDisplayStats2, num9);
+                        toReturn = YE_Stats_Property.GetStatTextValue(moreDisplayStats, index);
                     }
                 }
-                value = empty;
+                value = toReturn;
                 __result = true;
             }
             else if (bindingName.StartsWith("xstaticon") && bindingName.Contains("-"))
             {
-                empty = string.Empty;
+                toReturn = string.Empty;
                 if (___itemClass != null)
                 {
                     YE_Stats_Property.SetMoreStats_Text(___itemClass);
-                    List<YE_Stats_Property.DisplayStatsText> moreDisplayStats3 = YE_Stats_Property.MoreDisplayStats;
-                    int num10 = int.Parse(bindingName.Replace("xstaticon-", "")) - 1;
-                    empty = YE_Stats_Property.GetStatTextIcon(moreDisplayStats3, num10);
+                    List<YE_Stats_Property.DisplayStatsText> moreDisplayStats = YE_Stats_Property.MoreDisplayStats;
+                    int index = int.Parse(bindingName.Replace("xstaticon-", "")) - 1;
+                    toReturn = YE_Stats_Property.GetStatTextIcon(moreDisplayStats, index);
                 }
-                value = empty;
+                value = toReturn;
                 __result = true;
             }
             else if (bindingName.StartsWith("hasxstat") && bindingName.Contains("-"))
             {
-                empty = "false";
+                toReturn = "false";
                 if (___itemClass != null)
                 {
                     YE_Stats_Property.SetMoreStats_Text(___itemClass);
-                    List<YE_Stats_Property.DisplayStatsText> moreDisplayStats4 = YE_Stats_Property.MoreDisplayStats;
-                    int num11 = int.Parse(bindingName.Replace("hasxstat-", "")) - 1;
-                    if (YE_Stats_Property.GetStatTextCount(moreDisplayStats4) > num11)
+                    List<YE_Stats_Property.DisplayStatsText> moreDisplayStats = YE_Stats_Property.MoreDisplayStats;
+                    int index = int.Parse(bindingName.Replace("hasxstat-", "")) - 1;
+                    if (YE_Stats_Property.GetStatTextCount(moreDisplayStats) > index)
                     {
-                        empty = "true";
+                        toReturn = "true";
                     }
                 }
-                value = empty;
+                value = toReturn;
                 __result = true;
             }
         }
