@@ -8,11 +8,11 @@ namespace IxvaVan
 		public override void Init()
 		{
 			base.Init();
-			var w = GetChildById("hoverSpriteOne");
+			var childById = GetChildById("hoverSpriteOne");
 			{
-				if (w != null)
+				if (childById != null)
 				{
-					hoverSprite = w.ViewComponent as XUiV_Sprite;
+					hoverSprite = childById.ViewComponent as XUiV_Sprite;
 				}
 			}
 		}

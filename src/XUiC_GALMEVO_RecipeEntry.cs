@@ -4,7 +4,7 @@ namespace IxvaVan
 {
     class XUiC_GALMEVO_RecipeEntry : XUiC_RecipeEntry
 	{
-		public XUiV_Sprite background2;
+		public XUiV_Sprite hoverSprite;
 		private XUiV_Sprite background;
 		public override void Init()
 		{
@@ -13,7 +13,7 @@ namespace IxvaVan
 			{
 				if (hoverSpriteChild != null)
 				{
-					background2 = hoverSpriteChild.ViewComponent as XUiV_Sprite;
+					hoverSprite = hoverSpriteChild.ViewComponent as XUiV_Sprite;
 				}
 			}
 			var backgroundChild = GetChildById("background");
@@ -27,16 +27,16 @@ namespace IxvaVan
 
 		public override void SelectedChanged(bool isSelected)
 		{
-			if (background2 != null)
+			if (hoverSprite != null)
 			{
 				if (isSelected)
 				{
 					Color selected_sprite_color = new Color32(140, 131, 100, 255);
-					background2.Color = YE_Attributes.ShowColorAttributes(this, "selected_sprite_color", selected_sprite_color);
+					hoverSprite.Color = YE_Attributes.ShowColorAttributes(this, "selected_sprite_color", selected_sprite_color);
 				}
 				else
 				{
-					background2.Color = new Color32(0, 0, 0, 0);
+					hoverSprite.Color = new Color32(0, 0, 0, 0);
 				}
 			}
 			if (background != null)
@@ -60,24 +60,24 @@ namespace IxvaVan
 		public override void OnHovered(bool _isOver)
 		{
 			isHovered = _isOver;
-			if (background2 != null && Recipe != null)
+			if (hoverSprite != null && Recipe != null)
 			{
 				if (!base.Selected)
 				{
 					if (_isOver)
 					{
 						Color hover_sprite_color = new Color32(128, 128, 128, 255);
-						background2.Color = YE_Attributes.ShowColorAttributes(this, "hover_sprite_color", hover_sprite_color);
+						hoverSprite.Color = YE_Attributes.ShowColorAttributes(this, "hover_sprite_color", hover_sprite_color);
 					}
 					else
 					{
-						background2.Color = new Color32(0, 0, 0, 0);
+						hoverSprite.Color = new Color32(0, 0, 0, 0);
 					}
 				}
 			}
 			if (Recipe == null)
 			{
-				background2.Color = new Color32(0, 0, 0, 0);
+				hoverSprite.Color = new Color32(0, 0, 0, 0);
 			}
 			base.OnHovered(_isOver);
 		}

@@ -4,55 +4,55 @@ namespace IxvaVan
 {
     class XUiC_GALMEVO_TraderItemEntry : XUiC_TraderItemEntry
 	{
-		public XUiV_Sprite background2;
+		public XUiV_Sprite hoverSprite;
 		public override void Init()
 		{
 			base.Init();
-			var w = GetChildById("hoverSpriteOne");
+			var childById = GetChildById("hoverSpriteOne");
 			{
-				if (w != null)
+				if (childById != null)
 				{
-					background2 = w.ViewComponent as XUiV_Sprite;
+					hoverSprite = childById.ViewComponent as XUiV_Sprite;
 				}
 			}
 		}
 
 		public override void SelectedChanged(bool isSelected)
 		{
-			if (background2 != null)
+			if (hoverSprite != null)
 				{
 					if (isSelected)
 					{
 						Color selected_sprite_color = new Color32(140, 131, 100, 255);
-						background2.Color = YE_Attributes.ShowColorAttributes(this, "selected_sprite_color", selected_sprite_color);
+						hoverSprite.Color = YE_Attributes.ShowColorAttributes(this, "selected_sprite_color", selected_sprite_color);
 					}
 					else
 					{
-						background2.Color = new Color32(0, 0, 0, 0);
+						hoverSprite.Color = new Color32(0, 0, 0, 0);
 					}
 				}
 		}
 		public override void OnHovered(bool _isOver)
 		{
 			isHovered = _isOver;
-			if (background2 != null && Item != null)
+			if (hoverSprite != null && Item != null)
 			{
 				if (!base.Selected)
 				{
 					if (_isOver)
 					{
 						Color hover_sprite_color = new Color32(128, 128, 128, 255);
-						background2.Color = YE_Attributes.ShowColorAttributes(this, "hover_sprite_color", hover_sprite_color);
+						hoverSprite.Color = YE_Attributes.ShowColorAttributes(this, "hover_sprite_color", hover_sprite_color);
 					}
 					else
 					{
-						background2.Color = new Color32(0, 0, 0, 0);
+						hoverSprite.Color = new Color32(0, 0, 0, 0);
 					}
 				}
 			}
 			if (Item == null)
 			{
-				background2.Color = new Color32(0, 0, 0, 0);
+				hoverSprite.Color = new Color32(0, 0, 0, 0);
 			}
 			base.OnHovered(_isOver);
 		}

@@ -14,9 +14,9 @@ namespace IxvaVan.PatchPostfix
             {
                 if (__result == null)
                 {
-                    if ((__instance as XUiC_GALMEVO_RecipeEntry).background2 != null)
+                    if ((__instance as XUiC_GALMEVO_RecipeEntry).hoverSprite != null)
                     {
-                        (__instance as XUiC_GALMEVO_RecipeEntry).background2.Color = new Color32(0, 0, 0, 0);
+                        (__instance as XUiC_GALMEVO_RecipeEntry).hoverSprite.Color = new Color32(0, 0, 0, 0);
                     }
                 }
             }
@@ -30,9 +30,9 @@ namespace IxvaVan.PatchPostfix
             {
                 if (recipe == null)
                 {
-                    if ((__instance as XUiC_GALMEVO_RecipeEntry).background2 != null)
+                    if ((__instance as XUiC_GALMEVO_RecipeEntry).hoverSprite != null)
                     {
-                        (__instance as XUiC_GALMEVO_RecipeEntry).background2.Color = new Color32(0, 0, 0, 0);
+                        (__instance as XUiC_GALMEVO_RecipeEntry).hoverSprite.Color = new Color32(0, 0, 0, 0);
                     }
                 }
             }

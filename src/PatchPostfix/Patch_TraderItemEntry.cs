@@ -14,9 +14,9 @@ namespace IxvaVan.PatchPostfix
             {
                 if (___item == null)
                 {
-                    if ((__instance as XUiC_GALMEVO_TraderItemEntry).background2 != null)
+                    if ((__instance as XUiC_GALMEVO_TraderItemEntry).hoverSprite != null)
                     {
-                        (__instance as XUiC_GALMEVO_TraderItemEntry).background2.Color = new Color32(0, 0, 0, 0);
+                        (__instance as XUiC_GALMEVO_TraderItemEntry).hoverSprite.Color = new Color32(0, 0, 0, 0);
                     }
                 }
             }
