@@ -42,31 +42,31 @@ namespace IxvaVan
         {
             text = text.Replace("[DECEA3]", string.Empty).Replace("[-]", string.Empty);
 
-            string input2 = Localization.Get("challengeObjectiveRedeem", false);
-            string input21 = string.Format(Localization.Get("ObjectiveSpendSkillPoints_keyword", false), Localization.Get("goAnyValue", false));
-            string input4 = Localization.Get("challengeObjectiveKill", false);
-            string input5 = Localization.Get("xuiAnimals", false);
-            string input6 = Localization.Get("xuiZombies", false);
-            string input7 = Localization.Get("xuiChObjKillIn", false);
-            string input42 = Localization.Get("challengeStatDrinkWaterFromLake", false);
-            string input45 = Localization.Get("challengeObjectiveScrap", false);
-            string input8 = Localization.Get("challengeObjectiveMeet", false);
-            string input9 = Localization.Get("challengeObjectiveMeetAnyTrader", false);
-            string b4 = Localization.Get("npcTraderJen", false);
-            string b8 = Localization.Get("npcTraderBob", false);
-            string b5 = Localization.Get("npcTraderRekt", false);
-            string b6 = Localization.Get("npcTraderHugh", false);
-            string b7 = Localization.Get("npcTraderJoel", false);
-            string input26 = Localization.Get("challengeObjectiveSellItems", false).Replace(":", "");
-            string input27 = Localization.Get("challengeObjectiveBuyItems", false).Replace(":", "");
-            string input28 = Localization.Get("challengeTargetAnyQuest", false);
-            string input29 = Localization.Get("challengeTargetTierCompleteQuest", false);
-            string input30 = Localization.Get("quest_next_trader", false);
-            string input31 = Localization.Get("challengeObjectiveEnter", false);
-            string input33 = Localization.Get("challengeObjectiveSurvive", false);
-            string input32 = Localization.Get("challengeObjectiveBloodMoonCompleted", false);
-            string input39 = Localization.Get("challengeObjectiveCure", false);
-            if (text.Contains(input2))
+            string objectiveRedeem = Localization.Get("challengeObjectiveRedeem", false);
+            string spendSkillPoints = string.Format(Localization.Get("ObjectiveSpendSkillPoints_keyword", false), Localization.Get("goAnyValue", false));
+            string objectiveKill = Localization.Get("challengeObjectiveKill", false);
+            string animals = Localization.Get("xuiAnimals", false);
+            string zombies = Localization.Get("xuiZombies", false);
+            string objectiveKillIn = Localization.Get("xuiChObjKillIn", false);
+            string statDrinkWaterFromLake = Localization.Get("challengeStatDrinkWaterFromLake", false);
+            string objectiveScrap = Localization.Get("challengeObjectiveScrap", false);
+            string objectiveMeet = Localization.Get("challengeObjectiveMeet", false);
+            string objectiveMeetAnyTrader = Localization.Get("challengeObjectiveMeetAnyTrader", false);
+            string traderJen = Localization.Get("npcTraderJen", false);
+            string traderBob = Localization.Get("npcTraderBob", false);
+            string traderRekt = Localization.Get("npcTraderRekt", false);
+            string traderHugh = Localization.Get("npcTraderHugh", false);
+            string traderJoel = Localization.Get("npcTraderJoel", false);
+            string objectiveSellItems = Localization.Get("challengeObjectiveSellItems", false).Replace(":", "");
+            string objectiveBuyItems = Localization.Get("challengeObjectiveBuyItems", false).Replace(":", "");
+            string targetAnyQuest = Localization.Get("challengeTargetAnyQuest", false);
+            string targetTierCompleteQuest = Localization.Get("challengeTargetTierCompleteQuest", false);
+            string questNextTrader = Localization.Get("quest_next_trader", false);
+            string objectiveEnter = Localization.Get("challengeObjectiveEnter", false);
+            string objectiveSurvive = Localization.Get("challengeObjectiveSurvive", false);
+            string objectiveBloodMoonCompleted = Localization.Get("challengeObjectiveBloodMoonCompleted", false);
+            string objectiveCure = Localization.Get("challengeObjectiveCure", false);
+            if (text.Contains(objectiveRedeem))
             {
                 if (text.Contains(Localization.Get("challengeGroupBasics", false)))
                 {
@@ -74,17 +74,17 @@ namespace IxvaVan
                 }
                 return "YE_ChObjectiveRedeem";
             }
-            if (text.Contains(input21))
+            if (text.Contains(spendSkillPoints))
             {
                 return "YE_ChSpendSkillPoint";
             }
-            if (text.Contains(input4) || text.Contains(input7))
+            if (text.Contains(objectiveKill) || text.Contains(objectiveKillIn))
             {
-                if (text.Contains(input5))
+                if (text.Contains(animals))
                 {
                     return "YE_ChHuntAnimals";
                 }
-                if (text.Contains(input6))
+                if (text.Contains(zombies))
                 {
                     return "YE_ChKillZombies";
                 }
@@ -126,33 +126,33 @@ namespace IxvaVan
                 }
                 return "YE_ChZombieUnknow";
             }
-            if (text.Contains(input42))
+            if (text.Contains(statDrinkWaterFromLake))
             {
                 return "YE_ChWaterSource";
             }
-            if (text.Contains(input45))
+            if (text.Contains(objectiveScrap))
             {
                 return "YE_ChScrapItems";
             }
-            if (text.Contains(input8) || text.Contains(input9))
+            if (text.Contains(objectiveMeet) || text.Contains(objectiveMeetAnyTrader))
             {
-                if (text.Contains(b8))
+                if (text.Contains(traderBob))
                 {
                     return "npc_bob";
                 }
-                if (text.Contains(b4))
+                if (text.Contains(traderJen))
                 {
                     return "npc_jen";
                 }
-                if (text.Contains(b6))
+                if (text.Contains(traderHugh))
                 {
                     return "npc_hugh";
                 }
-                if (text.Contains(b7))
+                if (text.Contains(traderJoel))
                 {
                     return "npc_joel";
                 }
-                if (text.Contains(b5))
+                if (text.Contains(traderRekt))
                 {
                     return "npc_rekt";
                 }
@@ -160,29 +160,29 @@ namespace IxvaVan
             }
             else
             {
-                if (text.Contains(input26))
+                if (text.Contains(objectiveSellItems))
                 {
                     return "YE_ChSell";
                 }
-                if (text.Contains(input27))
+                if (text.Contains(objectiveBuyItems))
                 {
                     return "YE_ChBuy";
                 }
-                if (text.Contains(input28))
+                if (text.Contains(targetAnyQuest))
                 {
                     return "YE_ChQuest";
                 }
-                if (text.Contains(input29))
+                if (text.Contains(targetTierCompleteQuest))
                 {
                     return "YE_ChQuest";
                 }
-                if (text.Contains(input30))
+                if (text.Contains(questNextTrader))
                 {
                     return "YE_ChNext";
                 }
-                if (text.Contains(input39))
+                if (text.Contains(objectiveCure))
                 {
-                    text = text.Replace(input39, "").Trim();
+                    text = text.Replace(objectiveCure, "").Trim();
                     if (text == Localization.Get("buffInjuryBleedingName", false))
                     {
                         return "YE_ChInjuryBleeding";
@@ -217,7 +217,7 @@ namespace IxvaVan
                     }
                     return "YE_ChDefaultMedical";
                 }
-                else if (text.Contains(input31))
+                else if (text.Contains(objectiveEnter))
                 {
                     if (text.Contains(Localization.Get("biome_burnt_forest", false)))
                     {
@@ -237,11 +237,11 @@ namespace IxvaVan
                     }
                     return "";
                 }
-                else if (text.Contains(input33))
+                else if (text.Contains(objectiveSurvive))
                 {
                     return "YE_ChSurvive";
                 }
-                else if (text.Contains(input32))
+                else if (text.Contains(objectiveBloodMoonCompleted))
                 {
                     return "YE_ChBloodMoon";
                 }
@@ -256,50 +256,49 @@ namespace IxvaVan
         {
             text = text.Replace("[DECEA3]", string.Empty).Replace("[-]", string.Empty);
 
-            string input1 = Localization.Get("lblContextActionCraft", false);
-            string input3 = Localization.Get("xuiWorldPrefabsPlace", false);
-            string input13 = Localization.Get("challengeObjectiveUpgrade", false);
-            string input14 = Localization.Get("challengeObjectiveGather", false);
-            string input15 = Localization.Get("challengeObjectiveGather", false);
-            string input16 = Localization.Get("challengeObjectiveHarvest", false);
-            string input17 = Localization.Get("challengeObjectiveHold", false);
-            string input18 = Localization.Get("challengeObjectiveUse", false);
-            string input19 = Localization.Get("challengeObjectiveWear", false);
-            if (text.Contains(input1))
+            string craftAction = Localization.Get("lblContextActionCraft", false);
+            string worldPrefabsPlace = Localization.Get("xuiWorldPrefabsPlace", false);
+            string objectiveUpgrade = Localization.Get("challengeObjectiveUpgrade", false);
+            string objectiveGather = Localization.Get("challengeObjectiveGather", false);
+            string objectiveHarvest = Localization.Get("challengeObjectiveHarvest", false);
+            string objectiveHold = Localization.Get("challengeObjectiveHold", false);
+            string objectiveUse = Localization.Get("challengeObjectiveUse", false);
+            string objectiveWear = Localization.Get("challengeObjectiveWear", false);
+            if (text.Contains(craftAction))
             {
-                return text.Replace(input1, string.Empty).Trim();
+                return text.Replace(craftAction, string.Empty).Trim();
             }
-            else if (text.Contains(input3))
+            else if (text.Contains(worldPrefabsPlace))
             {
-                return text.Replace(input3, string.Empty).Trim();
+                return text.Replace(worldPrefabsPlace, string.Empty).Trim();
             }
-            else if (text.Contains(input13))
+            else if (text.Contains(objectiveUpgrade))
             {
-                return text.Replace(input13, string.Empty).Trim();
+                return text.Replace(objectiveUpgrade, string.Empty).Trim();
             }
-            else if (text.Contains(input14))
+            else if (text.Contains(objectiveGather))
             {
-                return text.Replace(input14, string.Empty).Trim();
+                return text.Replace(objectiveGather, string.Empty).Trim();
             }
-            else if (text.Contains(input15))
+            else if (text.Contains(objectiveGather))
             {
-                return text.Replace(input15, string.Empty).Trim();
+                return text.Replace(objectiveGather, string.Empty).Trim();
             }
-            else if (text.Contains(input16))
+            else if (text.Contains(objectiveHarvest))
             {
-                return text.Replace(input16, string.Empty).Trim();
+                return text.Replace(objectiveHarvest, string.Empty).Trim();
             }
-            else if (text.Contains(input17))
+            else if (text.Contains(objectiveHold))
             {
-                return text.Replace(input17, string.Empty).Trim();
+                return text.Replace(objectiveHold, string.Empty).Trim();
             }
-            else if (text.Contains(input18))
+            else if (text.Contains(objectiveUse))
             {
-                return text.Replace(input18, string.Empty).Trim();
+                return text.Replace(objectiveUse, string.Empty).Trim();
             }
-            else if (text.Contains(input19))
+            else if (text.Contains(objectiveWear))
             {
-                return text.Replace(input19, string.Empty).Trim();
+                return text.Replace(objectiveWear, string.Empty).Trim();
             }
             else
             {
@@ -311,252 +310,251 @@ namespace IxvaVan
         {
             text = text.Replace("[DECEA3]", string.Empty).Replace("[-]", string.Empty);
 
-            string input1 = Localization.Get("lblContextActionCraft", false);
-            string input3 = Localization.Get("xuiWorldPrefabsPlace", false);
-            string input13 = Localization.Get("challengeObjectiveUpgrade", false);
-            string input14 = Localization.Get("challengeObjectiveCure", false);
-            string input15 = Localization.Get("challengeObjectiveGather", false);
-            string input16 = Localization.Get("challengeObjectiveGather", false);
-            string input17 = Localization.Get("challengeObjectiveHarvest", false);
-            string input18 = Localization.Get("challengeObjectiveHold", false);
-            string input19 = Localization.Get("challengeObjectiveUse", false);
-            string input20 = Localization.Get("challengeObjectiveWear", false);
-            string input21 = Localization.Get("challengeTargetAnyChallenge", false);
-            string input22 = Localization.Get("challengeObjectiveRedeem", false);
-            string input23 = Localization.Get("challengeObjectiveComplete", false);
-            string input24 = Localization.Get("challengeStatDrinkWaterFromLake", false);
-            string input25 = Localization.Get("challengeStatHomerunDerby", false);
-            string input26 = Localization.Get("challengeObjectiveEnter", false);
-            string input27 = Localization.Get("challengeObjectiveKill", false);
-            string input28 = Localization.Get("xuiChObjKillIn", false);
-            string input29 = Localization.Get("challengeObjectiveMeet", false);
-            string input30 = Localization.Get("challengeObjectiveMeetAnyTrader", false);
-            string input31 = Localization.Get("npcTraderJen", false);
-            string input32 = Localization.Get("npcTraderBob", false);
-            string input33 = Localization.Get("npcTraderRekt", false);
-            string input34 = Localization.Get("npcTraderHugh", false);
-            string input35 = Localization.Get("npcTraderJoel", false);
-            string input36 = Localization.Get("challengeTargetAnyQuest", false);
-            string input37 = Localization.Get("challengeTargetTierCompleteQuest", false);
-            string input38 = Localization.Get("quest_next_trader", false);
-            string input39 = Localization.Get("challengeObjectiveScrap", false);
-            string input40 = string.Format(Localization.Get("ObjectiveSpendSkillPoints_keyword", false), Localization.Get("goAnyValue", false));
-            string input41 = Localization.Get("challengeObjectiveSurvive", false);
-            string input42 = Localization.Get("challengeObjectiveSellItems", false);
-            string input43 = Localization.Get("challengeObjectiveBuyItems", false);
-            string input44 = string.Format(Localization.Get("ObjectiveOpenWindow_keyword", false), string.Format("{0}", Localization.Get("xuiChallenges", false)));
-            string input45 = Localization.Get("challengeObjectiveBloodMoonCompleted", false);
-            string input46 = Localization.Get("challengeObjectiveTwitchEnabled", false);
-            string input47 = Localization.Get("challengeObjectiveTwitchEnableExtras", false);
-            string input48 = Localization.Get("challengeObjectiveTwitchHelperRewards", false);
-            string input49 = Localization.Get("challengeObjectiveTwitchChannelPointRedeems", false);
-            string input50 = Localization.Get("challengeObjectiveTwitchVotesCompleted", false);
-            string input51 = Localization.Get("challengeObjectiveTwitchPimpPotRewarded", false);
-            string input52 = Localization.Get("challengeObjectiveTwitchBitPotRewarded", false);
-            string input53 = Localization.Get("challengeObjectiveTwitchBossHordesDefeated", false);
-            string input54 = Localization.Get("challengeObjectiveTwitchGoodActions", false);
-            string input55 = Localization.Get("challengeObjectiveTwitchBadActions", false);
-            if (text.Contains(input1))
+            string craftAction = Localization.Get("lblContextActionCraft", false);
+            string worldPrefabsPlace = Localization.Get("xuiWorldPrefabsPlace", false);
+            string objectiveUpgrade = Localization.Get("challengeObjectiveUpgrade", false);
+            string objectiveCure = Localization.Get("challengeObjectiveCure", false);
+            string objectiveGather = Localization.Get("challengeObjectiveGather", false);
+            string objectiveHarvest = Localization.Get("challengeObjectiveHarvest", false);
+            string objectiveHold = Localization.Get("challengeObjectiveHold", false);
+            string objectiveUse = Localization.Get("challengeObjectiveUse", false);
+            string objectiveWear = Localization.Get("challengeObjectiveWear", false);
+            string targetAnyChallenge = Localization.Get("challengeTargetAnyChallenge", false);
+            string objectiveRedeem = Localization.Get("challengeObjectiveRedeem", false);
+            string objectiveComplete = Localization.Get("challengeObjectiveComplete", false);
+            string statDrinkWaterFromLake = Localization.Get("challengeStatDrinkWaterFromLake", false);
+            string statHomerunDerby = Localization.Get("challengeStatHomerunDerby", false);
+            string objectiveEnter = Localization.Get("challengeObjectiveEnter", false);
+            string objectiveKill = Localization.Get("challengeObjectiveKill", false);
+            string objectiveKillIn = Localization.Get("xuiChObjKillIn", false);
+            string objectiveMeet = Localization.Get("challengeObjectiveMeet", false);
+            string objectiveMeetAnyTrader = Localization.Get("challengeObjectiveMeetAnyTrader", false);
+            string traderJen = Localization.Get("npcTraderJen", false);
+            string traderBob = Localization.Get("npcTraderBob", false);
+            string traderRekt = Localization.Get("npcTraderRekt", false);
+            string traderHugh = Localization.Get("npcTraderHugh", false);
+            string traderJoel = Localization.Get("npcTraderJoel", false);
+            string targetAnyQuest = Localization.Get("challengeTargetAnyQuest", false);
+            string targetTierCompleteQuest = Localization.Get("challengeTargetTierCompleteQuest", false);
+            string questNextTrader = Localization.Get("quest_next_trader", false);
+            string objectiveScrap = Localization.Get("challengeObjectiveScrap", false);
+            string spendSkillPoints = string.Format(Localization.Get("ObjectiveSpendSkillPoints_keyword", false), Localization.Get("goAnyValue", false));
+            string objectiveSurvive = Localization.Get("challengeObjectiveSurvive", false);
+            string objectiveSellItems = Localization.Get("challengeObjectiveSellItems", false);
+            string objectiveBuyItems = Localization.Get("challengeObjectiveBuyItems", false);
+            string openChallengesWindow = string.Format(Localization.Get("ObjectiveOpenWindow_keyword", false), string.Format("{0}", Localization.Get("xuiChallenges", false)));
+            string objectiveBloodMoonCompleted = Localization.Get("challengeObjectiveBloodMoonCompleted", false);
+            string objectiveTwitchEnabled = Localization.Get("challengeObjectiveTwitchEnabled", false);
+            string objectiveTwitchEnableExtras = Localization.Get("challengeObjectiveTwitchEnableExtras", false);
+            string objectiveTwitchHelperRewards = Localization.Get("challengeObjectiveTwitchHelperRewards", false);
+            string objectiveTwitchChannelPointRedeems = Localization.Get("challengeObjectiveTwitchChannelPointRedeems", false);
+            string objectiveTwitchVotesCompleted = Localization.Get("challengeObjectiveTwitchVotesCompleted", false);
+            string objectiveTwitchPimpPotRewarded = Localization.Get("challengeObjectiveTwitchPimpPotRewarded", false);
+            string objectiveTwitchBitPotRewarded = Localization.Get("challengeObjectiveTwitchBitPotRewarded", false);
+            string objectiveTwitchBossHordesDefeated = Localization.Get("challengeObjectiveTwitchBossHordesDefeated", false);
+            string objectiveTwitchGoodActions = Localization.Get("challengeObjectiveTwitchGoodActions", false);
+            string objectiveTwitchBadActions = Localization.Get("challengeObjectiveTwitchBadActions", false);
+            if (text.Contains(craftAction))
             {
-                return input1;
+                return craftAction;
             }
-            else if (text.Contains(input3))
+            else if (text.Contains(worldPrefabsPlace))
             {
-                return input3;
+                return worldPrefabsPlace;
             }
-            else if (text.Contains(input13))
+            else if (text.Contains(objectiveUpgrade))
             {
-                return input13;
+                return objectiveUpgrade;
             }
-            else if (text.Contains(input14))
+            else if (text.Contains(objectiveCure))
             {
-                return input14;
+                return objectiveCure;
             }
-            else if (text.Contains(input15))
+            else if (text.Contains(objectiveGather))
             {
-                return input15;
+                return objectiveGather;
             }
-            else if (text.Contains(input16))
+            else if (text.Contains(objectiveGather))
             {
-                return input16;
+                return objectiveGather;
             }
-            else if (text.Contains(input17))
+            else if (text.Contains(objectiveHarvest))
             {
-                return input17;
+                return objectiveHarvest;
             }
-            else if (text.Contains(input18))
+            else if (text.Contains(objectiveHold))
             {
-                return input18;
+                return objectiveHold;
             }
-            else if (text.Contains(input19))
+            else if (text.Contains(objectiveUse))
             {
-                return input19;
+                return objectiveUse;
             }
-            else if (text.Contains(input20))
+            else if (text.Contains(objectiveWear))
             {
-                return input20;
+                return objectiveWear;
             }
-            else if (text.Contains(input21))
+            else if (text.Contains(targetAnyChallenge))
             {
-                return input21;
+                return targetAnyChallenge;
             }
-            else if (text.Contains(input22))
+            else if (text.Contains(objectiveRedeem))
             {
-                return input22;
+                return objectiveRedeem;
             }
-            else if (text.Contains(input23))
+            else if (text.Contains(objectiveComplete))
             {
-                return input23;
+                return objectiveComplete;
             }
-            else if (text.Contains(input24))
+            else if (text.Contains(statDrinkWaterFromLake))
             {
-                return input24;
+                return statDrinkWaterFromLake;
             }
-            else if (text.Contains(input25))
+            else if (text.Contains(statHomerunDerby))
             {
-                return input25;
+                return statHomerunDerby;
             }
-            else if (text.Contains(input26))
+            else if (text.Contains(objectiveEnter))
             {
                 if (text.Contains(Localization.Get("biome_burnt_forest", false)))
                 {
-                    return input26 + " " + Localization.Get("biome_burnt_forest", false);
+                    return objectiveEnter + " " + Localization.Get("biome_burnt_forest", false);
                 }
                 else if (text.Contains(Localization.Get("biome_desert", false)))
                 {
-                    return input26 + " " + Localization.Get("biome_desert", false);
+                    return objectiveEnter + " " + Localization.Get("biome_desert", false);
                 }
                 else if (text.Contains(Localization.Get("biome_pine_forest", false)))
                 {
-                    return input26 + " " + Localization.Get("biome_pine_forest", false);
+                    return objectiveEnter + " " + Localization.Get("biome_pine_forest", false);
                 }
                 else if (text.Contains(Localization.Get("biome_pineforest", false)))
                 {
-                    return input26 + " " + Localization.Get("biome_pineforest", false);
+                    return objectiveEnter + " " + Localization.Get("biome_pineforest", false);
                 }
                 else if (text.Contains(Localization.Get("biome_snow", false)))
                 {
-                    return input26 + " " + Localization.Get("biome_snow", false);
+                    return objectiveEnter + " " + Localization.Get("biome_snow", false);
                 }
                 else if (text.Contains(Localization.Get("biome_wasteland", false)))
                 {
-                    return input26 + " " + Localization.Get("biome_wasteland", false);
+                    return objectiveEnter + " " + Localization.Get("biome_wasteland", false);
                 }
                 else
                 {
-                    return input26;
+                    return objectiveEnter;
                 }
             }
-            else if (text.Contains(input27) || text.Contains(input28))
+            else if (text.Contains(objectiveKill) || text.Contains(objectiveKillIn))
             {
-                return input27;
+                return objectiveKill;
             }
-            else if (text.Contains(input29) || text.Contains(input30))
+            else if (text.Contains(objectiveMeet) || text.Contains(objectiveMeetAnyTrader))
             {
-                if (text.Contains(input32))
+                if (text.Contains(traderBob))
                 {
-                    return input32;
+                    return traderBob;
                 }
-                else if (text.Contains(input31))
+                else if (text.Contains(traderJen))
                 {
-                    return input31;
+                    return traderJen;
                 }
-                else if (text.Contains(input34))
+                else if (text.Contains(traderHugh))
                 {
-                    return input34;
+                    return traderHugh;
                 }
-                else if (text.Contains(input35))
+                else if (text.Contains(traderJoel))
                 {
-                    return input35;
+                    return traderJoel;
                 }
-                else if (text.Contains(input33))
+                else if (text.Contains(traderRekt))
                 {
-                    return input33;
+                    return traderRekt;
                 }
                 else
                 {
                     return Localization.Get("xuiTrader", false);
                 }
             }
-            else if (text.Contains(input36))
+            else if (text.Contains(targetAnyQuest))
             {
-                return input36;
+                return targetAnyQuest;
             }
-            else if (text.Contains(input37))
+            else if (text.Contains(targetTierCompleteQuest))
             {
-                return input37;
+                return targetTierCompleteQuest;
             }
-            else if (text.Contains(input38))
+            else if (text.Contains(questNextTrader))
             {
-                return input38;
+                return questNextTrader;
             }
-            else if (text.Contains(input39))
+            else if (text.Contains(objectiveScrap))
             {
-                return input39;
+                return objectiveScrap;
             }
-            else if (text.Contains(input40))
+            else if (text.Contains(spendSkillPoints))
             {
                 return Localization.Get("xuiSkillPoints", false);
             }
-            else if (text.Contains(input41))
+            else if (text.Contains(objectiveSurvive))
             {
-                return input41;
+                return objectiveSurvive;
             }
-            else if (text.Contains(input42))
+            else if (text.Contains(objectiveSellItems))
             {
-                return input42.Replace(":", "");
+                return objectiveSellItems.Replace(":", "");
             }
-            else if (text.Contains(input45))
+            else if (text.Contains(objectiveBloodMoonCompleted))
             {
-                return input45.Replace(":", "");
+                return objectiveBloodMoonCompleted.Replace(":", "");
             }
-            else if (text.Contains(input43))
+            else if (text.Contains(objectiveBuyItems))
             {
-                return input43.Replace(":", "");
+                return objectiveBuyItems.Replace(":", "");
             }
-            else if (text.Contains(input44))
+            else if (text.Contains(openChallengesWindow))
             {
                 return Localization.Get("xuiChallenges", false);
             }
-            else if (text.Contains(input46))
+            else if (text.Contains(objectiveTwitchEnabled))
             {
-                return input46;
+                return objectiveTwitchEnabled;
             }
-            else if (text.Contains(input47))
+            else if (text.Contains(objectiveTwitchEnableExtras))
             {
-                return input47;
+                return objectiveTwitchEnableExtras;
             }
-            else if (text.Contains(input48))
+            else if (text.Contains(objectiveTwitchHelperRewards))
             {
-                return input48;
+                return objectiveTwitchHelperRewards;
             }
-            else if (text.Contains(input49))
+            else if (text.Contains(objectiveTwitchChannelPointRedeems))
             {
-                return input49;
+                return objectiveTwitchChannelPointRedeems;
             }
-            else if (text.Contains(input50))
+            else if (text.Contains(objectiveTwitchVotesCompleted))
             {
-                return input50;
+                return objectiveTwitchVotesCompleted;
             }
-            else if (text.Contains(input51))
+            else if (text.Contains(objectiveTwitchPimpPotRewarded))
             {
-                return input51;
+                return objectiveTwitchPimpPotRewarded;
             }
-            else if (text.Contains(input52))
+            else if (text.Contains(objectiveTwitchBitPotRewarded))
             {
-                return input52;
+                return objectiveTwitchBitPotRewarded;
             }
-            else if (text.Contains(input53))
+            else if (text.Contains(objectiveTwitchBossHordesDefeated))
             {
-                return input53;
+                return objectiveTwitchBossHordesDefeated;
             }
-            else if (text.Contains(input54))
+            else if (text.Contains(objectiveTwitchGoodActions))
             {
-                return input54;
+                return objectiveTwitchGoodActions;
             }
-            else if (text.Contains(input55))
+            else if (text.Contains(objectiveTwitchBadActions))
             {
-                return input55;
+                return objectiveTwitchBadActions;
             }
             else
             {
